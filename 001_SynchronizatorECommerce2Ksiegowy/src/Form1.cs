@@ -6,7 +6,6 @@ using System.IO;
 using System.Threading;
 using System.Diagnostics;
 using SynchronizatorECommerce2Ksiegowy.GUI;
-using SynchronizatorECommerce2Ksiegowy.Synchro;
 using SynchronizatorECommerce2Ksiegowy.Interfejsy;
 using System.Drawing;
 using SynchronizatorECommerce2Ksiegowy.Wspolne;

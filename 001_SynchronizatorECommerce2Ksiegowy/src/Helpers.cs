@@ -1,6 +1,5 @@
 using HtmlAgilityPack;
 using Evrotec.Licencje.Model;
-using Evrotec.Licencje.Model.Plugin;
 using ServiceStack;
 using ServiceStack.Text;
 using System;
@@ -23,7 +22,6 @@ using SynchronizatorECommerce2Ksiegowy.Wspolne;
 using System.Management;
 using SynchronizatorECommerce2Ksiegowy.Formatki;
 using System.Text.RegularExpressions;
-using Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Net.Http.Formatting;
@@ -254,7 +252,7 @@ namespace SynchronizatorECommerce2Ksiegowy
 
         public void PoprawPlikXML(string nazwaPliku)
 		{
-			HtmlDocument doc = new HtmlDocument();
+			HtmlAgilityPack.HtmlDocument doc = new HtmlAgilityPack.HtmlDocument();
 			doc.Load( nazwaPliku);
             doc.Save(nazwaPliku);
         }
