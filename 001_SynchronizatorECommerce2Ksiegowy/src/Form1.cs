@@ -321,6 +321,7 @@ namespace SynchronizatorECommerce2Ksiegowy
 			if (WalidacjaModułów()) return;
 			Program.AktywnyEksport = false;
 			ZablokujPrzyciski();
+			ObslugaZamowien.StworzOdswiezBazeZamowieniaBrakujaceID();
 			//Sprawdzamy polaczenie z bazami
 			if (Program.Providerzy.Count > 0) Program.Providerzy.First().Value.TestujKonfiguracjeSystemKsiegowy();
 			if (string.IsNullOrEmpty(nazwaPlikuZamowienia))
@@ -623,7 +624,7 @@ namespace SynchronizatorECommerce2Ksiegowy
 					OdblokujPrzyciski();
 				}
 
-				if (Konfiguracja.Instancja.CzyMozeDzialacWWieluWatkach)
+				if (Konfiguracja.Instancja.CzyMozeDzialacWWieluWatkach && !Program.AutoTryb)
 				{
 					_watekWtle = new Thread(new ThreadStart(() =>
 					{
@@ -718,6 +719,12 @@ namespace SynchronizatorECommerce2Ksiegowy
 			if (!Program.AutoTryb && !Program.BrakWsparcia)
 			{
 				jestDostępnaAktualizacjaToolStripMenuItem.Visible = false;
+			}
+
+			if (Program.AutoTryb)
+			{
+				PrzyciskSynchronizuj_Click(null, null);
+				Close();
 			}
 		}
 

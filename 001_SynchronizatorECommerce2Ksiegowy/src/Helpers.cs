@@ -934,6 +934,11 @@ namespace SynchronizatorECommerce2Ksiegowy
 			catch (Exception)
 			{
 				Log.Tip("Nie znaleziono powiązanej dostawy w ustawieniach. Zostanie dokonane powiązanie");
+				if (Program.AutoTryb)
+				{
+					Log.Tip("Program działa w trybie automatycznym i nie może pokazać okna mapowania dostawy.");
+					return string.Empty;
+				}
 				var dostawyLista = Program.Providerzy[Konfiguracja.Instancja.Prowajder].FormyDostawy();
 				if (dostawyLista.Count == 0)
 				{

@@ -202,7 +202,9 @@ namespace SynchronizatorECommerce2Ksiegowy
                 .Select(Environment.GetFolderPath).Where(k => !string.IsNullOrEmpty(k) && System.IO.Directory.Exists(k)))
                 foreach (var podkatalog in System.IO.Directory.GetDirectories(katalog))
                 {
-                    var plik = System.IO.Directory.GetFiles(podkatalog, plikProgramu, System.IO.SearchOption.AllDirectories).FirstOrDefault();
+                    string plik;
+                    try { plik = System.IO.Directory.GetFiles(podkatalog, plikProgramu, System.IO.SearchOption.AllDirectories).FirstOrDefault(); }
+                    catch (UnauthorizedAccessException) { continue; }
                     if (plik != null)
                         return System.IO.Path.GetDirectoryName(plik);
                 }

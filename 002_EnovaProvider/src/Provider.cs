@@ -10,6 +10,7 @@ namespace EnovaProvider
     {
         public void Init()
         {
+            Konfiguracja.Instancja.Prowajder = Nazwa;
             EnovaLoader.Load();
         }
 

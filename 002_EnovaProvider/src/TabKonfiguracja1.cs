@@ -222,9 +222,9 @@ namespace EnovaProvider
                     if (control is Evrotec.CustomTextBox)
                         ((Evrotec.CustomTextBox)control).Valitate();
                     else if (control is Evrotec.CustomCheckBoxComboBox)
-                        ((Evrotec.CustomCheckBoxComboBox)control).Validate();
+                        ((Evrotec.CustomCheckBoxComboBox)control).Valitate();
                     else if (control is Evrotec.CustomComboBox)
-                        ((Evrotec.CustomComboBox)control).Validate();
+                        ((Evrotec.CustomComboBox)control).Valitate();
                     else if (control.HasChildren)
                     {
                         // Only controls that are not custom controls are descended into; a custom

@@ -53,7 +53,7 @@ namespace PustySklep
         public override string AdresWywolaniaMalejPaczki()
         {
             if (!string.IsNullOrEmpty(Konfiguracja.Instancja.LinkDoImportuTowarow)) return Konfiguracja.Instancja.LinkDoImportuTowarow;
-            return Konfiguracja.Instancja.PelnyAdresSklepuHttp + "/xml_in.php?lic=" + Konfiguracja.Instancja.PobierzKlucz();
+            return Konfiguracja.Instancja.PelnyAdresSklepuHttp + "xml_in.php?lic=" + Konfiguracja.Instancja.PobierzKlucz();
 
         }
         ///<summary>
@@ -64,7 +64,7 @@ namespace PustySklep
             // This follows the same rule as the small package, so both package calls reach the
             // same address.
             if (!string.IsNullOrEmpty(Konfiguracja.Instancja.LinkDoImportuTowarow)) return Konfiguracja.Instancja.LinkDoImportuTowarow;
-            return Konfiguracja.Instancja.PelnyAdresSklepuHttp + "/xml_in.php?lic=" + Konfiguracja.Instancja.PobierzKlucz();
+            return Konfiguracja.Instancja.PelnyAdresSklepuHttp + "xml_in.php?lic=" + Konfiguracja.Instancja.PobierzKlucz();
 
         }
         ///<summary>

@@ -1,4 +1,3 @@
-using CheckComboBox;
 using ServiceStack;
 using System;
 using System.Collections.Generic;

@@ -450,7 +450,7 @@ namespace XLProvider
                 Log.Error($"Nie udało się dodać kontrahenta z powodu błędu. Dane: nip: {infoKlient.NipE} akronim: {infoKlient.Akronim} email: {infoKlient.EMail} nazwa1: {infoKlient.Nazwa1} nazwa2: {infoKlient.Nazwa2} kodp: {infoKlient.KodP} ulica: {infoKlient.Ulica} miasto: {infoKlient.Miasto} kraj: {infoKlient.Kraj}");
             }
 
-            cdn_api.cdn_api.XLZamknijKontrahenta(id, new XLZamkniecieKontrahentaInfo_21());
+            cdn_api.cdn_api.XLZamknijKontrahenta(id, new XLZamkniecieKontrahentaInfo_21() { Wersja = ApiVersion });
 
             return id;
         }

@@ -16,8 +16,8 @@ namespace WFMagProvider
         {
             get
             {
-                // The connection is created lazily, once. When no connection string has been set
-                // yet, one is built from the configuration.
+                // The connection is created lazily and kept until KillWfMag. When no connection
+                // string has been set yet, one is built from the configuration.
                 if (_dbsql == null)
                 {
                     if (string.IsNullOrEmpty(ConnectionString))
@@ -223,6 +223,8 @@ namespace WFMagProvider
         public static void KillWfMag()
         {
             db = null;
+            _dbsql = null;
+            ConnectionString = "";
         }
 
         internal static void StartExportDuzy(ref DictionaryExt<int, Towar> listaTowarow)

@@ -45,6 +45,12 @@ namespace PresentationControls
     {
         readonly CheckBoxComboBoxItemList _items = new CheckBoxComboBoxItemList();
 
+        /// <summary>The box is drawn here, so that it shows Text (the checked entries), not one selected entry.</summary>
+        public CheckBoxComboBox()
+        {
+            DrawMode = DrawMode.OwnerDrawFixed;
+        }
+
         public CheckBoxProperties CheckBoxProperties { get; set; } = new CheckBoxProperties();
         public string DisplayMemberSingleItem { get; set; }
         public event EventHandler CheckBoxCheckedChanged;
@@ -59,7 +65,7 @@ namespace PresentationControls
                 foreach (var o in obiekty.Where(o => _items.All(i => i.ComboBoxItem != o)))
                 {
                     var item = new CheckBoxComboBoxItem(o) { ForeColor = CheckBoxProperties.ForeColor };
-                    item.CheckedChanged += (s, e) => CheckBoxCheckedChanged?.Invoke(s, e);
+                    item.CheckedChanged += (s, e) => { Invalidate(); CheckBoxCheckedChanged?.Invoke(s, e); };
                     _items.Add(item);
                 }
                 return _items;
@@ -73,19 +79,40 @@ namespace PresentationControls
             set { }
         }
 
+        protected override void OnDrawItem(DrawItemEventArgs e)
+        {
+            e.DrawBackground();
+            var tekst = (e.State & DrawItemState.ComboBoxEdit) != 0 || e.Index < 0 ? Text : GetItemText(Items[e.Index]);
+            TextRenderer.DrawText(e.Graphics, tekst, e.Font, e.Bounds, e.ForeColor, TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine | TextFormatFlags.EndEllipsis);
+            base.OnDrawItem(e);
+        }
+
         protected override void OnDropDown(EventArgs e)
         {
             base.OnDropDown(e);
             BeginInvoke(new Action(() =>
             {
                 DroppedDown = false;
-                var panel = new FlowLayoutPanel { FlowDirection = FlowDirection.TopDown, AutoSize = true, WrapContents = false };
+                var panel = new FlowLayoutPanel { FlowDirection = FlowDirection.TopDown, AutoSize = true, WrapContents = false, Font = Font, MinimumSize = new Size(Width, 0) };
                 panel.Controls.AddRange(CheckBoxItems.ToArray());
                 var lista = new ToolStripDropDown();
                 lista.Items.Add(new ToolStripControlHost(panel));
-                lista.Closed += (s, a) => { panel.Controls.Clear(); Invalidate(); };
+                // The list is disposed once closed; the check boxes stay with the combo box.
+                lista.Closed += (s, a) =>
+                {
+                    panel.Controls.Clear();
+                    Invalidate();
+                    if (IsHandleCreated) BeginInvoke(new Action(lista.Dispose)); else lista.Dispose();
+                };
                 lista.Show(this, 0, Height);
             }));
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                _items.ForEach(i => i.Dispose());
+            base.Dispose(disposing);
         }
     }
 }

@@ -48,7 +48,8 @@ namespace SynchronizatorECommerce2Ksiegowy.Interfejsy
         public virtual List<string> PobierzPlatnosci() => new List<string>();
         public virtual bool ObsługujePobieranieKategorii => false;
         public virtual Dictionary<string, int> PobierzListeKateogrii() => new Dictionary<string, int>();
-        public virtual bool ObslugujePobieranieZamowieniaWgID => false;
+        /// <summary>Zamówienia sklepu mają numery: numer zamówienia, którego nie udało się zapisać, zostaje na liście brakujących.</summary>
+        public virtual bool ObslugujePobieranieZamowieniaWgID => true;
         public virtual Size? MaksymalnyRozmiarZdjecia() => null;
         public virtual List<IDodatekSklepu> ListaDodatkow() => new List<IDodatekSklepu>();
 
@@ -70,15 +71,15 @@ namespace SynchronizatorECommerce2Ksiegowy.Interfejsy
         {
             var plik = Konfiguracja.Instancja.KatalogWybranegoProfilu + "zamowienia.xml";
             var adres = AdresWywolaniaPobieraniaZamowien();
-            if (!string.IsNullOrEmpty(adres))
+            if (!string.IsNullOrEmpty(adres) && adres.StartsWith("http"))
             {
-                var odpowiedz = Wywolania.WywolajStrone(adres, false);
+                var odpowiedz = Wywolania.WywolajStrone(adres, true);
                 if (odpowiedz.Contains("<zamowienia"))
                 {
                     File.WriteAllText(plik, odpowiedz);
                     return;
                 }
-                Log.Tip("Sklep nie zwrócił zamówień: " + odpowiedz);
+                Log.Error("Sklep nie zwrócił zamówień: " + odpowiedz);
             }
             var ftp = AdresFTPPobieraniaZamowien();
             if (!string.IsNullOrEmpty(ftp) && FTP.FtpFileExists(ftp))

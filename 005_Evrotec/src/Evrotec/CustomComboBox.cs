@@ -211,8 +211,11 @@ namespace Evrotec
             if (!this.IsRequired && (this.DefaultValue == "" || this.DefaultValue == null))
             {
                 // Load runs once, so after Clear this blank entry is gone for good. Its key is -1,
-                // and SelectedItem reports it as an empty choice.
+                // and SelectedItem reports it as an empty choice. An entry chosen before load
+                // stays chosen.
+                object wybrany = SelectedItemCombo.SelectedItem;
                 SelectedItemCombo.Items.Insert(0, new WpisUstawienia("", -1));
+                SelectedItemCombo.SelectedItem = wybrany;
             }
         }
 
