@@ -93,6 +93,8 @@ namespace SynchronizatorECommerce2Ksiegowy.Tests
             Assert.Equal(2, Kontrolka<CustomComboBox>(zakladka, "Enova_TypDokumentuWstawianegoDoSystemu").Count());
             Assert.Equal(2, Kontrolka<CustomComboBox>(zakladka, "Enova_NazwaPolaProducent").Count());
             Assert.True(Kontrolka<CustomComboBox>(zakladka, "Enova_NazwaPolaProducent").Contains("Producent"));
+            ((ITabTest)zakladka).WczytajDodatkoweUstawienia();
+            Assert.Equal(2, Kontrolka<CustomComboBox>(zakladka, "Enova_StanyRodzaj").Count());
 
             // Jak użytkownik: pola połączenia i wybory na zakładce.
             foreach (var (nazwa, wartosc) in new[] { ("Enova_Katalog", katalogEnovy), ("Enova_BazaSerwer", "localhost"), ("Enova_NazwaPodmiotu", "Firma"),

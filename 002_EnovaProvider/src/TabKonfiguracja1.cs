@@ -368,8 +368,11 @@ namespace EnovaProvider
 
             // Two fixed stock kinds with the values 0 and 1; the designer default text is "stan
             // razem".
-            this.Enova_StanyRodzaj.AddItem(new WpisUstawienia("stan razem", 0));
-            this.Enova_StanyRodzaj.AddItem(new WpisUstawienia("stan razem - stan zamówień odbiorcy", 1));
+            if (this.Enova_StanyRodzaj.Count() == 0)
+            {
+                this.Enova_StanyRodzaj.AddItem(new WpisUstawienia("stan razem", 0));
+                this.Enova_StanyRodzaj.AddItem(new WpisUstawienia("stan razem - stan zamówień odbiorcy", 1));
+            }
 
             // Without setting 1 the save options group is hidden and disabled, and the two
             // document combo boxes are disabled as well.

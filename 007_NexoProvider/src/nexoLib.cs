@@ -643,7 +643,7 @@ namespace NexoProvider
                     {
                         Towar t = new Towar();
 
-                        t.ID = k;
+                        t.ID = int.Parse(res[0].ToString());
                         t.Symbol = res[1].ToString();
                         t.NazwaTowaru = res[2].ToString();
                         t.CenaBrutto = decimal.Parse(res[3].ToString());
@@ -868,6 +868,7 @@ namespace NexoProvider
                             string nazwaPliku = listaTowarow[int.Parse(res[1].ToString())].Symbol + "_ID_" + res[2].ToString() + ".jpg";
 
                             string katalog = Konfiguracja.Instancja.KatalogWybranegoProfilu + Program.Providerzy[ Konfiguracja.Instancja.Prowajder].Nazwa +"_zdjecia\\";
+                            System.IO.Directory.CreateDirectory(katalog);
                             string nazwaPlikuZKatalogiem = katalog + nazwaPliku;
 
                             if (!listaZcache.Contains(nazwaPliku))
