@@ -143,13 +143,13 @@ namespace SynchronizatorECommerce2Ksiegowy
         }
 
         /// <summary>
-        /// Checks every settings control and throws the first control's message.
+        /// Checks every settings control the user can change and throws the first control's message.
         /// </summary>
         void SprawdzKontrolki(Control.ControlCollection kontrolki)
         {
             foreach (Control c in kontrolki)
             {
-                if (PustaLista(c))
+                if (PustaLista(c) || !c.Enabled)
                     continue;
                 if (c is CustomTextBox)
                     ((CustomTextBox)c).Valitate();
