@@ -40,10 +40,14 @@ namespace SynchronizatorECommerce2Ksiegowy
             Directory.CreateDirectory(KatalogWybranegoProfilu);
             var ustawienia = new Dictionary<string, string>();
             using (var db = Polaczenie.Instancja.db())
-            using (var c = Polecenie(db, "SELECT Klucz, Wartosc FROM Ustawienia"))
-            using (var r = c.ExecuteReader())
-                while (r.Read())
-                    ustawienia[r.GetString(0)] = r.IsDBNull(1) ? "" : r.GetString(1);
+            {
+                using (var utworz = Polecenie(db, "CREATE TABLE IF NOT EXISTS Ustawienia (Klucz VARCHAR PRIMARY KEY, Wartosc VARCHAR)"))
+                    utworz.ExecuteNonQuery();
+                using (var c = Polecenie(db, "SELECT Klucz, Wartosc FROM Ustawienia"))
+                using (var r = c.ExecuteReader())
+                    while (r.Read())
+                        ustawienia[r.GetString(0)] = r.IsDBNull(1) ? "" : r.GetString(1);
+            }
             _ustawienia = ustawienia;
         }
 
@@ -66,11 +70,6 @@ namespace SynchronizatorECommerce2Ksiegowy
 
         static IDbCommand Polecenie(IDbConnection db, string sql)
         {
-            using (var utworz = db.CreateCommand())
-            {
-                utworz.CommandText = "CREATE TABLE IF NOT EXISTS Ustawienia (Klucz VARCHAR PRIMARY KEY, Wartosc VARCHAR)";
-                utworz.ExecuteNonQuery();
-            }
             var c = db.CreateCommand();
             c.CommandText = sql;
             return c;
