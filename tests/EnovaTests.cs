@@ -166,10 +166,17 @@ namespace SynchronizatorECommerce2Ksiegowy.Tests
                 K.WyslijNumerDokumentuNaSklep = true;
                 sklep.DodajZamowienie(SerwerSklepu.Zamowienie("101", "WIE-1", "MLO-1"));
                 sklep.DodajZamowienie(SerwerSklepu.Zamowienie("102", "MLO-1").Replace("<nip></nip>", "<nip>1112223344</nip>"));
-                sklep.DodajZamowienie(SerwerSklepu.Zamowienie("103", "WIE-1"));
+                // Osoba prywatna bez <nip>, 2 szt. po 10.00 netto.
+                sklep.DodajZamowienie(SerwerSklepu.Zamowienie("103", "WIE-1").Replace("<nip></nip>", "").Replace("<ilosc>1</ilosc>", "<ilosc>2</ilosc>")
+                    .Replace("<netto>10.00</netto>", "<netto>20.00</netto>").Replace("<brutto>12.30</brutto>", "<brutto>24.60</brutto>"));
                 Program.ZaladujModuly();
                 using (var okno = new Form1())
+                {
                     okno.ImportXML_Click();
+                    // Druga synchronizacja: zaimportowane zamówienia są pomijane, nowe z nieznanym towarem zgłoszone z własnym błędem.
+                    sklep.DodajZamowienie(SerwerSklepu.Zamowienie("104", "BRAK-1").Replace("<nip></nip>", ""));
+                    okno.ImportXML_Click();
+                }
 
                 var dane = Dane;
                 var nowy = dane.Elements("Kontrahent").Last();
@@ -181,11 +188,12 @@ namespace SynchronizatorECommerce2Ksiegowy.Tests
                 Assert.Equal(new[] { "WWW-Jan Kowalski1", "ABC", "WWW-Jan Kowalski1" }, dokumenty.Select(d => (string)d.Attribute("Kontrahent")));
                 Assert.All(dokumenty, d => Assert.Equal(new[] { "ZO", "Sklep", "Bufor" }, new[] { "Definicja", "Magazyn", "Stan" }.Select(a => (string)d.Attribute(a))));
                 Assert.Equal(new[] { "WIE-1", "MLO-1" }, dokumenty[0].Elements("PozycjaDokHandlowego").Select(p => (string)p.Attribute("Towar")));
-                Assert.Equal(new[] { 10m, 10m }, dokumenty[0].Elements("PozycjaDokHandlowego").Select(p => (decimal)p.Attribute("WartoscPLN")));
+                Assert.Equal(new[] { 10m, 10m, 20m }, dokumenty[0].Elements("PozycjaDokHandlowego").Concat(dokumenty[2].Elements("PozycjaDokHandlowego")).Select(p => (decimal)p.Attribute("WartoscPLN")));
                 Assert.Equal("Przelew", (string)dokumenty[0].Element("Naleznosc").Attribute("SposobZaplaty"));
                 Assert.Equal(new[] { ("101", (string)dokumenty[0].Attribute("Numer")), ("102", (string)dokumenty[1].Attribute("Numer")), ("103", (string)dokumenty[2].Attribute("Numer")) },
                     sklep.Potwierdzenia());
                 Assert.Equal(3, sklep.Potwierdzenia().Select(p => p.Dokument).Distinct().Count());
+                Assert.Contains("Nie można załadować towaru o kodzie: BRAK-1", sklep.Bledy().Single(b => b.ID == "104").Opis);
             }
         }
 

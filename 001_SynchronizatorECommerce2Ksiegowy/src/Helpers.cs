@@ -275,7 +275,7 @@ namespace SynchronizatorECommerce2Ksiegowy
 						if (int.TryParse(zz.Numer, out nr))
 						{
 							int nrCfg = Konfiguracja.Instancja.OstatnieZaimportowaneZamowienie;
-							if (nr < nrCfg)
+							if (nr <= nrCfg)
 							{
 								Log.Tip("Omijanie zamówienia - było już improtowane - ustawienie OstatnieZaimportowaneZamowienie");
 								continue;

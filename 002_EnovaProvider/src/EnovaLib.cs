@@ -590,11 +590,11 @@ namespace EnovaProvider
         {
             string nip = o.NIP;
 
-            string nipBezKresek = OczyscNIP(nip);
             Kontrahent odnalezionyKontrahent = null;
 
             if (!string.IsNullOrEmpty(nip))
             {
+                string nipBezKresek = OczyscNIP(nip);
                 Log.Tip("Szukanie klienta po nip = " + nip);
 
                 if (Konfiguracja.Instancja.SprawdzajKlientaPoNIPBezKresek == true)
@@ -873,7 +873,7 @@ namespace EnovaProvider
 
                                 pozycja.UstawWartośćPLN(t.WartoscNetto);
 
-                                if (pozycja.CenaNettoPoRabacie != WcenieCalkowita)
+                                if (pozycja.CenaNettoPoRabacie != new DoubleCy(t.CenaNetto))
                                 {
 
                                     pozycja.UstawWartośćPLN(t.WartoscBrutto);
