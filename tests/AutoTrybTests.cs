@@ -53,11 +53,22 @@ namespace SynchronizatorECommerce2Ksiegowy.Tests
                     TickZegara(okno);
                 Assert.True(okno.Visible);
                 Assert.True(zegar.Enabled);
-
-                using (new ObslugaOkien<OdliczanieDoZamkniecia>(d => d.PozostaloSekund = 1))
-                    TickZegara(okno);
-                Assert.True(okno.IsDisposed || !okno.Visible);
             }
+
+            // Jak w Program.Main: koniec odliczania zamyka okno główne (z jego sprzątaniem) i kończy pętlę programu.
+            var program = new System.Threading.Thread(() =>
+            {
+                using (var okno = new Form1())
+                using (new ObslugaOkien<OdliczanieDoZamkniecia>(d => d.PozostaloSekund = 1))
+                {
+                    KonfiguracjaTests.Kontrolka<Timer>(okno, "timerWylaczania").Interval = 1;
+                    Application.Run(okno);
+                }
+            }) { IsBackground = true };
+            program.SetApartmentState(System.Threading.ApartmentState.STA);
+            program.Start();
+            Assert.True(program.Join(30000), "pętla programu nie skończyła się po odliczaniu");
+            Assert.Null(Program.Providerzy);
         }
 
         static void TickZegara(Form1 okno)

@@ -764,7 +764,11 @@ namespace SynchronizatorECommerce2Ksiegowy
 				else
 				{
 					var form = new OdliczanieDoZamkniecia();
-					form.ShowDialog();
+					if (form.ShowDialog() == DialogResult.Abort)
+					{
+						Close();
+						return;
+					}
 					Log.Tip("Ponowne uruchomienie timera");
 					timerWylaczania.Enabled = true;
 					timerWylaczania.Start();

@@ -45,8 +45,7 @@ namespace SynchronizatorECommerce2Ksiegowy
                 return;
             zegar.Stop();
             Log.Tip("Zamknięcie programu po okresie bezczynności");
-            Close();
-            Application.Exit();
+            DialogResult = DialogResult.Abort;
         }
     }
 }
