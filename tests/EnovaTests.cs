@@ -188,7 +188,8 @@ namespace SynchronizatorECommerce2Ksiegowy.Tests
                 Assert.Equal(new[] { "WWW-Jan Kowalski1", "ABC", "WWW-Jan Kowalski1" }, dokumenty.Select(d => (string)d.Attribute("Kontrahent")));
                 Assert.All(dokumenty, d => Assert.Equal(new[] { "ZO", "Sklep", "Bufor" }, new[] { "Definicja", "Magazyn", "Stan" }.Select(a => (string)d.Attribute(a))));
                 Assert.Equal(new[] { "WIE-1", "MLO-1" }, dokumenty[0].Elements("PozycjaDokHandlowego").Select(p => (string)p.Attribute("Towar")));
-                Assert.Equal(new[] { 10m, 10m, 20m }, dokumenty[0].Elements("PozycjaDokHandlowego").Concat(dokumenty[2].Elements("PozycjaDokHandlowego")).Select(p => (decimal)p.Attribute("WartoscPLN")));
+                Assert.Equal(new[] { 10m, 10m }, dokumenty[0].Elements("PozycjaDokHandlowego").Select(p => (decimal)p.Attribute("WartoscPLN")));
+                Assert.Equal(20m, (decimal)dokumenty[2].Element("PozycjaDokHandlowego").Attribute("WartoscPLN"));
                 Assert.Equal("Przelew", (string)dokumenty[0].Element("Naleznosc").Attribute("SposobZaplaty"));
                 Assert.Equal(new[] { ("101", (string)dokumenty[0].Attribute("Numer")), ("102", (string)dokumenty[1].Attribute("Numer")), ("103", (string)dokumenty[2].Attribute("Numer")) },
                     sklep.Potwierdzenia());

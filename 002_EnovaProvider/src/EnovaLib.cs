@@ -869,8 +869,6 @@ namespace EnovaProvider
                                 pozycja.Towar = towar;
                                 pozycja.Ilosc = new Quantity((t.Ilosc), null);
 
-                                DoubleCy WcenieCalkowita = new DoubleCy(t.WartoscNetto);
-
                                 pozycja.UstawWartośćPLN(t.WartoscNetto);
 
                                 if (pozycja.CenaNettoPoRabacie != new DoubleCy(t.CenaNetto))
