@@ -273,7 +273,7 @@ namespace SynchronizatorECommerce2Ksiegowy
         }
 
         /// <summary>
-        /// Wyślij plik na FTP gdy określi to ustawienie to usunie lokalny plik
+        /// Wyślij plik na FTP gdy określi to ustawienie to po udanym wysłaniu usunie lokalny plik
         /// </summary>
         public static void UploadFTP(string remotedirectory, string filenameOnServer)
         {
@@ -343,14 +343,11 @@ namespace SynchronizatorECommerce2Ksiegowy
                 }
                 catch (Tamir.SharpSsh.jsch.SftpException ex)
                 {
-                    if (Konfiguracja.Instancja.Debug)
-                    {
-                        Log.Tip("SFTP Błąd wysyłania pliku:" + plikLokalny + " na serwer: " + filenameOnServer + ". komunikat=" + ex.message);
-                    }
+                    Log.Error("SFTP Błąd wysyłania pliku:" + plikLokalny + " na serwer: " + filenameOnServer + ". komunikat=" + ex.message);
                 }
             }
 
-            if (skasujPlik)
+            if (skasujPlik && retVal)
             {
                 if (!Konfiguracja.Instancja.Debug)
                     File.Delete(plikLokalny);
