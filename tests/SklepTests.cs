@@ -140,8 +140,8 @@ namespace SynchronizatorECommerce2Ksiegowy.Tests
             Assert.Empty(serwer.Produkty());
             Assert.False(File.Exists(K.KatalogWybranegoProfilu + "zamowienia.xml"));
 
-            // Złe hasło FTP: paczka nie trafia na serwer i zostaje na dysku.
-            K.DodajUaktualnijUstawienieWBazie("SydemexSklep_FTPHaslo", "zle-haslo", false);
+            // Zły katalog FTP: paczka nie trafia na serwer i zostaje na dysku.
+            K.DodajUaktualnijUstawienieWBazie("SydemexSklep_FTPSerwer", serwer.SerwerFTP + "brak/", false);
             Helpers.Instancja.ZapiszTowaryMaly(towary);
             s.ZaimportujMałąPaczkęNaSklepie(s.ITranslacjaMalaPaczka(), towary);
             Assert.True(File.Exists(s.ITranslacjaMalaPaczka()));

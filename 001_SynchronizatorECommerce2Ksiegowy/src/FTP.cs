@@ -100,24 +100,26 @@ namespace SynchronizatorECommerce2Ksiegowy
                         FtpWebRequest ftp = PobierzFTPRequest("LIST", remotedirectory);
 
 
-                        FtpWebResponse response = (FtpWebResponse)ftp.GetResponse();
-                        StreamReader reader = new StreamReader(response.GetResponseStream());
-                        string line = reader.ReadLine();
-                        while (line != null)
+                        using (FtpWebResponse response = (FtpWebResponse)ftp.GetResponse())
+                        using (StreamReader reader = new StreamReader(response.GetResponseStream()))
                         {
-                            if (!line.EndsWith(".")) //wyrzuć ten dot z kropkami
+                            string line = reader.ReadLine();
+                            while (line != null)
                             {
-                                string nazwaPliku = line.Split(' ')[line.Split(' ').Count() - 1];
-                                retList.Add(nazwaPliku);
+                                if (!line.EndsWith(".")) //wyrzuć ten dot z kropkami
+                                {
+                                    string nazwaPliku = line.Split(' ')[line.Split(' ').Count() - 1];
+                                    retList.Add(nazwaPliku);
+                                }
+                                line = reader.ReadLine();
                             }
-                            line = reader.ReadLine();
-                        }
-                        try
-                        {
-                            response.Close();
-                        }catch
-                        {
+                            try
+                            {
+                                response.Close();
+                            }catch
+                            {
 
+                            }
                         }
                     }
                 }
@@ -147,15 +149,17 @@ namespace SynchronizatorECommerce2Ksiegowy
                 try
                 {
                     response = (FtpWebResponse)ftp.GetResponse();
+                    response.Close();
                     return true;
                 }
                 catch (WebException ex)
                 {
                     FtpWebResponse incerne = (FtpWebResponse)ex.Response;
-                    if (incerne.StatusCode == FtpStatusCode.ActionNotTakenFileUnavailable)
+                    if (incerne != null && incerne.StatusCode == FtpStatusCode.ActionNotTakenFileUnavailable)
                     {
                         return false;
                     }
+                    throw;
                 }
             }
             else if (remotedirectory.StartsWith("sftp"))
@@ -373,26 +377,25 @@ namespace SynchronizatorECommerce2Ksiegowy
             {
                 FtpWebRequest ftp = PobierzFTPRequest("RETR", filenameOnServer);
                 
-                FtpWebResponse response = (FtpWebResponse)ftp.GetResponse();
-
-                FileStream fs = new FileStream(localdirectory, FileMode.CreateNew);
-
-
-                Stream stream = response.GetResponseStream();
-                long fileSize = response.ContentLength;
-                int bufferSize = 2048;
-                int readCount;
-                byte[] buffer = new byte[bufferSize];
-
-                readCount = stream.Read(buffer, 0, bufferSize);
-                while (readCount > 0)
+                using (FtpWebResponse response = (FtpWebResponse)ftp.GetResponse())
+                using (FileStream fs = new FileStream(localdirectory, FileMode.CreateNew))
                 {
-                    fs.Write(buffer, 0, readCount);
+                    Stream stream = response.GetResponseStream();
+                    long fileSize = response.ContentLength;
+                    int bufferSize = 2048;
+                    int readCount;
+                    byte[] buffer = new byte[bufferSize];
+
                     readCount = stream.Read(buffer, 0, bufferSize);
-                 
+                    while (readCount > 0)
+                    {
+                        fs.Write(buffer, 0, readCount);
+                        readCount = stream.Read(buffer, 0, bufferSize);
+                     
+                    }
+                    fs.Close();
+                    response.Close();
                 }
-                fs.Close();
-                response.Close();
             }
             else
             {
