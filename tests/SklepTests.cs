@@ -93,6 +93,8 @@ namespace SynchronizatorECommerce2Ksiegowy.Tests
         public void PelnaIMalaPaczkaTrafiajaDoMagazynuSklepu()
         {
             var s = Zaladuj("Sydemex", true);
+            var opisy = Directory.CreateDirectory(Path.Combine(KatalogTestu, "opisy")).FullName;
+            K.DodajUaktualnijUstawienieWBazie("SciezkaNaDyskuDoKataloguZPlikami", opisy, false);
             var towary = Towary(10, 5);
             Helpers.Instancja.ZapiszTowary(ref towary);
             s.ZaimportujDużąPaczkęNaSklepie(s.ITranslacjaDuzaPaczka(), towary);
@@ -111,6 +113,13 @@ namespace SynchronizatorECommerce2Ksiegowy.Tests
             Assert.Equal("Kubek", (string)kubek.Element("nazwa"));
             Assert.Equal(24.6m, (decimal)kubek.Element("cena_brutto"));
             Assert.Equal(7m, (decimal)kubek.Element("ilosc"));
+
+            // Opis z pliku dodanego po pełnej ofercie trafia do następnej (po pełnej ofercie program czyści listę plików).
+            File.WriteAllText(Path.Combine(opisy, "A1.txt"), "Kubek z uchem");
+            Wspolne.ZdjeciaPliki.Instancja.UsunCacheListyPlikow();
+            Helpers.Instancja.ZapiszTowary(ref towary);
+            s.ZaimportujDużąPaczkęNaSklepie(s.ITranslacjaDuzaPaczka(), towary);
+            Assert.Equal("Kubek z uchem", (string)serwer.Produkty().Single(p => (string)p.Element("indeks") == "A1").Element("opis"));
         }
 
         [Fact]

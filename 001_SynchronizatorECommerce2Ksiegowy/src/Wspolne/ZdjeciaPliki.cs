@@ -101,6 +101,7 @@ namespace SynchronizatorECommerce2Ksiegowy.Wspolne
         public void UsunCacheListyPlikow()
         {
             listaPlikow = null;
+            listawszystkichplikow = null;
         }
 
         public List<string> ListaPlikow
