@@ -97,6 +97,7 @@ namespace SynchronizatorECommerce2Ksiegowy.Wspolne
         List<String> listaPlikow;
         Dictionary<string, string> listawszystkichplikow;
         Dictionary<string, string> listawszystkichplikowFTP;
+        List<string> zdjeciaFTPwCache;
 
         public void UsunCacheListyPlikow()
         {
@@ -249,11 +250,10 @@ namespace SynchronizatorECommerce2Ksiegowy.Wspolne
                         if (!Directory.Exists(katalogMiniaturki))
                             Directory.CreateDirectory(katalogMiniaturki);
                         Log.Tip("Zdjecie: " + nazwaPliku + " ma za dużą rozdzielczość. zostanie zrobiona mianiuatorka.");
-                        var zmniejszonaGrafika = resizeImage(Image.FromFile(sciezkaDocelowa + nazwaPliku), enumerableRozmiarZdjecia.Value);
-                        zmniejszonaGrafika.Save(sciezkaDocelowa + "miniaturki\\" + nazwaPliku);
+                        using (var zdjecie = Image.FromFile(sciezkaDocelowa + nazwaPliku))
+                        using (var zmniejszonaGrafika = resizeImage(zdjecie, enumerableRozmiarZdjecia.Value))
+                            zmniejszonaGrafika.Save(sciezkaDocelowa + "miniaturki\\" + nazwaPliku);
                         Log.Debug("Poprawnie zapisano miniaturkę zdjecia: " + nazwaPliku, false);
-                        zmniejszonaGrafika.Dispose();
-                        zmniejszonaGrafika = null;
                         try
                         {
                             File.Delete(sciezkaDocelowa + nazwaPliku);
@@ -323,10 +323,11 @@ namespace SynchronizatorECommerce2Ksiegowy.Wspolne
 
         public Dictionary<string, string> GetAllFiles(List<string> zdjeciaFTP)
         {
-            if (this.listawszystkichplikowFTP != null)
+            if (this.listawszystkichplikowFTP != null && this.zdjeciaFTPwCache == zdjeciaFTP)
             {
                 return this.listawszystkichplikowFTP;
             }
+            this.zdjeciaFTPwCache = zdjeciaFTP;
             this.listawszystkichplikowFTP = new Dictionary<string, string>(999999);
             foreach (var item in zdjeciaFTP)
             {
@@ -493,7 +494,7 @@ namespace SynchronizatorECommerce2Ksiegowy.Wspolne
                     StreamReader sr = new StreamReader(s);
                     string head = sr.ReadLine();
                     sr.Close();
-                    if (!head.Contains("JFIF") && !head.Contains("PNG"))
+                    if (head == null || !head.Contains("JFIF") && !head.Contains("PNG"))
                     {
                         Log.Error("Omijanie zdjęcia- prawdopodobnie nie jest JPEG lub PNG: " + s + " . Brakuje nagłówka JFIF/PNG.", true);
                         return false;
