@@ -153,6 +153,15 @@ namespace SynchronizatorECommerce2Ksiegowy.Tests
                 Assert.Equal("2", Zaimportowane.Last().Numer);
                 Assert.Empty(NumeryWPliku());
                 Assert.Empty(ObslugaZamowien.ListaIDBrakujacychZamowien);
+
+                // Kwota z kropką tysięcy i przecinkiem dziesiętnym; potem import w innym profilu zapisuje błąd w jego pliku.
+                okno.ImportXML_Click(PlikZamowien(Zamowienie("4", 1).Replace("<kwota_brutto>12<", "<kwota_brutto>1.234,50<")));
+                Assert.Equal(1234.50m, Zaimportowane.Last().KwotaBrutto);
+                Profile.ProfileHelpers.PrzelaczProfil("Drugi", false, false);
+                K.TypSklepu = "Testowy";
+                K.AdresSklepu = "http://127.0.0.1:9/";
+                okno.ImportXML_Click(PlikZamowien(Zamowienie("5", 0)));
+                Assert.Equal(new[] { "5" }, NumeryWPliku());
             }
         }
 

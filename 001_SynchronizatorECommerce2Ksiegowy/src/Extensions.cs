@@ -73,14 +73,15 @@ namespace SynchronizatorECommerce2Ksiegowy
             wynik = default(decimal);
 
             // Commas become dots and the text is parsed with invariant culture, so 10,01 becomes
-            // 10.01. Only if that fails are dots turned into commas for a second try; if both
-            // tries fail, the method throws.
+            // 10.01. Only if that fails are dots dropped as thousands marks and the comma read as
+            // the decimal mark for a second try, so 1.000,01 becomes 1000.01; if both tries fail,
+            // the method throws.
             if (!decimal.TryParse(s.Replace(",", ".")
                 , System.Globalization.NumberStyles.Any
                 , System.Globalization.CultureInfo.InvariantCulture
                 , out wynik))
             {
-                if (!decimal.TryParse(s.Replace(".", ",")
+                if (!decimal.TryParse(s.Replace(".", "").Replace(",", ".")
                 , System.Globalization.NumberStyles.Any
                 , System.Globalization.CultureInfo.InvariantCulture
                 , out wynik))

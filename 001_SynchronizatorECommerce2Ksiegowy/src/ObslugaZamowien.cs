@@ -92,6 +92,10 @@ namespace SynchronizatorECommerce2Ksiegowy
                 // list in place.
                 ListaIDBrakujacychZamowien = listaIDBrakujacychZamowien;
             }
+            // As in DodajIdentyfikator, the connection is reset, so the next use opens the file of
+            // the profile chosen at that time.
+            PolaczenieZBazaZamowieniaId.Close();
+            PolaczenieZBazaZamowieniaId = null;
         }
 
         #region Brakujace ID
