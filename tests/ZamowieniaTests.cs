@@ -1,5 +1,5 @@
 // Order import of the sync button (Form1.ImportXML_Click): the failed-order list in the profile's
-// SQLite file, stopping after an error and the payment mapping, with a shop and an accounting module
+// SQLite file, stopping after an error, the payment and delivery mapping, with a shop and an accounting module
 // made in the test (Atrapa); then the whole import with the enova module and the shop server stand-in
 // (delivery and payment dialogs, trial cut, confirmations and error reports).
 using System;
@@ -23,6 +23,7 @@ namespace SynchronizatorECommerce2Ksiegowy.Tests
     {
         protected readonly List<string> Bledy = new List<string>();
         protected readonly List<ZamowienieGlobal> Zaimportowane = new List<ZamowienieGlobal>();
+        protected readonly List<string> SprawdzoneDostawy = new List<string>();
         readonly string katalogEnovy, katalogRoboczy = Environment.CurrentDirectory;
 
         protected TestZamowien()
@@ -50,6 +51,8 @@ namespace SynchronizatorECommerce2Ksiegowy.Tests
                     case "get_Nazwa": return "Testowy";
                     case "ImportZamowienia": Zaimportowane.Add((ZamowienieGlobal)m.Args[0]); return null;
                     case "FormyPlatnosci": return new Dictionary<string, string> { { "Przelew", "Przelew" }, { "Gotówka", "Gotówka" } };
+                    case "FormyDostawy": return new Dictionary<string, string> { { "Kurier DPD", "DOST" } };
+                    case "CzyDostawaIstnieje": SprawdzoneDostawy.Add((string)m.Args[0]); return true;
                 }
                 return Atrapa<IProviderKsiegowy>.Domyslna(m);
             });
@@ -177,7 +180,7 @@ namespace SynchronizatorECommerce2Ksiegowy.Tests
         }
 
         [Fact]
-        public void NowaPlatnoscOtwieraOknoRazAWTrybieAutomatycznymBladBezOkna()
+        public void NowaPlatnoscIDostawaOtwierajaOknoRazAWTrybieAutomatycznymBladBezOkna()
         {
             var zamowienie = new ZamowienieGlobal { Numer = "1", PlatnoscNazwa = "Przelew, online" };
             using (var dialogi = new ObslugaOkien<Sposób_płatności>(d =>
@@ -190,6 +193,19 @@ namespace SynchronizatorECommerce2Ksiegowy.Tests
                 Assert.Equal("Gotówka", Helpers.Instancja.PobierzPlatnoscDoZamowienia(zamowienie));
                 Assert.Equal(1, dialogi.Ile);
                 Assert.Equal("Przelew  online,Gotówka", K.UstawieniaGlobalne["TestowySklep_Platnosci"]);
+
+                // Dostawa wybrana z listy modułu księgowego jest sprawdzana w module i zapisana.
+                using (new ObslugaOkien<Sposób_dostawyLista>(d =>
+                {
+                    var lista = KonfiguracjaTests.Kontrolka<ComboBox>(d, "DostawaList");
+                    var ok = KonfiguracjaTests.Kontrolka<Button>(d, "button1");
+                    lista.Focus();
+                    lista.SelectedItem = "Kurier DPD";
+                    ok.Focus();
+                    ok.PerformClick();
+                }))
+                    Assert.Equal("DOST", Helpers.Instancja.SymbolDostawy("Kurier DPD", "Testowy"));
+                Assert.Equal(new[] { "Kurier DPD" }, SprawdzoneDostawy);
 
                 Program.AutoTryb = true;
                 try

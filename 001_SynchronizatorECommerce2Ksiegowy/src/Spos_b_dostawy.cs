@@ -34,7 +34,7 @@ namespace SynchronizatorECommerce2Ksiegowy
 
         private void button1_Click(object sender, EventArgs e)
         {
-            if (Program.Providerzy[Konfiguracja.Instancja.Prowajder].CzyDostawaIstnieje(DostawaList.SelectedText))
+            if (Program.Providerzy[Konfiguracja.Instancja.Prowajder].CzyDostawaIstnieje(DostawaList.Text))
             {
                 try
                 {
