@@ -95,6 +95,9 @@ namespace SynchronizatorECommerce2Ksiegowy.Tests
             var s = Zaladuj("Sydemex", true);
             var opisy = Directory.CreateDirectory(Path.Combine(KatalogTestu, "opisy")).FullName;
             K.DodajUaktualnijUstawienieWBazie("SciezkaNaDyskuDoKataloguZPlikami", opisy, false);
+            // Łączenie po kodzie kreskowym nie łączy towarów bez kodu.
+            K.DodajUaktualnijUstawienieWBazie("CzyAktywneLaczenieProduktow", "1", false);
+            K.DodajUaktualnijUstawienieWBazie("PoCzymLaczycDane", ((int)LaczenieDanychPoCzym.KodKreskowy).ToString(), false);
             var towary = Towary(10, 5);
             Helpers.Instancja.ZapiszTowary(ref towary);
             s.ZaimportujDużąPaczkęNaSklepie(s.ITranslacjaDuzaPaczka(), towary);

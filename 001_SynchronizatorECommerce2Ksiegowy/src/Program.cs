@@ -32,10 +32,10 @@ namespace SynchronizatorECommerce2Ksiegowy
                         p = Values.FirstOrDefault(a1 => (a1 as Towar).ID == a.ID);
                         break;
                     case LaczenieDanychPoCzym.KodKreskowy:
-                        p = Values.FirstOrDefault(a1 => (a1 as Towar).PodstawowyKodKreskowy == a.PodstawowyKodKreskowy);
+                        p = Values.FirstOrDefault(a1 => !string.IsNullOrEmpty(a.PodstawowyKodKreskowy) && (a1 as Towar).PodstawowyKodKreskowy == a.PodstawowyKodKreskowy);
                         break;
                     case LaczenieDanychPoCzym.Symbol:
-                        p = Values.FirstOrDefault(a1 => (a1 as Towar).Symbol == a.Symbol);
+                        p = Values.FirstOrDefault(a1 => !string.IsNullOrEmpty(a.Symbol) && (a1 as Towar).Symbol == a.Symbol);
                         break;
                 }
 
