@@ -85,7 +85,8 @@ namespace SynchronizatorECommerce2Ksiegowy.Tests
                 K.DodajUaktualnijUstawienieWBazie("SydemexSklep_Platnosci", "Przelew,Przelew", false);
                 sklep.DodajZamowienie(SerwerSklepu.Zamowienie("7", "WIE-1"));
                 var oferta = Path.Combine(KatalogTestu, "oferta.xml");
-                File.WriteAllText(oferta, "<produkty><produkt><id>9</id><indeks>KUB-1</indeks><nazwa>Kubek</nazwa><kategoria>Kuchnia</kategoria><cena_netto>10</cena_netto><cena_brutto>12</cena_brutto><ilosc>5</ilosc></produkt></produkty>");
+                File.WriteAllText(oferta, "<produkty><produkt><id>9</id><indeks>KUB-1</indeks><nazwa>Kubek</nazwa><kategoria>Kuchnia</kategoria><cena_netto>10</cena_netto><cena_brutto>12</cena_brutto><ilosc>5</ilosc></produkt>" +
+                    "<produkt><id>K-2</id><indeks>KUB-2</indeks><cena_netto>10</cena_netto></produkt><produkt><id>10</id><indeks>KUB-3</indeks><cena_brutto>12</cena_brutto></produkt></produkty>");
                 Program.ZaladujModuly();
                 using (var okno = new Form1())
                 using (var menu = new Menu_testowe(okno))

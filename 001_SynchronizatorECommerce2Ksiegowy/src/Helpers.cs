@@ -535,7 +535,10 @@ namespace SynchronizatorECommerce2Ksiegowy
             {
                 Towar t = PobierzTowarZXML(prod);
 
-                ret.Add(t.ID.Value, t, true);
+                if (t.ID.HasValue)
+                    ret.Add(t.ID.Value, t, true);
+                else
+                    Log.Error($"Towar o symbolu {t.Symbol} nie ma liczbowego identyfikatora i nie zostanie wczytany.");
 
                 if ((cnt += 1) % 10 == 0)
                 {
@@ -790,7 +793,7 @@ namespace SynchronizatorECommerce2Ksiegowy
             }
 
             //w przypadku gdy nie istniejje to obliczamy go wg wzoru ( kb- kn / kn) * 100
-            if (t.CenaBrutto > t.CenaNetto && t.StawkaVAT == 0)
+            if (t.CenaBrutto > t.CenaNetto && t.StawkaVAT == 0 && t.CenaNetto != 0)
             {
                 t.StawkaVAT = decimal.Round((t.CenaBrutto - t.CenaNetto) * 100 / t.CenaNetto, 0);
             }
@@ -870,7 +873,10 @@ namespace SynchronizatorECommerce2Ksiegowy
             {
                 Towar t = PobierzTowarZXML(prod);
 
-                ret.Add(t.ID.Value, t, true);
+                if (t.ID.HasValue)
+                    ret.Add(t.ID.Value, t, true);
+                else
+                    Log.Error($"Towar o symbolu {t.Symbol} nie ma liczbowego identyfikatora i nie zostanie wczytany.");
 
                 if ((cnt += 1) % 10 == 0)
                 {
