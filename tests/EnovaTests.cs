@@ -126,6 +126,10 @@ namespace SynchronizatorECommerce2Ksiegowy.Tests
         {
             using (var sklep = new SerwerSklepu("Pusty"))
             {
+                // Zdjęcie z katalogu na dysku, które nie jest JPEG-iem, zostaje pominięte.
+                var zdjecia = Directory.CreateDirectory(Path.Combine(KatalogTestu, "zdjecia")).FullName;
+                File.WriteAllText(Path.Combine(zdjecia, "MLO-1.jpg"), "to nie jest zdjęcie");
+                K.DodajUaktualnijUstawienieWBazie("SciezkaNaDyskuDoKataloguZeZdjeciami", zdjecia, false);
                 Program.ZaladujModuly();
                 var towary = new DictionaryExt<int, Towar>();
                 Enova.SaveFullXml(ref towary);
@@ -140,6 +144,7 @@ namespace SynchronizatorECommerce2Ksiegowy.Tests
                 Assert.Equal("WIE-1_ID_1.jpg", wiertarka.Element("zdjecia").Element("zdjecie").Value);
                 Assert.True(File.Exists(Path.Combine(sklep.Katalog, "ftp", "zdjecia", "WIE-1_ID_1.jpg")));
                 Assert.Equal(new[] { 3m, 8m }, new[] { "ilosc", "stawka_vat" }.Select(e => Liczba(produkty[1], e)));
+                Assert.Empty(produkty[1].Element("zdjecia").Elements());
             }
         }
 

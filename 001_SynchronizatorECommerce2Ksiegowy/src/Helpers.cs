@@ -2258,7 +2258,7 @@ namespace SynchronizatorECommerce2Ksiegowy
 
 					#region WALIDATOR ZDJĘĆ - BŁĘDY PRZY ODCZYCIE
 
-					if (ZdjeciaPliki.Instancja.ObslugiwaneRozszerzeniaZdjec.ContainsKey(fPlik.Extension))
+					if (ZdjeciaPliki.Instancja.ObslugiwaneRozszerzeniaZdjec.ContainsKey(fPlik.Extension.TrimStart('.')))
 					{
 						try
 						{
