@@ -725,7 +725,7 @@ namespace SynchronizatorECommerce2Ksiegowy
 
                     try
                     {
-                        t.ProducentID = t.ProducentNazwa.GetHashCode();
+                        t.ProducentID = prod2.Element("nazwa").Value.GetHashCode();
                     }
                     catch
                     {
@@ -1034,7 +1034,7 @@ namespace SynchronizatorECommerce2Ksiegowy
 			Log.Tip(String.Format("Tworzenie pliku towaryMaly.xml. Ilość produktów: {0}", towaryslownik.Count));
 
 			FileStream fs = File.Create(nazwaPliku);
-			StreamWriter sw = new StreamWriter(fs, Encoding.UTF8) { AutoFlush = false };
+			using StreamWriter sw = new StreamWriter(fs, Encoding.UTF8) { AutoFlush = false };
 
 			sw.WriteLine(naglowek);
 			List<Towar> ts = towaryslownik.Values.ToList();
@@ -1353,7 +1353,7 @@ namespace SynchronizatorECommerce2Ksiegowy
 			Log.Tip("Tworzenie pliku " + nazwaPliku);
 
 			FileStream fs = File.Create(nazwaPliku);
-			StreamWriter sw = new StreamWriter(fs, Encoding.UTF8) { AutoFlush = false };
+			using StreamWriter sw = new StreamWriter(fs, Encoding.UTF8) { AutoFlush = false };
             
            
 
@@ -2459,7 +2459,7 @@ namespace SynchronizatorECommerce2Ksiegowy
 						}
 						catch
 						{
-							if ((DateTime.Now - datator).Seconds > 5) error = true;
+							if ((DateTime.Now - datator).TotalSeconds > 5) error = true;
 						}
 					}
 				}
