@@ -75,10 +75,10 @@ namespace SynchronizatorECommerce2Ksiegowy
 
 			try
 			{
-				timerWylaczania.Enabled = false;
-				timerWylaczania.Stop();
 				PrzyciskSynchronizuj.Invoke(new Action(() =>
 				{
+					timerWylaczania.Enabled = false;
+					timerWylaczania.Stop();
 					PrzyciskSynchronizuj.Enabled = false;
 				}));
 				menuStrip1.Invoke(new Action(() =>
@@ -92,10 +92,10 @@ namespace SynchronizatorECommerce2Ksiegowy
 		{
 			try
 			{
-				timerWylaczania.Enabled = true;
-				timerWylaczania.Start();
 				PrzyciskSynchronizuj.Invoke(new Action(() =>
 				{
+					timerWylaczania.Enabled = true;
+					timerWylaczania.Start();
 					PrzyciskSynchronizuj.Enabled = true;
 				}));
 				menuStrip1.Invoke(new Action(() =>
@@ -280,6 +280,11 @@ namespace SynchronizatorECommerce2Ksiegowy
 
 		private void OdswiezDaty()
 		{
+			if (InvokeRequired)
+			{
+				Invoke(new Action(OdswiezDaty));
+				return;
+			}
 			try
 			{
 				statusDuzaPaczka.Text = !String.IsNullOrEmpty(Konfiguracja.Instancja.DataDuzejPaczki) ? "Pełna oferta: " + Convert.ToDateTime(Konfiguracja.Instancja.DataDuzejPaczki).ToString("yyyy-MM-dd HH:mm") : "";
@@ -400,7 +405,7 @@ namespace SynchronizatorECommerce2Ksiegowy
 						}
 						catch (Exception e1)
 						{
-							Log.Error(e1.Message, ex, true);
+							Log.Error(e1.Message, e1, true);
 						}
 						if (Konfiguracja.Instancja.PrzestanImportowacPoBledzie)
 						{
