@@ -130,9 +130,14 @@ namespace SynchronizatorECommerce2Ksiegowy.Tests
                 var zdjecia = Directory.CreateDirectory(Path.Combine(KatalogTestu, "zdjecia")).FullName;
                 File.WriteAllText(Path.Combine(zdjecia, "MLO-1.jpg"), "to nie jest zdjęcie");
                 K.DodajUaktualnijUstawienieWBazie("SciezkaNaDyskuDoKataloguZeZdjeciami", zdjecia, false);
+                // Młotek jako wariant wiertarki z dwiema cechami do eksportu: obie trafiają do Pole1 i Pole2.
+                File.WriteAllText(Path.Combine(katalogEnovy, "Firma.xml"), Baza.Replace("<Attachment ID='1'>", "<Wariant Kod='MLO-1' /><Attachment ID='1'>")
+                    .Replace("<Stan Magazyn='Sklep' Razem='3' />", "<Stan Magazyn='Sklep' Razem='3' /><Cecha Nazwa='Producent'>Stanley</Cecha>"));
+                K.DodajUaktualnijUstawienieWBazie("Enova_PolaWlasneIRozszerzone", "Kategoria;Producent", false);
                 Program.ZaladujModuly();
                 var towary = new DictionaryExt<int, Towar>();
                 Enova.SaveFullXml(ref towary);
+                Assert.Equal(new[] { "WIE-1", "Narzędzia", "Stanley" }, new[] { towary[2].Rodzina, towary[2].Pole1, towary[2].Pole2 });
                 Helpers.Instancja.ZapiszTowary(ref towary);
 
                 var produkty = XElement.Load(K.KatalogWybranegoProfilu + "towary.xml").Elements("produkt").ToList();

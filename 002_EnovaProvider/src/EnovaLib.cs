@@ -232,7 +232,7 @@ namespace EnovaProvider
 
                 View towary = (towaryView).CreateView();
                 Dictionary<string, string> productMapping = new Dictionary<string, string>();
-                Dictionary<string, string> productAttributeMapping = new Dictionary<string, string>();
+                List<KeyValuePair<string, string>> productAttributeMapping = new List<KeyValuePair<string, string>>();
 
                 List<string> listaAtrybutow = new List<string>();
                 if (!string.IsNullOrEmpty(Konfiguracja.Instancja.PolaWlasneRozszerzoneAtrybutyDoEksportu))
@@ -451,7 +451,7 @@ namespace EnovaProvider
                                     try
                                     {
                                         string wartoscCechy = v.Wariant.Features[cecha].ToString();
-                                        productAttributeMapping.Add(sss, wartoscCechy);
+                                        productAttributeMapping.Add(new KeyValuePair<string, string>(sss, wartoscCechy));
                                     }
                                     catch { }
 
