@@ -80,7 +80,16 @@ namespace SynchronizatorECommerce2Ksiegowy.Tests
         [Fact]
         public void ZakladkaWypelniaListyZBazyATestPrzechodziINieNaBlednymKataloguLubBezWymaganegoPola()
         {
+            // Bez zapisanego serwera i bez importu zamówień: rodzaje stanów są, opcje zapisu ukryte.
+            K.DodajUaktualnijUstawienieWBazie("Enova_BazaSerwer", "", false);
+            K.DodajUaktualnijUstawienieWBazie("UstawieniaSynchronizacji", "2", false);
             Program.ZaladujModuly();
+            var bezSerwera = Enova.PobierzTabyKonfiguracja().Single();
+            Assert.Equal(2, Kontrolka<CustomComboBox>(bezSerwera, "Enova_StanyRodzaj").Count());
+            Assert.False(Kontrolka<GroupBox>(bezSerwera, "Enova_OpcjeZapisuDanych").Enabled);
+            K.DodajUaktualnijUstawienieWBazie("Enova_BazaSerwer", "localhost", false);
+            K.DodajUaktualnijUstawienieWBazie("UstawieniaSynchronizacji", "1;2", false);
+
             var zakladka = Enova.PobierzTabyKonfiguracja().Single();
             ((ITabTest)zakladka).NazwaProvidera("Enova");
 
@@ -119,6 +128,11 @@ namespace SynchronizatorECommerce2Ksiegowy.Tests
             test = new Testowanie();
             Assert.False(((ITabTest)zakladka).TestujCechyIPola(test));
             Assert.Contains("Wymagane pole nie zostało wybrane", test.Log);
+
+            K.DodajUaktualnijUstawienieWBazie("Enova_Katalog", Path.Combine(KatalogTestu, "brak"), false);
+            test = new Testowanie();
+            Assert.False(((ITabTest)zakladka).TestujCechyIPola(test));
+            Assert.EndsWith("Podaj poprawną ścieżkę do katalogu z programem Enova", test.Log);
         }
 
         [Fact]

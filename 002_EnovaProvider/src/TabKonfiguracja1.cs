@@ -69,10 +69,12 @@ namespace EnovaProvider
             //najpierw sprawdzam czy podano katalog z zainstalowana Enova
             try
             {
-                // The catch returns false only when the check itself throws; an empty or missing
-                // folder just skips the log line, and the test goes on.
+                // An empty or missing folder throws, so the catch logs it and the test returns false
+                // before the working directory is set.
                 if (!String.IsNullOrEmpty(Konfiguracja.Instancja.KatalogZzainstalowanymSystememKsięgowym) && System.IO.Directory.Exists(Konfiguracja.Instancja.KatalogZzainstalowanymSystememKsięgowym))
                     testowanie.Log = "Połączenie z bazą danych... OK";
+                else
+                    throw new DirectoryNotFoundException();
             }
             catch (Exception)
             {
@@ -261,13 +263,13 @@ namespace EnovaProvider
 
         public void WczytajDodatkoweUstawienia()
         {
-            // Returns at once when no database server is stored, because every list below is read
-            // from the database through the provider.
-            if (String.IsNullOrEmpty(Konfiguracja.Instancja.SerwerBazyDanychSystemuKsiegowego)) return;
+            // The lists below load from the provider only when a database server is stored; the stock
+            // kinds and the save options below them are set either way.
+            bool jestSerwer = !String.IsNullOrEmpty(Konfiguracja.Instancja.SerwerBazyDanychSystemuKsiegowego);
 
             // Each list is filled only while it is empty, so a second call does not add the loaded
             // items twice. A load error is logged and the remaining lists still load.
-            if (this.Enova_NazwaMagazynu.Count() == 0)
+            if (jestSerwer && this.Enova_NazwaMagazynu.Count() == 0)
             {
                 try
                 {
@@ -283,7 +285,7 @@ namespace EnovaProvider
                 }
             }
 
-            if (this.Enova_NazwaCeny.Count() == 0)
+            if (jestSerwer && this.Enova_NazwaCeny.Count() == 0)
             {
                 try
                 {
@@ -298,7 +300,7 @@ namespace EnovaProvider
                 }
             }
 
-            if (this.Enova_StatusDokumentu.Count() == 0)
+            if (jestSerwer && this.Enova_StatusDokumentu.Count() == 0)
             {
                 try
                 {
@@ -313,7 +315,7 @@ namespace EnovaProvider
                 }
             }
 
-            if (this.Enova_TypDokumentuWstawianegoDoSystemu.Count() == 0)
+            if (jestSerwer && this.Enova_TypDokumentuWstawianegoDoSystemu.Count() == 0)
             {
                 try
                 {
@@ -328,7 +330,7 @@ namespace EnovaProvider
                 }
             }
 
-            if (this.Enova_NazwaProduktowNaSklep.Count() == 0)
+            if (jestSerwer && this.Enova_NazwaProduktowNaSklep.Count() == 0)
             {
                 try
                 {
@@ -345,7 +347,7 @@ namespace EnovaProvider
                 }
             }
 
-            if (this.Enova_AtrybutNazwaNaSklep.Count() == 0)
+            if (jestSerwer && this.Enova_AtrybutNazwaNaSklep.Count() == 0)
             {
                 try
                 {
