@@ -365,7 +365,7 @@ namespace EnovaProvider
                             Log.Error("Błąd pobierania kategorii towaru", x, true);
                             throw;
                         }
-                        grupa= grupa.Replace(";;",";").TrimEnd(';');
+                        grupa= grupa.Replace(";;",";").Trim(';');
 
                         string producencNazwa = "";
                         int? producentID = 0;
@@ -684,7 +684,8 @@ namespace EnovaProvider
 
                 int i = 1;
                 int poczatkowaWartoscNumeraotra = 1;
-                int.TryParse(Konfiguracja.Instancja.PoczatkowaWartoscNumeratoraKlientow, out poczatkowaWartoscNumeraotra);
+                if (!int.TryParse(Konfiguracja.Instancja.PoczatkowaWartoscNumeratoraKlientow, out poczatkowaWartoscNumeraotra))
+                    poczatkowaWartoscNumeraotra = 1;
 
                 Log.Tip("Szukanie wolnego numeru");
 
