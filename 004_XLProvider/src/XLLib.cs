@@ -210,11 +210,13 @@ namespace XLProvider
             try
             {
                 bool exit = true;
+                bool dodany = false;
                 while (exit)
                 {
                     exit = false;
 
                     odczytRekordu = string.Format(odczytRekordu, warunki, Konfiguracja.Instancja.FirmaID);
+                    if (command != null) command.Dispose();
                     command = new SqlCommand(odczytRekordu, DB);
                     command.Parameters.AddWithValue("@wartosc", (object)wartosc ?? DBNull.Value);
                     if (DB.State != System.Data.ConnectionState.Open) DB.Open();
@@ -231,9 +233,10 @@ namespace XLProvider
                     r.Close();
                     r.Dispose();
 
-                    if (!result.Key.HasValue)
+                    if (!result.Key.HasValue && !dodany)
                     {
                         exit = true;
+                        dodany = true;
                         DodajKlienta(klient);
                     }
                 }
