@@ -390,6 +390,7 @@ namespace XLProvider
             infoNaglowek.Numer = 0;
             Log.Tip($"Dokument numer: {infoNaglowek.Numer}");
             _infoDocumentHeader = cdn_api.cdn_api.XLNowyDokumentZam(SessionId, ref zamID, infoNaglowek);
+            if (_infoDocumentHeader != 0) throw new Exception($"Nie udało się utworzyć zamówienia w XL, status {_infoDocumentHeader}");
             Log.Tip($"Seria: {infoNaglowek.ZamSeria}");
 
 
@@ -406,10 +407,11 @@ namespace XLProvider
                         Ilosc = produkt.Ilosc.ToString(),
                         TwrFirma = FirmaID,
                         Towar = produkt.Symbol,
-                        Wartosc = produkt.WartoscNetto.ToString()
+                        Wartosc = (NB ? produkt.WartoscNetto : produkt.WartoscBrutto).ToString()
                     };
 
                     _infoAddItem = cdn_api.cdn_api.XLDodajPozycjeZam(zamID, infoDodajPozycje);
+                    if (_infoAddItem != 0) throw new Exception($"Nie udało się dodać pozycji zamówienia w XL, status {_infoAddItem}.");
                 }
                 catch (Exception ex)
                 {
@@ -421,6 +423,7 @@ namespace XLProvider
             cdn_api.XLZamkniecieDokumentuZamInfo_21 infoXlClose = new XLZamkniecieDokumentuZamInfo_21();
             infoXlClose.Wersja = ApiVersion;
             _infoXlClose = cdn_api.cdn_api.XLZamknijDokumentZam(zamID, infoXlClose);
+            if (_infoXlClose != 0) throw new Exception($"Nie udało się zamknąć zamówienia w XL, status {_infoXlClose}");
 
             string rok = infoNaglowek.Rok.ToString().Length > 3 ? "/" + infoNaglowek.Rok.ToString().Substring(2, 2) : "";
             zamowienie.NowyDokument = "ZS-" + infoNaglowek.Numer.ToString() + rok + (string.IsNullOrEmpty(infoNaglowek.ZamSeria) ? "" : "/" + infoNaglowek.ZamSeria);
