@@ -371,6 +371,7 @@ namespace XLProvider
             Konfiguracja.Instancja.Prowajder = Nazwa;
 
             XLLib.DB.Open();
+            XLLib.DB.Close();
         }
         public void TestujKonfiguracjeSystemKsiegowy()
         {
