@@ -180,6 +180,7 @@ namespace XLProvider
             catch (Exception ex)
             {
                 Log.Error("Błąd komunikacji z XL", ex, true);
+                throw;
             }
             finally
             {

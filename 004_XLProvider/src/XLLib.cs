@@ -488,7 +488,10 @@ namespace XLProvider
                     result.Add(id, nazwa);
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                Log.Error("Nie udało się pobrać poziomów cenowych", ex, true);
+            }
             finally
             {
                 if (r != null)
@@ -652,8 +655,9 @@ namespace XLProvider
                     if (!result.ContainsKey(Twr_Nazwa)) result.Add(Twr_Nazwa, Twr_Kod);
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                Log.Error("Nie udało się pobrać usług", ex, true);
             }
             finally
             {
@@ -692,8 +696,9 @@ namespace XLProvider
                     if (!result.ContainsKey(firma_id)) result.Add(firma_id, firma_nazwa);
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                Log.Error("Nie udało się pobrać firm", ex, true);
             }
             finally
             {
