@@ -195,9 +195,11 @@ namespace SynchronizatorECommerce2Ksiegowy.Tests
             Assert.Equal(new[] { ("7", "") }, serwer.Potwierdzenia());
             Assert.Equal(new[] { ("7", "zły NIP") }, serwer.Bledy());
 
-            // Bez linku do pliku zamówień plik jest pobierany z FTP sklepu.
+            // Bez linku do pliku zamówień plik jest pobierany z FTP sklepu, także gdy adres serwera nie kończy się ukośnikiem.
             File.Delete(plik);
             K.DodajUaktualnijUstawienieWBazie("Pusty_WłasnyLinkDoPlikuZamowien", "", false);
+            K.DodajUaktualnijUstawienieWBazie("PustySklep_FTPSerwer", serwer.SerwerFTP.TrimEnd('/'), false);
+            Assert.Equal(serwer.SerwerFTP + "zdjecia/", s.AdresFTPWrzuceniaPlikow());
             File.WriteAllText(Path.Combine(serwer.Katalog, "ftp", "zamowienia.xml"), "<zamowienia>" + SerwerSklepu.Zamowienie("8", "B2") + "</zamowienia>");
             s.PobierzZamowienia();
             Assert.Equal("8", Helpers.Instancja.PobierzZamowieniaXML(plik).Single().Numer);

@@ -96,7 +96,7 @@ namespace PustySklep
         ///</summary>
         public override string AdresFTPWrzuceniaPlikow()
         {
-            return Konfiguracja.Instancja.SerwerFTP + "zdjecia/";
+            return Helpers.Instancja.ZbudujLink(Konfiguracja.Instancja.SerwerFTP, "zdjecia/");
 
         }
         ///<summary>
@@ -104,7 +104,7 @@ namespace PustySklep
         ///</summary>
         public override string AdresFTPPobieraniaZamowien()
         {
-            return Konfiguracja.Instancja.SerwerFTP + "zamowienia.xml";
+            return Helpers.Instancja.ZbudujLink(Konfiguracja.Instancja.SerwerFTP, "zamowienia.xml");
 
         }
         ///<summary>
