@@ -55,6 +55,15 @@ namespace SynchronizatorECommerce2Ksiegowy.Tests
             using (var okno = new TabyKonfiguracji())
                 Assert.Equal("ftp://127.0.0.1/", Kontrolka<CustomTextBox>(okno, "SydemexSklep_FTPSerwer").TextBox);
             Assert.Equal("http://127.0.0.1/", K.AdresSklepu);
+            using (var okno = new TabyKonfiguracji())
+            {
+                // Opcje 1 i 4 zaznaczone przy wczytaniu, przed podpięciem obsługi, też się liczą.
+                var lista = Kontrolka<CustomCheckBoxComboBox>(okno, "UstawieniaSynchronizacji");
+                object zaznaczonych = null;
+                lista.SelectedItemChanged += (s, e) => zaznaczonych = s;
+                lista.SelectedItems = "1;2;4";
+                Assert.Equal(3, zaznaczonych);
+            }
         }
 
         [Fact]

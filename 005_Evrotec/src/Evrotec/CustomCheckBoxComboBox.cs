@@ -4,7 +4,7 @@
  * SelectedItems as one string of keys joined by Separator. Valitate marks the list red and throws
  * when a required setting has nothing selected. ChangeLevel shows or hides the control by
  * comparing the chosen difficulty with DifficultyLevel. Check-box toggles raise
- * SelectedItemChanged with a running count of checked boxes as the sender.
+ * SelectedItemChanged with the number of checked boxes as the sender.
  */
 using System;
 using System.Drawing;
@@ -18,7 +18,7 @@ namespace Evrotec
     public partial class CustomCheckBoxComboBox : UserControl, IDifficultyLevel
     {
         /// <summary>
-        /// Running count of checked boxes, sent as the sender of SelectedItemChanged.
+        /// Number of checked boxes, counted on each toggle and sent as the sender of SelectedItemChanged.
         /// </summary>
         private int zaznaczone = 0;
         bool _blockvisibility = false;
@@ -53,10 +53,10 @@ namespace Evrotec
         {
             if (SelectedItemChanged != null)
             {
-                // The sender is the toggled item: checking adds one and unchecking subtracts one,
-                // so three checks and one uncheck send 2.
-                if ((sender as CheckBoxComboBoxItem).Checked) zaznaczone++;
-                else zaznaczone--;
+                // The checked boxes are counted anew, so toggles made before a handler subscribed
+                // or before the list was cleared and refilled count as they stand: three checks and
+                // one uncheck send 2.
+                zaznaczone = SelectedItemCombo.CheckBoxItems.Count(o => o.Checked);
                 
                 SelectedItemChanged(zaznaczone, new EventArgs());
             }
