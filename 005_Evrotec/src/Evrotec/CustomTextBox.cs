@@ -1,7 +1,7 @@
 /*
  * Labelled text box for one setting that filters input as it is typed and checks it on demand.
- * TextChanged cuts text longer than TextLength. In decimal mode it also deletes trailing
- * characters until the text parses; in other modes it raises ZmianaTekstu to report whether the
+ * TextChanged cuts text longer than TextLength. In decimal mode it also deletes the character
+ * before the caret until the text parses; in other modes it raises ZmianaTekstu to report whether the
  * box is empty. Valitate runs the required, length, number and folder-existence checks in order
  * and throws on the first failure. On load an empty box receives DefaultValue, and ChangeLevel
  * shows the control only from its difficulty level upward.
@@ -53,9 +53,10 @@ namespace Evrotec
         {
             if (this.IsDecimal)
             {
-                // Each failed parse removes the last character, and setting Text fires this
-                // handler again. So "a5" becomes "a" and then "", and "12a" becomes "12". Parsing
-                // uses the current culture.
+                // Each failed parse removes the character before the caret (the one just typed), or
+                // the last character when the caret is at the start, and setting Text fires this
+                // handler again. So "1a|2" becomes "12", and "12a" set from code becomes "12".
+                // Parsing uses the current culture.
                 decimal temp = 0;
                 if (this.SelectedItemTextBox.Text == String.Empty)
                 {
@@ -63,7 +64,11 @@ namespace Evrotec
                 }
                 else
                     if (!decimal.TryParse(SelectedItemTextBox.Text, out temp))
-                        SelectedItemTextBox.Text = SelectedItemTextBox.Text.Remove(SelectedItemTextBox.Text.Length-1);
+                    {
+                        int pozycja = SelectedItemTextBox.SelectionStart > 0 ? SelectedItemTextBox.SelectionStart - 1 : SelectedItemTextBox.Text.Length - 1;
+                        SelectedItemTextBox.Text = SelectedItemTextBox.Text.Remove(pozycja, 1);
+                        SelectedItemTextBox.SelectionStart = pozycja;
+                    }
             }
             else
             {
