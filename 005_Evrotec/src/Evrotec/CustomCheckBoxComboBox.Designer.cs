@@ -10,6 +10,8 @@ namespace Evrotec
             {
                 components.Dispose();
             }
+            if (disposing)
+                ToolTipTTip.Dispose();
             base.Dispose(disposing);
         }
 

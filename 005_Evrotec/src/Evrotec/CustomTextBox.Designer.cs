@@ -10,6 +10,8 @@ namespace Evrotec
             {
                 components.Dispose();
             }
+            if (disposing)
+                ToolTipTextBox.Dispose();
             base.Dispose(disposing);
         }
 
