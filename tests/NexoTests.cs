@@ -144,10 +144,11 @@ namespace SynchronizatorECommerce2Ksiegowy.Tests
         [Fact]
         public void ZamowienieBezTowaruLubMagazynuNieTrafiaDoBazyABledneHasloPrzerywaImport()
         {
-            Importuj("108", "<nip>5260250274</nip><imie_nazwisko>Jan Kowalski</imie_nazwisko>", "KUBEK:Kubek:1:15", "BRAK:Brak:1:15");
-            Importuj("109", "<nip>5260250274</nip><imie_nazwisko>Jan Kowalski</imie_nazwisko>", "TALERZ:Talerz:1:15");
+            // Błąd dochodzi do programu, który wtedy nie potwierdza zamówienia w sklepie.
+            Assert.Throws<Exception>(() => Importuj("108", "<nip>5260250274</nip><imie_nazwisko>Jan Kowalski</imie_nazwisko>", "KUBEK:Kubek:1:15", "BRAK:Brak:1:15"));
+            Assert.Throws<Exception>(() => Importuj("109", "<nip>5260250274</nip><imie_nazwisko>Jan Kowalski</imie_nazwisko>", "TALERZ:Talerz:1:15"));
             Ustaw("NazwaMagazynuZamowienia", "9");
-            Importuj("110", "<nip>5260250274</nip><imie_nazwisko>Jan Kowalski</imie_nazwisko>", "KUBEK:Kubek:1:15");
+            Assert.Throws<Exception>(() => Importuj("110", "<nip>5260250274</nip><imie_nazwisko>Jan Kowalski</imie_nazwisko>", "KUBEK:Kubek:1:15"));
 
             Assert.Empty(Elementy("ZamowienieOdKlienta"));
             Assert.Contains("Brak produktu o symbolu BRAK", Dziennik);

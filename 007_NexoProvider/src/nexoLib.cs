@@ -229,6 +229,7 @@ namespace NexoProvider
                     catch (Exception ex)
                     {
                         Log.Error("Błąd tworzenia podmiotu", ex, true);
+                        throw;
                     }
 
                     if (podmiot != null)
@@ -340,6 +341,7 @@ namespace NexoProvider
                 catch (Exception ex)
                 {
                     Log.Error("Błąd importu zamówienia", ex, true);
+                    throw;
                 }
             }
         }
