@@ -575,7 +575,7 @@ namespace NexoProvider
 
                     while (res.Read())
                     {
-                        list.Add(res[1].ToString(), int.Parse(res[0].ToString()));
+                        list[res[1].ToString()] = int.Parse(res[0].ToString());
                     }
                 }
             }
