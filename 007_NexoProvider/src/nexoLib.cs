@@ -59,7 +59,15 @@ namespace NexoProvider
 
             Log.Debug("Nawiązano połaczenie ze strefą", false);
             
-            uchwyt.ZalogujOperatora(login, password);
+            try
+            {
+                uchwyt.ZalogujOperatora(login, password);
+            }
+            catch
+            {
+                uchwyt.Dispose();
+                throw;
+            }
 
             Log.Debug("Login operator: " + login, false);
 
