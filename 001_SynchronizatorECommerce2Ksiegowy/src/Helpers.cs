@@ -2404,7 +2404,8 @@ namespace SynchronizatorECommerce2Ksiegowy
 				{
 					Log.Tip("Łączenie z FTP i wysyłanie pliku " + nazwaPlikuDlaFTP + " do: " + ftp) ;
 
-					FTP.UploadFTP(nazwaPlikuDlaFTP, ftp, usunpliktowarow);
+					if (!FTP.UploadFTP(nazwaPlikuDlaFTP, ftp, usunpliktowarow))
+						throw new Exception("Nie udało się wysłać pliku na serwer FTP");
 
 					Log.Tip("Plik został wrzucony");
 					wyslano = true;
