@@ -108,6 +108,8 @@ namespace SynchronizatorECommerce2Ksiegowy.Tests
             Assert.Equal(12.3m, (decimal)kubek.Element("cena_brutto"));
             Assert.Equal(5m, (decimal)kubek.Element("ilosc"));
 
+            // Adres serwera FTP bez końcowego ukośnika też działa.
+            K.DodajUaktualnijUstawienieWBazie("SydemexSklep_FTPSerwer", serwer.SerwerFTP.TrimEnd('/'), false);
             towary = Towary(20, 7);
             Helpers.Instancja.ZapiszTowaryMaly(towary);
             s.ZaimportujMałąPaczkęNaSklepie(s.ITranslacjaMalaPaczka(), towary);
@@ -152,11 +154,14 @@ namespace SynchronizatorECommerce2Ksiegowy.Tests
             Assert.Empty(serwer.Produkty());
             Assert.False(File.Exists(K.KatalogWybranegoProfilu + "zamowienia.xml"));
 
-            // Zły katalog FTP: paczka nie trafia na serwer i zostaje na dysku.
+            // Zły katalog FTP (przy dobrym kluczu): paczka nie trafia na serwer i zostaje na dysku,
+            // a sklep nie importuje tej, która została na FTP.
+            K.DodajUaktualnijUstawienieWBazie("SydemexSklep_Klucz", SerwerSklepu.Klucz, false);
             K.DodajUaktualnijUstawienieWBazie("SydemexSklep_FTPSerwer", serwer.SerwerFTP + "brak/", false);
             Helpers.Instancja.ZapiszTowaryMaly(towary);
             s.ZaimportujMałąPaczkęNaSklepie(s.ITranslacjaMalaPaczka(), towary);
             Assert.True(File.Exists(s.ITranslacjaMalaPaczka()));
+            Assert.Empty(serwer.Produkty());
         }
 
         [Fact]

@@ -48,19 +48,19 @@ namespace SydemexSklep
 
 		public override string AdresFTPWrzuceniaMalejPaczki()
 		{
-            return Konfiguracja.Instancja.SerwerFTP+ @"modules/" + AdresSynchronizacjiProvidera(Konfiguracja.Instancja.Prowajder) + @"/sync/import/towaryMaly.xml";
+            return Helpers.Instancja.ZbudujLink(Konfiguracja.Instancja.SerwerFTP, @"modules/" + AdresSynchronizacjiProvidera(Konfiguracja.Instancja.Prowajder) + @"/sync/import/towaryMaly.xml");
 		}
 
 		public override string AdresFTPWrzuceniaDuzejPaczki()
 		{
-            return Konfiguracja.Instancja.SerwerFTP + @"modules/" + AdresSynchronizacjiProvidera(Konfiguracja.Instancja.Prowajder) + @"/sync/import/towary.xml";
+            return Helpers.Instancja.ZbudujLink(Konfiguracja.Instancja.SerwerFTP, @"modules/" + AdresSynchronizacjiProvidera(Konfiguracja.Instancja.Prowajder) + @"/sync/import/towary.xml");
 		}
 
 		public override string AdresFTPWrzuceniaPlikow()
 		{
             // The trailing slash makes this a directory, so callers append each picture's file
             // name to it.
-            return Konfiguracja.Instancja.SerwerFTP + @"modules/" + AdresSynchronizacjiProvidera(Konfiguracja.Instancja.Prowajder) + @"/sync/import/zdjecia/";
+            return Helpers.Instancja.ZbudujLink(Konfiguracja.Instancja.SerwerFTP, @"modules/" + AdresSynchronizacjiProvidera(Konfiguracja.Instancja.Prowajder) + @"/sync/import/zdjecia/");
 		}
 
         public override string AdresSynchronizacji()
@@ -78,7 +78,7 @@ namespace SydemexSklep
 
 		public override string AdresFTPPobieraniaZamowien()
 		{
-            return Konfiguracja.Instancja.SerwerFTP + @"modules/" + AdresSynchronizacjiProvidera(Konfiguracja.Instancja.Prowajder) + @"/sync/import/zamowienia.xml";
+            return Helpers.Instancja.ZbudujLink(Konfiguracja.Instancja.SerwerFTP, @"modules/" + AdresSynchronizacjiProvidera(Konfiguracja.Instancja.Prowajder) + @"/sync/import/zamowienia.xml");
 		}
 
 		public string Wersja { get; set; }

@@ -84,11 +84,11 @@ namespace SydemexSklep
 
 				testowanie.Log = "Wysyłanie testowego pliku na serwer FTP...";
                 // The test file goes to the root of the configured FTP address.
-                SynchronizatorECommerce2Ksiegowy.FTP.UploadFTP("temporary.file", Konfiguracja.Instancja.SerwerFTP + "temporary.file");                
+                SynchronizatorECommerce2Ksiegowy.FTP.UploadFTP("temporary.file", Helpers.Instancja.ZbudujLink(Konfiguracja.Instancja.SerwerFTP, "temporary.file"));                
 				testowanie.Log = "Usuwanie pliku testowego z serwera FTP...";
                 try
                 {
-                    SynchronizatorECommerce2Ksiegowy.FTP.DeleteFile(Konfiguracja.Instancja.SerwerFTP + "temporary.file");
+                    SynchronizatorECommerce2Ksiegowy.FTP.DeleteFile(Helpers.Instancja.ZbudujLink(Konfiguracja.Instancja.SerwerFTP, "temporary.file"));
                 }
                 catch(InvalidCastException)
                 {
