@@ -17,6 +17,10 @@ namespace WFMagProvider
         {
         }
 
+        public DbContextDataContext(IDbConnection connection) : base(connection, mappingSource)
+        {
+        }
+
         public Table<KONTRAHENT> KONTRAHENTs
         {
             get { return GetTable<KONTRAHENT>(); }

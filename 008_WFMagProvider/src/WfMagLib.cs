@@ -45,8 +45,9 @@ namespace WFMagProvider
                         CreateConnectionString();
                     }
                     // The context is cached until KillWfMag clears it. A configuration change only
-                    // takes effect after that call.
-                    db = new DbContextDataContext(ConnectionString);
+                    // takes effect after that call. It runs on the dbsql connection, so an order
+                    // import puts its queries and inserts into one transaction.
+                    db = new DbContextDataContext(dbsql);
                 }
                 return db;
             }
@@ -672,14 +673,14 @@ namespace WFMagProvider
 
 
 
-        private static decimal GetDocumentCreator(SqlConnection db)
+        private static decimal GetDocumentCreator(SqlConnection db, SqlTransaction tran)
         {
             decimal ret = 0;
             string select = @"SELECT ID_UZYTKOWNIKA  FROM  UZYTKOWNIK where IDENTYFIKATOR=@ident;";
             SqlCommand cmd = null;
             try
             {
-                cmd = new SqlCommand(@select, db);
+                cmd = new SqlCommand(@select, db, tran);
                 cmd.Parameters.AddWithValue("@ident", Konfiguracja.Instancja.UzytkownikSystemuKsiegowego);
                 ret = (decimal)cmd.ExecuteScalar();
             }
@@ -697,11 +698,11 @@ namespace WFMagProvider
         /// <summary>
         /// Zwraca kod vat dla podanego id produktu
         /// </summary>
-        private static string GetVatCode(int p, SqlConnection db)
+        private static string GetVatCode(int p, SqlConnection db, SqlTransaction tran)
         {
 
             string query = "select VAT_SPRZEDAZY from ARTYKUL where ID_ARTYKULU=@id";
-            SqlCommand cmd = new SqlCommand(query, db);
+            SqlCommand cmd = new SqlCommand(query, db, tran);
             cmd.Parameters.AddWithValue("@id", p);
             string result = (string)cmd.ExecuteScalar();
             cmd.Dispose();
@@ -735,25 +736,29 @@ namespace WFMagProvider
             decimal newOrderId = 0;
             decimal idMag = 0;
             SqlCommand cmd = null;
+            SqlTransaction tran = null;
             try
             {
                 // The ADO.NET connection is opened once for the whole import and closed in
-                // finally. The LINQ context used by PobierzIDKlienta runs on its own connection,
-                // so the contractor insert is not part of this command sequence.
+                // finally. The LINQ context used by PobierzIDKlienta runs on the same connection,
+                // so the contractor insert and every command below share one transaction, which
+                // is committed at the end; Close in finally rolls it back if a step failed.
                 dbsql.Open();
+                tran = dbsql.BeginTransaction();
+                WFdb.Transaction = tran;
                 // This may insert a new contractor before the order header exists; if a later step
-                // fails, that contractor stays.
+                // fails, the rollback removes that contractor too.
                 int customID = PobierzIDKlienta(o.Klient, firmID);
                 Log.Debug("customID: " + customID.ToString());
                 idMag = Decimal.Parse(Konfiguracja.Instancja.SymbolNazwaMagazynuSystemuKsiegowego.FirstOrDefault());
                 int documentType = 1;
                 int orderDate = GetDateInt(DateTime.Now.Date, GetDateBaseString());
-                decimal orderCreator = GetDocumentCreator(dbsql);
+                decimal orderCreator = GetDocumentCreator(dbsql, tran);
                 int registrationMode = 0;
                 string netto_brutto = Konfiguracja.Instancja.ObliczanieCenyWg;
 
                 string q = @"RM_DodajZamowienie";
-                cmd = new SqlCommand(q, dbsql);
+                cmd = new SqlCommand(q, dbsql, tran);
                 cmd.CommandType = System.Data.CommandType.StoredProcedure;
                 cmd.CommandTimeout = 1200;//tutaj 20 minut
                 cmd.Parameters.AddWithValue("@id_firmy", firmID);
@@ -779,8 +784,8 @@ namespace WFMagProvider
                     {
 
                         // A missing product either aborts the whole order or is skipped, depending
-                        // on configuration. When aborting, the header already created stays in the
-                        // database unconfirmed.
+                        // on configuration. When aborting, the rollback removes the header already
+                        // created.
                         if (Konfiguracja.Instancja.JesliBrakujacyTowarPrzerwijZamowienie)//gdy jest wlaczone przerywamy z bledem bo nie mamy towaru
                         {
                             throw e;
@@ -789,13 +794,13 @@ namespace WFMagProvider
                             continue;
                     }
                     
-                    var vatCode = GetVatCode((int)id_artykulu, dbsql);
+                    var vatCode = GetVatCode((int)id_artykulu, dbsql, tran);
                     int znak_narzutuout = 0;
 
 
 
                     q = @"RM_DodajPozycjeZamowienia";
-                    cmd = new SqlCommand(q, dbsql);
+                    cmd = new SqlCommand(q, dbsql, tran);
                     cmd.CommandType = System.Data.CommandType.StoredProcedure;
                     cmd.CommandTimeout = 1200;//tutaj 20 minut
                     cmd.Parameters.AddWithValue("@id_pozycji_zamowienia", 0);
@@ -825,7 +830,7 @@ namespace WFMagProvider
                 }
 
                 q = "select id_typu from TYP_DOKUMENTU_MAGAZYNOWEGO where id_firmy=@id_firmy and sygnatura='zo'";
-                cmd = new SqlCommand(q, dbsql);
+                cmd = new SqlCommand(q, dbsql, tran);
                 cmd.Parameters.AddWithValue("@id_firmy", firmID);
                 // The document type id is looked up by the 'zo' signature. The format and
                 // numbering outputs from the next procedure are then passed into
@@ -840,7 +845,7 @@ namespace WFMagProvider
                 string dokument = "";
 
                 q = "JL_PobierzFormatNumeracji_Server";
-                cmd = new SqlCommand(q, dbsql);
+                cmd = new SqlCommand(q, dbsql, tran);
                 cmd.CommandType = System.Data.CommandType.StoredProcedure;
                 cmd.CommandTimeout = 1200;//tutaj 20 minut
                 cmd.Parameters.AddWithValue("@id_firmy", firmID);
@@ -870,7 +875,7 @@ namespace WFMagProvider
                 dokument = num_format.Value.ToString();
 
                 q = "RM_ZatwierdzZamowienie";
-                cmd = new SqlCommand(q, dbsql);
+                cmd = new SqlCommand(q, dbsql, tran);
                 cmd.CommandType = System.Data.CommandType.StoredProcedure;
                 cmd.CommandTimeout = 1200;//tutaj 20 minut
                 cmd.Parameters.AddWithValue("@id_Zamowienia", newOrderId);
@@ -911,15 +916,20 @@ namespace WFMagProvider
                 cmd.Dispose();
 
                 DodajNumerDokumentuDoZamowienia(o, (int)newOrderId);
+                tran.Commit();
 
                 return;
             }
             catch (Exception e)
             {
+                // The context still tracks a contractor that the rollback removes; a new one is
+                // built on next use.
+                db = null;
                 throw e;
             }
             finally
             {
+                if (db != null) db.Transaction = null;
                 dbsql.Close();
             }
         }
