@@ -578,14 +578,15 @@ namespace WFMagProvider
         }
 
         /// <summary>
-        /// The customer is matched first by shop id, then by e-mail. Only if both fail is a new
+        /// The customer is matched first by shop id together with e-mail (the shop id alone is no
+        /// contractor id), then by e-mail. Only if both fail is a new
         /// contractor created with fixed defaults and the company's default price group; that group
         /// is required, and DomyslnaGrupaCenowa throws if it is absent.
         /// </summary>
         private static int PobierzIDKlienta(Klient k, int idfirmy)
         {
-            var select = "SELECT [ID_KONTRAHENTA] FROM [KONTRAHENT] WHERE [ID_KONTRAHENTA] = {0}";
-            var result = WFdb.ExecuteQuery<decimal>(select, k.ID).ToList();
+            var select = "SELECT [ID_KONTRAHENTA] FROM [KONTRAHENT] WHERE [ID_KONTRAHENTA] = {0} AND [ADRES_EMAIL] = {1}";
+            var result = WFdb.ExecuteQuery<decimal>(select, k.ID, k.Adres.Email).ToList();
 
             if (result.Any())
             {
