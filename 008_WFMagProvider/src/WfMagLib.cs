@@ -359,9 +359,8 @@ namespace WFMagProvider
           
             var towary = WFdb.ExecuteQuery<Towar>(sqlStr).ToList();
             // The same query runs twice: once typed into Towar objects and once as raw rows. Each
-            // raw column is read as a KeyValuePair of name and value, and index 3 is assumed to be
-            // the Symbol column. That only holds when both the name field and the symbol field are
-            // configured, because the column order follows the appends above.
+            // raw column is read as a KeyValuePair of name and value, and the Symbol column is
+            // found by its name, since the column order follows the appends above.
             var towary_orginal = WFdb.ExecuteQuery(sqlStr).ToList();
 
             //Ustawianie symobli przy obiektach towarów
@@ -370,7 +369,7 @@ namespace WFMagProvider
                 try
                 {
                     var ID = ((KeyValuePair<string, string>)towar_orginal[0]).Value;
-                    var Symbol = ((KeyValuePair<string, string>)towar_orginal[3]).Value;
+                    var Symbol = towar_orginal.Cast<KeyValuePair<string, string>>().First(a => a.Key == "Symbol").Value;
                     
                         foreach (Towar r in towary)
                         {
