@@ -390,6 +390,7 @@ namespace WFMagProvider
                 }
             }
 
+            int idFirmy = GetFirmaID();
             foreach (Towar towar in towary)
             {
                 List<Zdjecie> zdjecia = new List<Zdjecie>();
@@ -420,9 +421,9 @@ namespace WFMagProvider
                                     konczymy = 1;
                                 }
 
-                                string sqlNazwa = "SELECT TOP 1 REPLACE(NAZWA, '/', '-') AS Nazwa FROM KATEGORIA_ARTYKULU_TREE WHERE KOD_TREE = {0}";
+                                string sqlNazwa = "SELECT TOP 1 REPLACE(NAZWA, '/', '-') AS Nazwa FROM KATEGORIA_ARTYKULU_TREE WHERE KOD_TREE = {0} AND ID_FIRMY = {1}";
 
-                                var Nazwa = WFdb.ExecuteQuery<string>(sqlNazwa, Kod).ToList();
+                                var Nazwa = WFdb.ExecuteQuery<string>(sqlNazwa, Kod, idFirmy).ToList();
                                 string Nzw = "";
                                 foreach (string nazwazdj in Nazwa)
                                 {
@@ -533,10 +534,10 @@ namespace WFMagProvider
         {
             Dictionary<string, string> dict = new Dictionary<string, string>();
 
-            int i = 1;
-            // The company id is fixed at 1 here, not read through GetFirmaID.
-            string categorySql = String.Format("select ISNULL(KOD_TREE, '') as 'KOD_TREE',NAZWA, CAST(ID_KATEGORII_TREE as INT) as ID_KATEGORII_TREE from kategoria_artykulu_tree where ID_FIRMY={0} and ID_MAGAZYNU in (select ID_MAGAZYNU from magazyn m where m.ID_FIRMY={0} and m.ID_MAGAZYNU in (  " + magId_Pierwszy + "))", i);
-            var ret = WFdb.ExecuteQuery<Category>(categorySql).ToList();
+            int i = GetFirmaID();
+            // The configured company's id is sent as the query parameter {0}.
+            string categorySql = "select ISNULL(KOD_TREE, '') as 'KOD_TREE',NAZWA, CAST(ID_KATEGORII_TREE as INT) as ID_KATEGORII_TREE from kategoria_artykulu_tree where ID_FIRMY={0} and ID_MAGAZYNU in (select ID_MAGAZYNU from magazyn m where m.ID_FIRMY={0} and m.ID_MAGAZYNU in (  " + magId_Pierwszy + "))";
+            var ret = WFdb.ExecuteQuery<Category>(categorySql, i).ToList();
           
 
             foreach (var cat in ret)
