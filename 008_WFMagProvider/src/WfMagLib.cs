@@ -254,7 +254,7 @@ namespace WFMagProvider
             foreach (Towar towar in towary)
             {
                 listaTowarow.Add(towar.ID.Value, towar, true);
-
+                i++;
             }
             Log.StatusPerformStep(i, true);
         }
@@ -506,7 +506,7 @@ namespace WFMagProvider
                         // not added.
                         for (int i = 0; i < namesPolaWlasne.Count; i++)
                         {
-                            if (!String.IsNullOrEmpty(towar_orginal2[i + 1].ToString()))
+                            if (!String.IsNullOrEmpty(((KeyValuePair<string, string>)towar_orginal2[i + 1]).Value))
                                 towarSelected.PolaWlasne.Add((KeyValuePair <string, string>)towar_orginal2[i + 1]);
                         }
                     }
