@@ -142,12 +142,12 @@ namespace EnovaProvider
                     {
                         if (!string.IsNullOrEmpty(Konfiguracja.Instancja.NazwaPolaKategorii))
                         {
-                            foreach (string nazwaCechy in Konfiguracja.Instancja.NazwaPolaKategorii.ToString().Split(';'))
+                            foreach (string nazwaCechy in Konfiguracja.Instancja.NazwaPolaKategorii.Split(';'))
                             {
                                 grupa = PobierzCecheTowaru(t, nazwaCechy);
                                 if (grupa != "")
                                 {
-                                    if (Konfiguracja.Instancja.NazwaPolaKategorii.ToString().Split(';').Count() > 1)
+                                    if (Konfiguracja.Instancja.NazwaPolaKategorii.Split(';').Count() > 1)
                                     {
                                         grupa = nazwaCechy + grupa;
                                     }
@@ -236,7 +236,7 @@ namespace EnovaProvider
 
                 List<string> listaAtrybutow = new List<string>();
                 if (!string.IsNullOrEmpty(Konfiguracja.Instancja.PolaWlasneRozszerzoneAtrybutyDoEksportu))
-                { listaAtrybutow = Konfiguracja.Instancja.PolaWlasneRozszerzoneAtrybutyDoEksportu.ToString().Split(';').ToList(); }
+                { listaAtrybutow = Konfiguracja.Instancja.PolaWlasneRozszerzoneAtrybutyDoEksportu.Split(';').ToList(); }
 
                 string cenaDoWyslania = Konfiguracja.Instancja.NazwaCenyDoEksportuNaSklep;
 
@@ -1043,7 +1043,7 @@ namespace EnovaProvider
                     }
                     else
                     {
-                        return (string)t.Features[nazwaCechy].ToString();
+                        return t.Features[nazwaCechy].ToString();
                     }
                 }
             }
