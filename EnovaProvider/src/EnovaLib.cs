@@ -110,10 +110,7 @@ namespace EnovaProvider
                 Magazyn magazyn = mm.Magazyny.WgNazwa[Konfiguracja.Instancja.SymbolNazwaMagazynuSystemuKsiegowego.First()];
 
 
-                Towary towaryView = tm.Towary;
-
-
-                View view = (towaryView).CreateView();
+                View view = tm.Towary.CreateView();
                 string cenaDoWyslania = Konfiguracja.Instancja.NazwaCenyDoEksportuNaSklep;
                 Log.Tip("Lista towarów do eksportu zawiera: " + view.Count + " towarów");
 
@@ -228,9 +225,7 @@ namespace EnovaProvider
                 Log.Tip("Ładowanie magazynu : " + Konfiguracja.Instancja.SymbolNazwaMagazynuSystemuKsiegowego.First());
                 Magazyn magazyn = mm.Magazyny.WgNazwa[GetSymboleMagazynow()[Konfiguracja.Instancja.SymbolNazwaMagazynuSystemuKsiegowego.First()]];
 
-                Towary towaryView = tm.Towary;
-
-                View towary = (towaryView).CreateView();
+                View towary = tm.Towary.CreateView();
                 Dictionary<string, string> productMapping = new Dictionary<string, string>();
                 List<KeyValuePair<string, string>> productAttributeMapping = new List<KeyValuePair<string, string>>();
 
@@ -306,8 +301,7 @@ namespace EnovaProvider
                                     {
                                         SynchronizatorECommerce2Ksiegowy.FTP.UploadFTP(nowaSciezkaPlikuFizycznego, Program.ProviderSklepowy.AdresFTPWrzuceniaPlikow() + nowanazwaPlikuFizycznego, false);
                                         Log.Tip("Wysłano na ftp zdjęcie " + nowanazwaPlikuFizycznego);
-                                        Zdjecie Trafell = new Zdjecie(nowanazwaPlikuFizycznego, nowaSciezkaPlikuFizycznego);
-                                        ListaZdjec.Add(Trafell);
+                                        ListaZdjec.Add(new Zdjecie(nowanazwaPlikuFizycznego, nowaSciezkaPlikuFizycznego));
 
                                     }
                                     catch (Exception es)
@@ -498,8 +492,7 @@ namespace EnovaProvider
                         };
                         item.Zdjecia = ListaZdjec;
                         item.Provider = Konfiguracja.Instancja.Prowajder;
-                        SynchronizatorECommerce2Ksiegowy.Towar tow = item;
-                        listaTowarow.Add(tow.ID.Value, tow, true);
+                        listaTowarow.Add(item.ID.Value, item, true);
                         licznik++;
 
                         if (licznik % 350 == 0)
@@ -572,9 +565,7 @@ namespace EnovaProvider
 
         private static string OczyscNIP(string nip)
         {
-            string nowyNIP = nip.Replace("-", "");
-
-            return nowyNIP;
+            return nip.Replace("-", "");
         }
 
         /// <summary>
@@ -779,8 +770,7 @@ namespace EnovaProvider
                 Magazyn magazyn = mm.Magazyny.WgNazwa[Konfiguracja.Instancja.SymbolNazwaMagazynuSystemuKsiegowego.First()];
 
 
-                Towary towaryView = tm.Towary;
-                View towary = (towaryView).CreateView();
+                View towary = tm.Towary.CreateView();
 
 
                 foreach (Soneta.Towary.Towar t in towary)
