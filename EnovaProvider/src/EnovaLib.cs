@@ -198,7 +198,7 @@ namespace EnovaProvider
 
                     licznik++;
 
-                    if (licznik % (350) == 0)
+                    if (licznik % 350 == 0)
                     {
 
                         Log.StatusPerformStep(licznik);
@@ -479,7 +479,7 @@ namespace EnovaProvider
                             SymbolUDostawcy = t.NumerKatalogowy,
                             CenaNetto = (decimal)t.Ceny[cenaDoWyslania].Netto.Value,
                             CenaBrutto = (decimal)t.Ceny[cenaDoWyslania].Brutto.Value,
-                            StawkaVAT = decimal.Parse((t.DefinicjaStawki.Stawka.Procent.ToString()).Replace("%", "")),
+                            StawkaVAT = decimal.Parse(t.DefinicjaStawki.Stawka.Procent.ToString().Replace("%", "")),
                             Opis = opis,
                             Masa = (decimal)t.MasaBrutto.Value,
                             JednostkaMiary = t.Jednostka.ToString(),
@@ -684,26 +684,26 @@ namespace EnovaProvider
 
                 while (i < 999999)
                 {
-                    tempSymbol = tempSymbol.Length > (19) ? tempSymbol.Remove(19) : tempSymbol;
+                    tempSymbol = tempSymbol.Length > 19 ? tempSymbol.Remove(19) : tempSymbol;
                     if (i > 99)
                     {
-                        tempSymbol = tempSymbol.Length > (18) ? tempSymbol.Remove(18) : tempSymbol;
+                        tempSymbol = tempSymbol.Length > 18 ? tempSymbol.Remove(18) : tempSymbol;
                     }
                     if (i > 999)
                     {
-                        tempSymbol = tempSymbol.Length > (17) ? tempSymbol.Remove(17) : tempSymbol;
+                        tempSymbol = tempSymbol.Length > 17 ? tempSymbol.Remove(17) : tempSymbol;
                     }
                     if (i > 9999)
                     {
-                        tempSymbol = tempSymbol.Length > (16) ? tempSymbol.Remove(16) : tempSymbol;
+                        tempSymbol = tempSymbol.Length > 16 ? tempSymbol.Remove(16) : tempSymbol;
                     }
                     if (i > 99999)
                     {
-                        tempSymbol = tempSymbol.Length > (15) ? tempSymbol.Remove(15) : tempSymbol;
+                        tempSymbol = tempSymbol.Length > 15 ? tempSymbol.Remove(15) : tempSymbol;
                     }
                     if (i > 999999)
                     {
-                        tempSymbol = tempSymbol.Length > (14) ? tempSymbol.Remove(14) : tempSymbol;
+                        tempSymbol = tempSymbol.Length > 14 ? tempSymbol.Remove(14) : tempSymbol;
                     }
 
                     try
@@ -858,7 +858,7 @@ namespace EnovaProvider
                                 pozycja.KrajowaStawkaVAT = true;
                                 hm.PozycjeDokHan.AddRow(pozycja);
                                 pozycja.Towar = towar;
-                                pozycja.Ilosc = new Quantity((t.Ilosc), null);
+                                pozycja.Ilosc = new Quantity(t.Ilosc, null);
 
                                 pozycja.UstawWartośćPLN(t.WartoscNetto);
 
@@ -1017,7 +1017,7 @@ namespace EnovaProvider
                     {
                         string nowanazwa = "";
 
-                        foreach (string x in (((string[])t.Features[nazwaCechy])))
+                        foreach (string x in (string[])t.Features[nazwaCechy])
                         {
 
                             nowanazwa += x + ";";
@@ -1026,7 +1026,7 @@ namespace EnovaProvider
                     }
                     else if (t.Features[nazwaCechy].GetType().Name == "Boolean")
                     {
-                        if ((t.Features[nazwaCechy]).ToString() == "True")
+                        if (t.Features[nazwaCechy].ToString() == "True")
                             return "Tak";
                         else
                             return "Nie";
