@@ -948,26 +948,26 @@ namespace EnovaProvider
 
         internal static IDictionary<string, string> GetNazwyCen()
         {
-            Dictionary<string, string> formyDokumentow = new Dictionary<string, string>(10);
+            Dictionary<string, string> nazwyCen = new Dictionary<string, string>(10);
 
             using (Session session = login.CreateSession(false, false))
             {
 
                 MagazynyModule mm = MagazynyModule.GetInstance(session);
-                View dokumentyView = ((Table)mm.Towary.DefinicjeCen).CreateView();
+                View cenyView = ((Table)mm.Towary.DefinicjeCen).CreateView();
 
-                foreach (DefinicjaCeny d in dokumentyView)
+                foreach (DefinicjaCeny definicja in cenyView)
                 {
-                    formyDokumentow.Add(d.Nazwa, d.Nazwa);
+                    nazwyCen.Add(definicja.Nazwa, definicja.Nazwa);
                 }
             }
 
-            return formyDokumentow;
+            return nazwyCen;
         }
 
         internal static IDictionary<string, string> GetSymboleMagazynow()
         {
-            Dictionary<string, string> formyDokumentow = new Dictionary<string, string>(10);
+            Dictionary<string, string> nazwyMagazynow = new Dictionary<string, string>(10);
 
             using (Session session = login.CreateSession(false, false))
             {
@@ -975,16 +975,16 @@ namespace EnovaProvider
 
                 MagazynyModule mm = MagazynyModule.GetInstance(session);
 
-                View dokumentyView = ((Table)mm.Magazyny).CreateView();
+                View magazynyView = ((Table)mm.Magazyny).CreateView();
 
-                foreach (Magazyn d in dokumentyView)
+                foreach (Magazyn magazyn in magazynyView)
                 {
-                    formyDokumentow.Add(d.Nazwa, d.Nazwa);
+                    nazwyMagazynow.Add(magazyn.Nazwa, magazyn.Nazwa);
                 }
 
             }
 
-            return formyDokumentow;
+            return nazwyMagazynow;
         }
 
         public static IDictionary<string, string> PobierzPolaTowarow()
