@@ -438,19 +438,19 @@ namespace EnovaProvider
 
                             foreach (WariantTowaru v in kombinacje)
                             {
-                                string sss = v.Wariant.Kod;
+                                string kodWariantu = v.Wariant.Kod;
 
                                 foreach (string cecha in listaAtrybutow)
                                 {
                                     try
                                     {
                                         string wartoscCechy = v.Wariant.Features[cecha].ToString();
-                                        productAttributeMapping.Add(new KeyValuePair<string, string>(sss, wartoscCechy));
+                                        productAttributeMapping.Add(new KeyValuePair<string, string>(kodWariantu, wartoscCechy));
                                     }
                                     catch { }
 
                                 }
-                                productMapping.Add(sss, t.Kod);
+                                productMapping.Add(kodWariantu, t.Kod);
                             }
 
                         }
@@ -515,22 +515,22 @@ namespace EnovaProvider
                         }
 
 
-                        foreach (KeyValuePair<string, string> coQuery in productAttributeMapping)
+                        foreach (KeyValuePair<string, string> atrybutWariantu in productAttributeMapping)
                         {
-                            if (coQuery.Key == i.Value.Symbol)
+                            if (atrybutWariantu.Key == i.Value.Symbol)
                             {
 
                                 if (string.IsNullOrEmpty(i.Value.Pole1) || string.IsNullOrWhiteSpace(i.Value.Pole1))
                                 {
-                                    i.Value.Pole1 = coQuery.Value;
+                                    i.Value.Pole1 = atrybutWariantu.Value;
                                 }
                                 else if (string.IsNullOrEmpty(i.Value.Pole2) || string.IsNullOrWhiteSpace(i.Value.Pole2))
                                 {
-                                    i.Value.Pole2 = coQuery.Value;
+                                    i.Value.Pole2 = atrybutWariantu.Value;
                                 }
                                 else if (string.IsNullOrEmpty(i.Value.Pole3) || string.IsNullOrWhiteSpace(i.Value.Pole3))
                                 {
-                                    i.Value.Pole3 = coQuery.Value;
+                                    i.Value.Pole3 = atrybutWariantu.Value;
                                 }
                             }
                         }
@@ -543,20 +543,20 @@ namespace EnovaProvider
             }
         }
 
-        private static decimal WyliczStan(StanMagazynuWorker MagazynEnova, Magazyn magazyn)
+        private static decimal WyliczStan(StanMagazynuWorker stanMagazynu, Magazyn magazyn)
         {
-            double stanDostepnyTowaruEnova = MagazynEnova.WgMagazynu[magazyn].StanRazem.Value - Konfiguracja.Instancja.StanMinimalny;
+            double stanDostepnyTowaruEnova = stanMagazynu.WgMagazynu[magazyn].StanRazem.Value - Konfiguracja.Instancja.StanMinimalny;
 
             switch (Konfiguracja.Instancja.StanRodzaj)
             {
                 case 1:
-                    stanDostepnyTowaruEnova -= MagazynEnova.WgMagazynu[magazyn].StanZamówieńOdbiorcy.Value;
+                    stanDostepnyTowaruEnova -= stanMagazynu.WgMagazynu[magazyn].StanZamówieńOdbiorcy.Value;
                     break;
 
                 default:
                     break;
             }
-            Log.Debug(String.Format("Stan razem:{0}, stan minimalny:{1}, stan Zamówień: {2}, stan po:{3}", MagazynEnova.WgMagazynu[magazyn].StanRazem.Value, Konfiguracja.Instancja.StanMinimalny, MagazynEnova.WgMagazynu[magazyn].StanZamówieńOdbiorcy.Value, stanDostepnyTowaruEnova), false);
+            Log.Debug(String.Format("Stan razem:{0}, stan minimalny:{1}, stan Zamówień: {2}, stan po:{3}", stanMagazynu.WgMagazynu[magazyn].StanRazem.Value, Konfiguracja.Instancja.StanMinimalny, stanMagazynu.WgMagazynu[magazyn].StanZamówieńOdbiorcy.Value, stanDostepnyTowaruEnova), false);
 
             if (stanDostepnyTowaruEnova < 0)
                 stanDostepnyTowaruEnova = 0;
@@ -590,13 +590,13 @@ namespace EnovaProvider
 
                 if (Konfiguracja.Instancja.SprawdzajKlientaPoNIPBezKresek == true)
                 {
-                    foreach (Kontrahent z1 in cm.Kontrahenci)
+                    foreach (Kontrahent kontrahent in cm.Kontrahenci)
                     {
 
-                        string nipBezKresekZApi = OczyscNIP(z1.NIP);
+                        string nipBezKresekZApi = OczyscNIP(kontrahent.NIP);
                         if (nipBezKresek == nipBezKresekZApi)
                         {
-                            return z1;
+                            return kontrahent;
                         }
                     }
 
