@@ -157,7 +157,7 @@ namespace EnovaProvider
 
                 // The document type is required only when synchronization setting 1 is on, the
                 // same flag that shows the save options group.
-                if (Konfiguracja.Instancja.UstawieniaSynchronizacji.Contains(1) && Enova_TypDokumentuWstawianegoDoSystemu.SelectedItem == "")
+                if (Konfiguracja.Instancja.UstawieniaSynchronizacji.Contains(UstawieniaSynchronizacji.SynchronizujZamowienia) && Enova_TypDokumentuWstawianegoDoSystemu.SelectedItem == "")
                 {
                     testowanie.Fail();
                     testowanie.Log = "Musisz wybrać typ dokumentu zapisywany do systemu!";
@@ -378,7 +378,7 @@ namespace EnovaProvider
 
             // Without setting 1 the save options group is hidden and disabled, and the two
             // document combo boxes are disabled as well.
-            if (!Konfiguracja.Instancja.UstawieniaSynchronizacji.Contains(1))
+            if (!Konfiguracja.Instancja.UstawieniaSynchronizacji.Contains(UstawieniaSynchronizacji.SynchronizujZamowienia))
             {
                 Enova_OpcjeZapisuDanych.Visible = false;
                 Enova_OpcjeZapisuDanych.Enabled = false;
