@@ -503,34 +503,34 @@ namespace EnovaProvider
                     }
 
 
-                    foreach (KeyValuePair<int, SynchronizatorECommerce2Ksiegowy.Towar> i in listaTowarow)
+                    foreach (KeyValuePair<int, SynchronizatorECommerce2Ksiegowy.Towar> towar in listaTowarow)
                     {
-                        foreach (KeyValuePair<string, string> c in productMapping)
+                        foreach (KeyValuePair<string, string> wariant in productMapping)
                         {
-                            if (c.Key == i.Value.Symbol)
+                            if (wariant.Key == towar.Value.Symbol)
                             {
-                                i.Value.Rodzina = c.Value;
-                                Log.Debug(c.Value, false);
+                                towar.Value.Rodzina = wariant.Value;
+                                Log.Debug(wariant.Value, false);
                             }
                         }
 
 
                         foreach (KeyValuePair<string, string> atrybutWariantu in productAttributeMapping)
                         {
-                            if (atrybutWariantu.Key == i.Value.Symbol)
+                            if (atrybutWariantu.Key == towar.Value.Symbol)
                             {
 
-                                if (string.IsNullOrEmpty(i.Value.Pole1) || string.IsNullOrWhiteSpace(i.Value.Pole1))
+                                if (string.IsNullOrEmpty(towar.Value.Pole1) || string.IsNullOrWhiteSpace(towar.Value.Pole1))
                                 {
-                                    i.Value.Pole1 = atrybutWariantu.Value;
+                                    towar.Value.Pole1 = atrybutWariantu.Value;
                                 }
-                                else if (string.IsNullOrEmpty(i.Value.Pole2) || string.IsNullOrWhiteSpace(i.Value.Pole2))
+                                else if (string.IsNullOrEmpty(towar.Value.Pole2) || string.IsNullOrWhiteSpace(towar.Value.Pole2))
                                 {
-                                    i.Value.Pole2 = atrybutWariantu.Value;
+                                    towar.Value.Pole2 = atrybutWariantu.Value;
                                 }
-                                else if (string.IsNullOrEmpty(i.Value.Pole3) || string.IsNullOrWhiteSpace(i.Value.Pole3))
+                                else if (string.IsNullOrEmpty(towar.Value.Pole3) || string.IsNullOrWhiteSpace(towar.Value.Pole3))
                                 {
-                                    i.Value.Pole3 = atrybutWariantu.Value;
+                                    towar.Value.Pole3 = atrybutWariantu.Value;
                                 }
                             }
                         }
