@@ -1015,14 +1015,14 @@ namespace EnovaProvider
                 {
                     if (t.Features[nazwaCechy].GetType().Name == "String[]")
                     {
-                        string nowanazwa = "";
+                        string wartosci = "";
 
                         foreach (string x in (string[])t.Features[nazwaCechy])
                         {
 
-                            nowanazwa += x + ";";
+                            wartosci += x + ";";
                         }
-                        return nowanazwa.TrimEnd(';');
+                        return wartosci.TrimEnd(';');
                     }
                     else if (t.Features[nazwaCechy].GetType().Name == "Boolean")
                     {
