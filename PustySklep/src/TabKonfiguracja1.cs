@@ -103,7 +103,7 @@ namespace PustySklep
             this.Pusty_WłasnyLinkDoPlikuZamowien.AutoSize = true;
             this.Pusty_WłasnyLinkDoPlikuZamowien.CustomWidth = 600;
             this.Pusty_WłasnyLinkDoPlikuZamowien.DefaultValue = "";
-            this.Pusty_WłasnyLinkDoPlikuZamowien.DifficultyLevel = default(Evrotec.DifficultyLevels.Difficulty);
+            this.Pusty_WłasnyLinkDoPlikuZamowien.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Basic;
             this.Pusty_WłasnyLinkDoPlikuZamowien.IsDecimal = false;
             this.Pusty_WłasnyLinkDoPlikuZamowien.IsPath = false;
             this.Pusty_WłasnyLinkDoPlikuZamowien.IsRequired = false;
@@ -124,7 +124,7 @@ namespace PustySklep
             this.Pusty_WłasnyLinkDoPotwierdzeniaZamówień.AutoSize = true;
             this.Pusty_WłasnyLinkDoPotwierdzeniaZamówień.CustomWidth = 600;
             this.Pusty_WłasnyLinkDoPotwierdzeniaZamówień.DefaultValue = "";
-            this.Pusty_WłasnyLinkDoPotwierdzeniaZamówień.DifficultyLevel = default(Evrotec.DifficultyLevels.Difficulty);
+            this.Pusty_WłasnyLinkDoPotwierdzeniaZamówień.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Basic;
             this.Pusty_WłasnyLinkDoPotwierdzeniaZamówień.IsDecimal = false;
             this.Pusty_WłasnyLinkDoPotwierdzeniaZamówień.IsPath = false;
             this.Pusty_WłasnyLinkDoPotwierdzeniaZamówień.IsRequired = false;
@@ -145,7 +145,7 @@ namespace PustySklep
             this.Pusty_WłasnyLinkDoZgłaszaniaBłęduZamówień.AutoSize = true;
             this.Pusty_WłasnyLinkDoZgłaszaniaBłęduZamówień.CustomWidth = 600;
             this.Pusty_WłasnyLinkDoZgłaszaniaBłęduZamówień.DefaultValue = "";
-            this.Pusty_WłasnyLinkDoZgłaszaniaBłęduZamówień.DifficultyLevel = default(Evrotec.DifficultyLevels.Difficulty);
+            this.Pusty_WłasnyLinkDoZgłaszaniaBłęduZamówień.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Basic;
             this.Pusty_WłasnyLinkDoZgłaszaniaBłęduZamówień.IsDecimal = false;
             this.Pusty_WłasnyLinkDoZgłaszaniaBłęduZamówień.IsPath = false;
             this.Pusty_WłasnyLinkDoZgłaszaniaBłęduZamówień.IsRequired = false;
@@ -166,7 +166,7 @@ namespace PustySklep
             this.PustySklep_Klucz.AutoSize = true;
             this.PustySklep_Klucz.CustomWidth = 600;
             this.PustySklep_Klucz.DefaultValue = "";
-            this.PustySklep_Klucz.DifficultyLevel = default(Evrotec.DifficultyLevels.Difficulty);
+            this.PustySklep_Klucz.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Basic;
             this.PustySklep_Klucz.IsDecimal = false;
             this.PustySklep_Klucz.IsPath = false;
             this.PustySklep_Klucz.IsRequired = false;
@@ -187,7 +187,7 @@ namespace PustySklep
             this.PustySklep_FTPHaslo.AutoScroll = true;
             this.PustySklep_FTPHaslo.CustomWidth = 140;
             this.PustySklep_FTPHaslo.DefaultValue = "";
-            this.PustySklep_FTPHaslo.DifficultyLevel = default(Evrotec.DifficultyLevels.Difficulty);
+            this.PustySklep_FTPHaslo.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Basic;
             this.PustySklep_FTPHaslo.IsDecimal = false;
             this.PustySklep_FTPHaslo.IsPath = false;
             this.PustySklep_FTPHaslo.IsRequired = false;
@@ -208,7 +208,7 @@ namespace PustySklep
             this.PustySklep_FTPLogin.AutoScroll = true;
             this.PustySklep_FTPLogin.CustomWidth = 140;
             this.PustySklep_FTPLogin.DefaultValue = "";
-            this.PustySklep_FTPLogin.DifficultyLevel = default(Evrotec.DifficultyLevels.Difficulty);
+            this.PustySklep_FTPLogin.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Basic;
             this.PustySklep_FTPLogin.IsDecimal = false;
             this.PustySklep_FTPLogin.IsPath = false;
             this.PustySklep_FTPLogin.IsRequired = false;
@@ -229,7 +229,7 @@ namespace PustySklep
             this.PustySklep_FTPSerwer.AutoScroll = true;
             this.PustySklep_FTPSerwer.CustomWidth = 300;
             this.PustySklep_FTPSerwer.DefaultValue = "";
-            this.PustySklep_FTPSerwer.DifficultyLevel = default(Evrotec.DifficultyLevels.Difficulty);
+            this.PustySklep_FTPSerwer.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Basic;
             this.PustySklep_FTPSerwer.IsDecimal = false;
             this.PustySklep_FTPSerwer.IsPath = false;
             this.PustySklep_FTPSerwer.IsRequired = false;
@@ -276,7 +276,7 @@ namespace PustySklep
             this.Pusty_LinkDoImportuTowarow.AutoSize = true;
             this.Pusty_LinkDoImportuTowarow.CustomWidth = 600;
             this.Pusty_LinkDoImportuTowarow.DefaultValue = "";
-            this.Pusty_LinkDoImportuTowarow.DifficultyLevel = default(Evrotec.DifficultyLevels.Difficulty);
+            this.Pusty_LinkDoImportuTowarow.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Basic;
             this.Pusty_LinkDoImportuTowarow.IsDecimal = false;
             this.Pusty_LinkDoImportuTowarow.IsPath = false;
             this.Pusty_LinkDoImportuTowarow.IsRequired = false;
@@ -297,7 +297,7 @@ namespace PustySklep
             this.PustySklep_AdresSklepu.AutoScroll = true;
             this.PustySklep_AdresSklepu.CustomWidth = 600;
             this.PustySklep_AdresSklepu.DefaultValue = "";
-            this.PustySklep_AdresSklepu.DifficultyLevel = default(Evrotec.DifficultyLevels.Difficulty);
+            this.PustySklep_AdresSklepu.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Basic;
             this.PustySklep_AdresSklepu.IsDecimal = false;
             this.PustySklep_AdresSklepu.IsPath = false;
             this.PustySklep_AdresSklepu.IsRequired = false;
