@@ -40,7 +40,7 @@ namespace SydemexSklep
 			this.SydemexSklep_AdresSklepu.AutoScroll = true;
 			this.SydemexSklep_AdresSklepu.CustomWidth = 180;
 			this.SydemexSklep_AdresSklepu.DefaultValue = "";
-			this.SydemexSklep_AdresSklepu.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.RegularFile;
+			this.SydemexSklep_AdresSklepu.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Basic;
 			this.SydemexSklep_AdresSklepu.IsDecimal = false;
 			this.SydemexSklep_AdresSklepu.IsPath = false;
 			this.SydemexSklep_AdresSklepu.IsRequired = true;
@@ -61,7 +61,7 @@ namespace SydemexSklep
 			this.SydemexSklep_FTPHaslo.AutoScroll = true;
 			this.SydemexSklep_FTPHaslo.CustomWidth = 180;
 			this.SydemexSklep_FTPHaslo.DefaultValue = "";
-			this.SydemexSklep_FTPHaslo.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.RegularFile;
+			this.SydemexSklep_FTPHaslo.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Basic;
 			this.SydemexSklep_FTPHaslo.IsDecimal = false;
 			this.SydemexSklep_FTPHaslo.IsPath = false;
 			this.SydemexSklep_FTPHaslo.IsRequired = false;
@@ -82,7 +82,7 @@ namespace SydemexSklep
 			this.SydemexSklep_FTPLogin.AutoScroll = true;
 			this.SydemexSklep_FTPLogin.CustomWidth = 180;
 			this.SydemexSklep_FTPLogin.DefaultValue = "";
-			this.SydemexSklep_FTPLogin.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.RegularFile;
+			this.SydemexSklep_FTPLogin.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Basic;
 			this.SydemexSklep_FTPLogin.IsDecimal = false;
 			this.SydemexSklep_FTPLogin.IsPath = false;
 			this.SydemexSklep_FTPLogin.IsRequired = false;
@@ -103,7 +103,7 @@ namespace SydemexSklep
 			this.SydemexSklep_FTPSerwer.AutoScroll = true;
 			this.SydemexSklep_FTPSerwer.CustomWidth = 180;
 			this.SydemexSklep_FTPSerwer.DefaultValue = "";
-			this.SydemexSklep_FTPSerwer.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.RegularFile;
+			this.SydemexSklep_FTPSerwer.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Basic;
 			this.SydemexSklep_FTPSerwer.IsDecimal = false;
 			this.SydemexSklep_FTPSerwer.IsPath = false;
 			this.SydemexSklep_FTPSerwer.IsRequired = true;
@@ -125,7 +125,7 @@ namespace SydemexSklep
 			this.SydemexSklep_Klucz.AutoScroll = true;
 			this.SydemexSklep_Klucz.CustomWidth = 180;
 			this.SydemexSklep_Klucz.DefaultValue = "";
-			this.SydemexSklep_Klucz.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.RegularFile;
+			this.SydemexSklep_Klucz.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Basic;
 			this.SydemexSklep_Klucz.IsDecimal = false;
 			this.SydemexSklep_Klucz.IsPath = false;
 			this.SydemexSklep_Klucz.IsRequired = false;
