@@ -78,7 +78,7 @@ namespace SydemexSklep
 				// The file is created in the current working directory and holds a single byte.
 				Stream stream = System.IO.File.Create("temporary.file");
 
-				stream.WriteByte((byte) 5);
+				stream.WriteByte(5);
 				stream.Close();
 				stream = null;
 
