@@ -209,8 +209,8 @@ namespace SydemexSklep
         public override List<string> PobierzDostawy()
         {
             
-            // The empty results match the false flags for deliveries, payments, categories and
-            // products.
+            // The empty results match the false flags for deliveries, payments and categories;
+            // the product list is empty as well.
             return new List<string>(0);        
         }
 
