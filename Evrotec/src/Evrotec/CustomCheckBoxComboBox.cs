@@ -134,7 +134,7 @@ namespace Evrotec
             {
                 // value must not be null. Every item is unchecked first, so the string replaces
                 // the whole selection. Empty tokens, such as the one in "3;;ab", are skipped.
-                string[] temp = value.ToString().Split(Separator);
+                string[] temp = value.Split(Separator);
                 foreach (CheckBoxComboBoxItem o in SelectedItemCombo.CheckBoxItems)
                 {
                     o.Checked = false;
