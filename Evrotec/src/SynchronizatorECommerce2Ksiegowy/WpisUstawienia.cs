@@ -47,11 +47,9 @@ namespace SynchronizatorECommerce2Ksiegowy
             {
                 // _kluczString is set only when parsing already failed in the constructor, so this
                 // parse yields 0.
-                int? res;
                 int parse;
                 Int32.TryParse(wpis._kluczString, out parse);
-                res = parse;
-                return res;
+                return parse;
             }
             return null;
            
