@@ -24,7 +24,6 @@ namespace Evrotec
         bool _blockvisibility = false;
         char _separator = ';';
         int _CustomWidth = 90;
-        CheckBoxProperties checkBoxProperties4 = new CheckBoxProperties();
 
         public CustomCheckBoxComboBox()
         {
