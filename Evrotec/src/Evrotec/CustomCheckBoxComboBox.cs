@@ -114,45 +114,45 @@ namespace Evrotec
                 // Joins the keys of checked entries with Separator and drops the trailing one.
                 // Checking keys 3 and "ab" with ';' gives "3;ab", and checking nothing gives an
                 // empty string.
-                string temp = String.Empty;
+                string klucze = String.Empty;
                 foreach (CheckBoxComboBoxItem o in SelectedItemCombo.CheckBoxItems)
                 {
                     if (o.ComboBoxItem is WpisUstawienia && o.Checked)
                         if ((o.ComboBoxItem as WpisUstawienia).KluczInt == null)
                         {
-                            temp += (o.ComboBoxItem as WpisUstawienia).KluczString + this.Separator;
+                            klucze += (o.ComboBoxItem as WpisUstawienia).KluczString + this.Separator;
                         }
                         else
                         {
-                            temp += (o.ComboBoxItem as WpisUstawienia).KluczInt.ToString() + this.Separator;
+                            klucze += (o.ComboBoxItem as WpisUstawienia).KluczInt.ToString() + this.Separator;
                         }
                 }
-                return temp.TrimEnd(Separator);
+                return klucze.TrimEnd(Separator);
             }
             set
             {
                 // value must not be null. Every item is unchecked first, so the string replaces
                 // the whole selection. Empty tokens, such as the one in "3;;ab", are skipped.
-                string[] temp = value.Split(Separator);
+                string[] wartosci = value.Split(Separator);
                 foreach (CheckBoxComboBoxItem o in SelectedItemCombo.CheckBoxItems)
                 {
                     o.Checked = false;
                     int testInt = 0;
-                    foreach (string o2 in temp)
+                    foreach (string wartosc in wartosci)
                     {
                        
                         // A token checks an item when it equals the string key, the int key or the
                         // display text, so a token "Cash" checks an item shown as Cash whatever
                         // its key is.
-                        if (o.ComboBoxItem is WpisUstawienia && o2 != "")
+                        if (o.ComboBoxItem is WpisUstawienia && wartosc != "")
                         {
-                            if ((o.ComboBoxItem as WpisUstawienia).KluczInt == null && (o.ComboBoxItem as WpisUstawienia).KluczString == o2)
+                            if ((o.ComboBoxItem as WpisUstawienia).KluczInt == null && (o.ComboBoxItem as WpisUstawienia).KluczString == wartosc)
                             {
                                 o.Checked = true;
                                 break;
                             }
-                            else if (int.TryParse(o2, out testInt) && (o.ComboBoxItem as WpisUstawienia).KluczInt == Convert.ToInt32(o2) || 
-                                (o.ComboBoxItem as WpisUstawienia).TrescWartosc == o2)
+                            else if (int.TryParse(wartosc, out testInt) && (o.ComboBoxItem as WpisUstawienia).KluczInt == Convert.ToInt32(wartosc) || 
+                                (o.ComboBoxItem as WpisUstawienia).TrescWartosc == wartosc)
                             {
                                 o.Checked = true;
                                 break;
