@@ -90,10 +90,10 @@ namespace Evrotec
                // Turns the two characters backslash and n into a line break, so text typed in the
                // designer can span lines. The tip is set on the list, the label and the control
                // itself, so hovering anywhere shows it.
-               string temp = value.Replace("\\n",Environment.NewLine);
-               ToolTipTTip.SetToolTip(this.SelectedItemCombo, temp);
-               ToolTipTTip.SetToolTip(this.TreśćUstawienia, temp);
-               ToolTipTTip.SetToolTip(this, temp);
+               string podpowiedz = value.Replace("\\n",Environment.NewLine);
+               ToolTipTTip.SetToolTip(this.SelectedItemCombo, podpowiedz);
+               ToolTipTTip.SetToolTip(this.TreśćUstawienia, podpowiedz);
+               ToolTipTTip.SetToolTip(this, podpowiedz);
            }
         }
         

@@ -54,10 +54,10 @@ namespace Evrotec
         public String ToolTip
         { get { return ToolTipTTip.GetToolTip(SelectedItemCombo); }
             set {
-                string temp = value.Replace("\\n", Environment.NewLine);
-                ToolTipTTip.SetToolTip(this.SelectedItemCombo, temp);
-                ToolTipTTip.SetToolTip(this.TreśćUstawienia, temp);
-                ToolTipTTip.SetToolTip(this, temp);
+                string podpowiedz = value.Replace("\\n", Environment.NewLine);
+                ToolTipTTip.SetToolTip(this.SelectedItemCombo, podpowiedz);
+                ToolTipTTip.SetToolTip(this.TreśćUstawienia, podpowiedz);
+                ToolTipTTip.SetToolTip(this, podpowiedz);
             }
         }
 

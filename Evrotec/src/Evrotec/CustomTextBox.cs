@@ -106,10 +106,10 @@ namespace Evrotec
             {
                 // Converts a literal backslash-n into a line break, and sets the tip on the box,
                 // the label and the control itself.
-                string temp = value.Replace("\\n", Environment.NewLine);
-                ToolTipTextBox.SetToolTip(this.SelectedItemTextBox, temp);
-                ToolTipTextBox.SetToolTip(this.TreśćUstawienia, temp);
-                ToolTipTextBox.SetToolTip(this, temp);
+                string podpowiedz = value.Replace("\\n", Environment.NewLine);
+                ToolTipTextBox.SetToolTip(this.SelectedItemTextBox, podpowiedz);
+                ToolTipTextBox.SetToolTip(this.TreśćUstawienia, podpowiedz);
+                ToolTipTextBox.SetToolTip(this, podpowiedz);
             }
         }
 
