@@ -68,11 +68,10 @@ namespace NexoProvider
         public IDictionary<string, string> FormyDokumentow()
         {
             Konfiguracja.Instancja.Prowajder = this.Nazwa;
-            IDictionary<string, string> e = new Dictionary<string, string>()
+            return new Dictionary<string, string>()
             {
                 {"ZO", "Zamówienie"},
             };
-            return e;
         }
 
         public IDictionary<string, string> FormyDostawy()
