@@ -247,25 +247,25 @@ namespace NexoProvider
                         var sza = uchwyt.PodajObiektTypu<InsERT.Moria.Asortymenty.ISzablonyAsortymentu>();
                         InsERT.Moria.ModelDanych.Konfiguracja konfiguracja = uchwyt.PodajObiektTypu<InsERT.Moria.Dokumenty.Logistyka.IKonfiguracje>().DaneDomyslne.ZamowienieOdKlienta;
 
-                        var symbol = int.Parse(Konfiguracja.Instancja.SymbolNazwaMagazynuSystemuKsiegowegoDlaZamowienia);
+                        var idMagazynu = int.Parse(Konfiguracja.Instancja.SymbolNazwaMagazynuSystemuKsiegowegoDlaZamowienia);
 
-                        var pdm = mag.Dane.Wszystkie().Where(m => m.Id == symbol).FirstOrDefault();
+                        var magazyn = mag.Dane.Wszystkie().Where(m => m.Id == idMagazynu).FirstOrDefault();
 
-                        if (pdm == null)
+                        if (magazyn == null)
                         {
                             throw new Exception("blad magazynu");
                         }
 
-                        var ZamowienieOdKlienta = uchwyt.PodajObiektTypu<InsERT.Moria.Dokumenty.Logistyka.IZamowieniaOdKlientow>();
+                        var zamowieniaOdKlientow = uchwyt.PodajObiektTypu<InsERT.Moria.Dokumenty.Logistyka.IZamowieniaOdKlientow>();
                         var rodz = uchwyt.PodajObiektTypu<InsERT.Moria.Asortymenty.IRodzajeAsortymentu>();
-                        var rodzajeAsortymentuId = rodz.Dane.Wszystkie().Where(a => a.Symbol == "US").FirstOrDefault();
+                        var rodzajUsluga = rodz.Dane.Wszystkie().Where(a => a.Symbol == "US").FirstOrDefault();
 
                         var statusyDokumentow = uchwyt.PodajObiektTypu<InsERT.Moria.Dokumenty.Logistyka.IStatusyDokumentow>();
-                        var statusyDokumentuId = statusyDokumentow.Dane.Wszystkie().Where(a => a.Id == 6).FirstOrDefault();
+                        var statusDokumentu = statusyDokumentow.Dane.Wszystkie().Where(a => a.Id == 6).FirstOrDefault();
 
-                        int rodzajUslugaId = rodzajeAsortymentuId.Id;
+                        int rodzajUslugaId = rodzajUsluga.Id;
 
-                        using (InsERT.Moria.Dokumenty.Logistyka.IZamowienieOdKlienta zo = ZamowienieOdKlienta.Utworz(konfiguracja))
+                        using (InsERT.Moria.Dokumenty.Logistyka.IZamowienieOdKlienta zo = zamowieniaOdKlientow.Utworz(konfiguracja))
                         {
                             zo.Dane.Odbiorca = podmiot;
                             zo.Dane.Podmiot = podmiot;
@@ -275,46 +275,46 @@ namespace NexoProvider
 
                             zo.Dane.Uwagi = uwagi;
                             zo.Dane.Tytul = "Zamówienie ze sklepu SydeMex ID sklep: " + zamowienie.Numer;
-                            zo.Dane.Magazyn = pdm;
-                            zo.Dane.StatusDokumentu = statusyDokumentuId;
+                            zo.Dane.Magazyn = magazyn;
+                            zo.Dane.StatusDokumentu = statusDokumentu;
 
                             foreach (Towar pozycja in zamowienie.Towary)
                             {
                                 if (pozycja.NazwaTowaru == zamowienie.Dostawa.Nazwa)
                                 {
-                                    var asortyment2 = aso.Dane.Wszystkie().Where(a => a.Rodzaj.Id == rodzajUslugaId).Where(a => a.Symbol == "Przesyłka").FirstOrDefault();
+                                    var przesylka = aso.Dane.Wszystkie().Where(a => a.Rodzaj.Id == rodzajUslugaId).Where(a => a.Symbol == "Przesyłka").FirstOrDefault();
 
-                                    if (asortyment2 != null)
+                                    if (przesylka != null)
                                     {
-                                        if (asortyment2 == null || asortyment2.IsInRecycleBin)
+                                        if (przesylka == null || przesylka.IsInRecycleBin)
                                         {
                                             throw new Exception("Brak usługi o symbolu " + pozycja.Symbol);
                                         }
 
-                                        var towarJm = asortyment2.JednostkiMiar.FirstOrDefault();
-                                        var zpoz = zo.Pozycje.Dodaj(asortyment2, pozycja.Ilosc, towarJm);
+                                        var towarJm = przesylka.JednostkiMiar.FirstOrDefault();
+                                        var zpoz = zo.Pozycje.Dodaj(przesylka, pozycja.Ilosc, towarJm);
                                         zpoz.Cena.BruttoPoRabacie = pozycja.CenaBrutto;
                                     }
                                     else
                                     {
-                                        using (InsERT.Moria.Asortymenty.IAsortyment ad = aso.Utworz())
+                                        using (InsERT.Moria.Asortymenty.IAsortyment nowaUsluga = aso.Utworz())
                                         {
-                                            ad.WypelnijNaPodstawieSzablonu(sza.DaneDomyslne.Usluga);
-                                            ad.Dane.Symbol = "Przesyłka";
-                                            ad.Dane.Rodzaj = rodzajeAsortymentuId;
-                                            ad.Dane.Nazwa = "Przesyłka";
+                                            nowaUsluga.WypelnijNaPodstawieSzablonu(sza.DaneDomyslne.Usluga);
+                                            nowaUsluga.Dane.Symbol = "Przesyłka";
+                                            nowaUsluga.Dane.Rodzaj = rodzajUsluga;
+                                            nowaUsluga.Dane.Nazwa = "Przesyłka";
 
-                                            if (ad.Zapisz())
+                                            if (nowaUsluga.Zapisz())
                                             {
-                                                var asortyment4 = aso.Dane.Wszystkie().Where(a => a.Rodzaj.Id == rodzajUslugaId).Where(a => a.Symbol == "Przesyłka").FirstOrDefault();
-                                                var towarJm = asortyment4.JednostkiMiar.FirstOrDefault();
+                                                var dodanaPrzesylka = aso.Dane.Wszystkie().Where(a => a.Rodzaj.Id == rodzajUslugaId).Where(a => a.Symbol == "Przesyłka").FirstOrDefault();
+                                                var towarJm = dodanaPrzesylka.JednostkiMiar.FirstOrDefault();
 
-                                                var zpoz = zo.Pozycje.Dodaj(asortyment4, pozycja.Ilosc, towarJm);
+                                                var zpoz = zo.Pozycje.Dodaj(dodanaPrzesylka, pozycja.Ilosc, towarJm);
                                                 zpoz.Cena.BruttoPoRabacie = pozycja.CenaBrutto;
                                             }
                                             else
                                             {
-                                                ad.WypiszBledy();
+                                                nowaUsluga.WypiszBledy();
                                                 throw new Exception("Nie udało się dodać usługi Przesyłka");
                                             }
                                         }
@@ -322,16 +322,16 @@ namespace NexoProvider
                                 }
                                 else
                                 {
-                                    var asortyment3 = aso.Dane.Wszystkie().Where(a => a.Symbol == pozycja.Symbol).FirstOrDefault();
+                                    var asortyment = aso.Dane.Wszystkie().Where(a => a.Symbol == pozycja.Symbol).FirstOrDefault();
 
-                                    if (asortyment3 == null || asortyment3.IsInRecycleBin)
+                                    if (asortyment == null || asortyment.IsInRecycleBin)
                                     {
                                         throw new Exception("Brak produktu o symbolu " + pozycja.Symbol);
                                     }
 
-                                    var towarJm = asortyment3.JednostkiMiar.FirstOrDefault();
+                                    var towarJm = asortyment.JednostkiMiar.FirstOrDefault();
 
-                                    var zpoz = zo.Pozycje.Dodaj(asortyment3, pozycja.Ilosc, towarJm);
+                                    var zpoz = zo.Pozycje.Dodaj(asortyment, pozycja.Ilosc, towarJm);
 
                                     zpoz.Cena.BruttoPoRabacie = pozycja.CenaBrutto;
                                 }
