@@ -42,7 +42,7 @@ namespace NexoProvider
             string dbLogin = Konfiguracja.Instancja.LoginDoBazyDanychSystemuKsiegowego;
             string dbPassword = Konfiguracja.Instancja.HasloDoBazyDanychSystemuKsiegowego;
             string dbServer = Konfiguracja.Instancja.SerwerBazyDanychSystemuKsiegowego;
-            string dbName = Konfiguracja.Instancja.NazwaPodmiotuSystemuKsiegowegoBazyDanych.Replace("-", "_"); ;
+            string dbName = Konfiguracja.Instancja.NazwaPodmiotuSystemuKsiegowegoBazyDanych.Replace("-", "_");
 
             string pName = "/UruchomionePrzezInsLauncher";
 
@@ -125,8 +125,7 @@ namespace NexoProvider
                                 {
                                     using (InsERT.Moria.Klienci.IPodmiot pk1 = kon.UtworzOsobe())
                                     {
-                                        int maxpk1 = (int)kon.Dane.Wszystkie().Select(x => x.Id).AsQueryable().Max() + 1;
-                                        pk1.Dane.Id = maxpk1;
+                                        pk1.Dane.Id = kon.Dane.Wszystkie().Select(x => x.Id).AsQueryable().Max() + 1;
                                         pk1.Dane.Osoba.Imie = imie;
                                         pk1.Dane.Osoba.Nazwisko = nazwisko;
                                         InsERT.Moria.ModelDanych.Kontakt kontakt = new InsERT.Moria.ModelDanych.Kontakt();
@@ -190,8 +189,7 @@ namespace NexoProvider
                             {
                                 using (InsERT.Moria.Klienci.IPodmiot pk = kon.UtworzFirme())
                                 {
-                                    int maxpk = (int)kon.Dane.Wszystkie().Select(x => x.Id).AsQueryable().Max() + 1;
-                                    pk.Dane.Id = maxpk;
+                                    pk.Dane.Id = kon.Dane.Wszystkie().Select(x => x.Id).AsQueryable().Max() + 1;
                                     pk.Dane.Firma.Nazwa = zamowienie.Klient.Firma;
                                     pk.Dane.NazwaSkrocona = zamowienie.Klient.Firma;
                                     pk.Dane.NIP = zamowienie.Klient.NIP;
@@ -270,10 +268,7 @@ namespace NexoProvider
                             zo.Dane.Odbiorca = podmiot;
                             zo.Dane.Podmiot = podmiot;
 
-                            string uwagi = "";
-                            uwagi = Helpers.Instancja.ParserUwagDoZamowienia(zamowienie, false);
-
-                            zo.Dane.Uwagi = uwagi;
+                            zo.Dane.Uwagi = Helpers.Instancja.ParserUwagDoZamowienia(zamowienie, false);
                             zo.Dane.Tytul = "Zamówienie ze sklepu SydeMex ID sklep: " + zamowienie.Numer;
                             zo.Dane.Magazyn = magazyn;
                             zo.Dane.StatusDokumentu = statusDokumentu;
@@ -343,7 +338,6 @@ namespace NexoProvider
                                 throw new Exception("Nie udało się zapisać zamówienia o ID " + zamowienie.Numer);
                             }
                         }
-                        ;
                     }
                 }
                 catch (Exception ex)
