@@ -83,7 +83,7 @@ namespace NexoProvider
                 var mag = uchwyt.PodajObiektTypu<InsERT.Moria.ModelOrganizacyjny.IMagazyny>();
                 var flaga = uchwyt.PodajObiektTypu<InsERT.Moria.Flagi.IFlagiWlasne>();
                 var zam = uchwyt.PodajObiektTypu<InsERT.Moria.Dokumenty.Logistyka.IZamowieniaOdKlientow>();
-                var kon = uchwyt.PodajObiektTypu<InsERT.Moria.Klienci.IPodmioty>();
+                var podmioty = uchwyt.PodajObiektTypu<InsERT.Moria.Klienci.IPodmioty>();
                 InsERT.Moria.ModelDanych.IRodzajeKontaktuDaneDomyslne rodzajeKontaktuDaneDomyslne = uchwyt.PodajObiektTypu<InsERT.Moria.Klienci.IRodzajeKontaktu>().DaneDomyslne;
                 InsERT.Moria.Klienci.ITypyAdresu typyAdresu = uchwyt.PodajObiektTypu<InsERT.Moria.Klienci.ITypyAdresu>();
 
@@ -106,7 +106,7 @@ namespace NexoProvider
                                 string imie = ImieNazwisko.First().Length > 20 ? ImieNazwisko.First().Substring(0, 20) : ImieNazwisko.First();
                                 string nazwisko = ImieNazwisko.Last().Length > 20 ? ImieNazwisko.Last().Substring(0, 20) : ImieNazwisko.Last();
 
-                                Podmiot p = kon.Dane.Wszystkie().Where(x => x.Osoba.Imie == imie).Where(x => x.Osoba.Nazwisko == nazwisko).FirstOrDefault();
+                                Podmiot p = podmioty.Dane.Wszystkie().Where(x => x.Osoba.Imie == imie).Where(x => x.Osoba.Nazwisko == nazwisko).FirstOrDefault();
 
                                 if (p != null)
                                 {
@@ -123,13 +123,13 @@ namespace NexoProvider
                                 }
                                 if (!CzyJestPodmiot)
                                 {
-                                    using (InsERT.Moria.Klienci.IPodmiot pk1 = kon.UtworzOsobe())
+                                    using (InsERT.Moria.Klienci.IPodmiot nowyPodmiot = podmioty.UtworzOsobe())
                                     {
-                                        pk1.Dane.Id = kon.Dane.Wszystkie().Select(x => x.Id).AsQueryable().Max() + 1;
-                                        pk1.Dane.Osoba.Imie = imie;
-                                        pk1.Dane.Osoba.Nazwisko = nazwisko;
+                                        nowyPodmiot.Dane.Id = podmioty.Dane.Wszystkie().Select(x => x.Id).AsQueryable().Max() + 1;
+                                        nowyPodmiot.Dane.Osoba.Imie = imie;
+                                        nowyPodmiot.Dane.Osoba.Nazwisko = nazwisko;
                                         InsERT.Moria.ModelDanych.Kontakt kontakt = new InsERT.Moria.ModelDanych.Kontakt();
-                                        pk1.Dane.Kontakty.Add(kontakt);
+                                        nowyPodmiot.Dane.Kontakty.Add(kontakt);
 
                                         kontakt.Rodzaj = rodzajeKontaktuDaneDomyslne.Email;
                                         kontakt.Wartosc = zamowienie.AdresDostawy.Email;
@@ -138,31 +138,31 @@ namespace NexoProvider
                                         if (!string.IsNullOrEmpty(zamowienie.AdresDostawy.Telefon))
                                         {
                                             InsERT.Moria.ModelDanych.Kontakt telefon = new InsERT.Moria.ModelDanych.Kontakt();
-                                            pk1.Dane.Kontakty.Add(telefon);
+                                            nowyPodmiot.Dane.Kontakty.Add(telefon);
 
                                             telefon.Rodzaj = rodzajeKontaktuDaneDomyslne.Telefon;
                                             telefon.Wartosc = zamowienie.AdresDostawy.Telefon;
                                             telefon.Podstawowy = true;
                                         }
 
-                                        var adr = pk1.DodajAdres(typyAdresu.DaneDomyslne.Glowny);
+                                        var adr = nowyPodmiot.DodajAdres(typyAdresu.DaneDomyslne.Glowny);
                                         adr.Szczegoly.Ulica = zamowienie.Klient.Adres.Ulica;
                                         adr.Szczegoly.KodPocztowy = zamowienie.Klient.Adres.KodPocztowy;
                                         adr.Szczegoly.Miejscowosc = zamowienie.Klient.Adres.Miasto;
 
-                                        var adr2 = pk1.DodajAdres(typyAdresu.DaneDomyslne.DoWysylki);
+                                        var adr2 = nowyPodmiot.DodajAdres(typyAdresu.DaneDomyslne.DoWysylki);
                                         adr2.Nazwa = "Wysyłka";
                                         adr2.Szczegoly.Ulica = zamowienie.AdresDostawy.Ulica;
                                         adr2.Szczegoly.KodPocztowy = zamowienie.AdresDostawy.KodPocztowy;
                                         adr2.Szczegoly.Miejscowosc = zamowienie.AdresDostawy.Miasto;
 
-                                        if (!pk1.Zapisz())
+                                        if (!nowyPodmiot.Zapisz())
                                         {
-                                            pk1.WypiszBledy();
+                                            nowyPodmiot.WypiszBledy();
                                             throw new Exception("Nie można zapisać danych nowego klienta");
                                         }
 
-                                        podmiot = pk1.Dane;
+                                        podmiot = nowyPodmiot.Dane;
                                     }
                                 }
                             }
@@ -177,7 +177,7 @@ namespace NexoProvider
 
                             bool CzyJestPodmiot = false;
 
-                            Podmiot p = kon.Dane.Wszystkie().Where(x => x.NIP == zamowienie.Klient.NIP).FirstOrDefault();
+                            Podmiot p = podmioty.Dane.Wszystkie().Where(x => x.NIP == zamowienie.Klient.NIP).FirstOrDefault();
 
                             if (p != null)
                             {
@@ -187,14 +187,14 @@ namespace NexoProvider
 
                             if (!CzyJestPodmiot)
                             {
-                                using (InsERT.Moria.Klienci.IPodmiot pk = kon.UtworzFirme())
+                                using (InsERT.Moria.Klienci.IPodmiot nowyPodmiot = podmioty.UtworzFirme())
                                 {
-                                    pk.Dane.Id = kon.Dane.Wszystkie().Select(x => x.Id).AsQueryable().Max() + 1;
-                                    pk.Dane.Firma.Nazwa = zamowienie.Klient.Firma;
-                                    pk.Dane.NazwaSkrocona = zamowienie.Klient.Firma;
-                                    pk.Dane.NIP = zamowienie.Klient.NIP;
+                                    nowyPodmiot.Dane.Id = podmioty.Dane.Wszystkie().Select(x => x.Id).AsQueryable().Max() + 1;
+                                    nowyPodmiot.Dane.Firma.Nazwa = zamowienie.Klient.Firma;
+                                    nowyPodmiot.Dane.NazwaSkrocona = zamowienie.Klient.Firma;
+                                    nowyPodmiot.Dane.NIP = zamowienie.Klient.NIP;
                                     InsERT.Moria.ModelDanych.Kontakt kontakt = new InsERT.Moria.ModelDanych.Kontakt();
-                                    pk.Dane.Kontakty.Add(kontakt);
+                                    nowyPodmiot.Dane.Kontakty.Add(kontakt);
 
                                     kontakt.Rodzaj = rodzajeKontaktuDaneDomyslne.Email;
                                     kontakt.Wartosc = zamowienie.AdresDostawy.Email;
@@ -203,31 +203,31 @@ namespace NexoProvider
                                     if (!string.IsNullOrEmpty(zamowienie.AdresDostawy.Telefon))
                                     {
                                         InsERT.Moria.ModelDanych.Kontakt telefon = new InsERT.Moria.ModelDanych.Kontakt();
-                                        pk.Dane.Kontakty.Add(telefon);
+                                        nowyPodmiot.Dane.Kontakty.Add(telefon);
 
                                         telefon.Rodzaj = rodzajeKontaktuDaneDomyslne.Telefon;
                                         telefon.Wartosc = zamowienie.AdresDostawy.Telefon;
                                         telefon.Podstawowy = true;
                                     }
 
-                                    var adr = pk.DodajAdres(typyAdresu.DaneDomyslne.Glowny);
+                                    var adr = nowyPodmiot.DodajAdres(typyAdresu.DaneDomyslne.Glowny);
                                     adr.Szczegoly.Ulica = zamowienie.Klient.Adres.Ulica;
                                     adr.Szczegoly.KodPocztowy = zamowienie.Klient.Adres.KodPocztowy;
                                     adr.Szczegoly.Miejscowosc = zamowienie.Klient.Adres.Miasto;
 
-                                    var adr2 = pk.DodajAdres(typyAdresu.DaneDomyslne.DoWysylki);
+                                    var adr2 = nowyPodmiot.DodajAdres(typyAdresu.DaneDomyslne.DoWysylki);
                                     adr2.Nazwa = "Wysyłka";
                                     adr2.Szczegoly.Ulica = zamowienie.AdresDostawy.Ulica;
                                     adr2.Szczegoly.KodPocztowy = zamowienie.AdresDostawy.KodPocztowy;
                                     adr2.Szczegoly.Miejscowosc = zamowienie.AdresDostawy.Miasto;
 
-                                    if (!pk.Zapisz())
+                                    if (!nowyPodmiot.Zapisz())
                                     {
-                                        pk.WypiszBledy();
+                                        nowyPodmiot.WypiszBledy();
                                         throw new Exception("Nie można zapisać danych nowego klienta");
                                     }
 
-                                    podmiot = pk.Dane;
+                                    podmiot = nowyPodmiot.Dane;
                                 }
                             }
                         }
@@ -240,9 +240,9 @@ namespace NexoProvider
 
                     if (podmiot != null)
                     {
-                        var aso = uchwyt.PodajObiektTypu<InsERT.Moria.Asortymenty.IAsortymenty>();
+                        var asortymenty = uchwyt.PodajObiektTypu<InsERT.Moria.Asortymenty.IAsortymenty>();
                         var jme = uchwyt.PodajObiektTypu<InsERT.Moria.Asortymenty.IJednostkiMiar>();
-                        var sza = uchwyt.PodajObiektTypu<InsERT.Moria.Asortymenty.ISzablonyAsortymentu>();
+                        var szablony = uchwyt.PodajObiektTypu<InsERT.Moria.Asortymenty.ISzablonyAsortymentu>();
                         InsERT.Moria.ModelDanych.Konfiguracja konfiguracja = uchwyt.PodajObiektTypu<InsERT.Moria.Dokumenty.Logistyka.IKonfiguracje>().DaneDomyslne.ZamowienieOdKlienta;
 
                         var idMagazynu = int.Parse(Konfiguracja.Instancja.SymbolNazwaMagazynuSystemuKsiegowegoDlaZamowienia);
@@ -255,8 +255,8 @@ namespace NexoProvider
                         }
 
                         var zamowieniaOdKlientow = uchwyt.PodajObiektTypu<InsERT.Moria.Dokumenty.Logistyka.IZamowieniaOdKlientow>();
-                        var rodz = uchwyt.PodajObiektTypu<InsERT.Moria.Asortymenty.IRodzajeAsortymentu>();
-                        var rodzajUsluga = rodz.Dane.Wszystkie().Where(a => a.Symbol == "US").FirstOrDefault();
+                        var rodzajeAsortymentu = uchwyt.PodajObiektTypu<InsERT.Moria.Asortymenty.IRodzajeAsortymentu>();
+                        var rodzajUsluga = rodzajeAsortymentu.Dane.Wszystkie().Where(a => a.Symbol == "US").FirstOrDefault();
 
                         var statusyDokumentow = uchwyt.PodajObiektTypu<InsERT.Moria.Dokumenty.Logistyka.IStatusyDokumentow>();
                         var statusDokumentu = statusyDokumentow.Dane.Wszystkie().Where(a => a.Id == 6).FirstOrDefault();
@@ -277,7 +277,7 @@ namespace NexoProvider
                             {
                                 if (pozycja.NazwaTowaru == zamowienie.Dostawa.Nazwa)
                                 {
-                                    var przesylka = aso.Dane.Wszystkie().Where(a => a.Rodzaj.Id == rodzajUslugaId).Where(a => a.Symbol == "Przesyłka").FirstOrDefault();
+                                    var przesylka = asortymenty.Dane.Wszystkie().Where(a => a.Rodzaj.Id == rodzajUslugaId).Where(a => a.Symbol == "Przesyłka").FirstOrDefault();
 
                                     if (przesylka != null)
                                     {
@@ -292,16 +292,16 @@ namespace NexoProvider
                                     }
                                     else
                                     {
-                                        using (InsERT.Moria.Asortymenty.IAsortyment nowaUsluga = aso.Utworz())
+                                        using (InsERT.Moria.Asortymenty.IAsortyment nowaUsluga = asortymenty.Utworz())
                                         {
-                                            nowaUsluga.WypelnijNaPodstawieSzablonu(sza.DaneDomyslne.Usluga);
+                                            nowaUsluga.WypelnijNaPodstawieSzablonu(szablony.DaneDomyslne.Usluga);
                                             nowaUsluga.Dane.Symbol = "Przesyłka";
                                             nowaUsluga.Dane.Rodzaj = rodzajUsluga;
                                             nowaUsluga.Dane.Nazwa = "Przesyłka";
 
                                             if (nowaUsluga.Zapisz())
                                             {
-                                                var dodanaPrzesylka = aso.Dane.Wszystkie().Where(a => a.Rodzaj.Id == rodzajUslugaId).Where(a => a.Symbol == "Przesyłka").FirstOrDefault();
+                                                var dodanaPrzesylka = asortymenty.Dane.Wszystkie().Where(a => a.Rodzaj.Id == rodzajUslugaId).Where(a => a.Symbol == "Przesyłka").FirstOrDefault();
                                                 var towarJm = dodanaPrzesylka.JednostkiMiar.FirstOrDefault();
 
                                                 var zpoz = zo.Pozycje.Dodaj(dodanaPrzesylka, pozycja.Ilosc, towarJm);
@@ -317,7 +317,7 @@ namespace NexoProvider
                                 }
                                 else
                                 {
-                                    var asortyment = aso.Dane.Wszystkie().Where(a => a.Symbol == pozycja.Symbol).FirstOrDefault();
+                                    var asortyment = asortymenty.Dane.Wszystkie().Where(a => a.Symbol == pozycja.Symbol).FirstOrDefault();
 
                                     if (asortyment == null || asortyment.IsInRecycleBin)
                                     {
