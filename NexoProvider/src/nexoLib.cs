@@ -632,13 +632,13 @@ namespace NexoProvider
                                     AND sm.Magazyn_Id = (SELECT Id FROM ModelDanychContainer.Magazyny m WHERE m.Id = '" + magazyn.ToString() + "'))";
             }
 
-            string asmio = string.Format(SQL1, 1, IDCennika, stanM);
+            string zapytanie = string.Format(SQL1, 1, IDCennika, stanM);
 
-            Log.Debug(asmio, false);
+            Log.Debug(zapytanie, false);
 
             using (DbCommand cmd = ConnectionD.CreateCommand())
             {
-                cmd.CommandText = asmio;
+                cmd.CommandText = zapytanie;
                 using (var res = cmd.ExecuteReader())
                 {
                     int k = 1;
@@ -747,13 +747,13 @@ namespace NexoProvider
                                     AND sm.Magazyn_Id = (SELECT Id FROM ModelDanychContainer.Magazyny m WHERE m.Id = @magazyn))";
             }
 
-            string asmio = string.Format(SQL1, stanM, nazwaPoleOpis, 1, IDCennika);
+            string zapytanie = string.Format(SQL1, stanM, nazwaPoleOpis, 1, IDCennika);
 
-            Log.Debug(asmio, false);
+            Log.Debug(zapytanie, false);
 
             using (DbCommand cmd = ConnectionD.CreateCommand())
             {
-                cmd.CommandText = asmio;
+                cmd.CommandText = zapytanie;
 
                 DbParameter parametrMagazyn = cmd.CreateParameter();
                 parametrMagazyn.ParameterName = "@magazyn";
@@ -854,13 +854,11 @@ namespace NexoProvider
                    WHERE zd.Dane IS NOT NULL
                    ";
 
-            var asmio2 = string.Format(SQL2);
-
             var listaZcache = FTP.PobierzListeZdjecSklepu();
 
             using (DbCommand cmd = nexoLib.ConnectionD.CreateCommand())
             {
-                cmd.CommandText = asmio2;
+                cmd.CommandText = SQL2;
                 using (var res = cmd.ExecuteReader())
                 {
                     while (res.Read())
