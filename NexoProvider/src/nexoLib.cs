@@ -521,7 +521,7 @@ namespace NexoProvider
         #region SQL
 
         private static DbConnection _connection;
-        public static DbConnection ConnectionD
+        public static DbConnection Connection
         {
             get
             {
@@ -545,7 +545,7 @@ namespace NexoProvider
 
             Dictionary<string, string> list = new Dictionary<string, string>(10);
 
-            using (DbCommand cmd = ConnectionD.CreateCommand())
+            using (DbCommand cmd = Connection.CreateCommand())
             {
                 cmd.CommandText = SQL;
                 using (var res = cmd.ExecuteReader())
@@ -568,7 +568,7 @@ namespace NexoProvider
 
             Dictionary<string, int> list = new Dictionary<string, int>(10);
 
-            using (DbCommand cmd = ConnectionD.CreateCommand())
+            using (DbCommand cmd = Connection.CreateCommand())
             {
                 cmd.CommandText = SQL;
                 using (var res = cmd.ExecuteReader())
@@ -636,7 +636,7 @@ namespace NexoProvider
 
             Log.Debug(zapytanie, false);
 
-            using (DbCommand cmd = ConnectionD.CreateCommand())
+            using (DbCommand cmd = Connection.CreateCommand())
             {
                 cmd.CommandText = zapytanie;
                 using (var res = cmd.ExecuteReader())
@@ -751,7 +751,7 @@ namespace NexoProvider
 
             Log.Debug(zapytanie, false);
 
-            using (DbCommand cmd = ConnectionD.CreateCommand())
+            using (DbCommand cmd = Connection.CreateCommand())
             {
                 cmd.CommandText = zapytanie;
 
@@ -856,7 +856,7 @@ namespace NexoProvider
 
             var listaZcache = FTP.PobierzListeZdjecSklepu();
 
-            using (DbCommand cmd = nexoLib.ConnectionD.CreateCommand())
+            using (DbCommand cmd = nexoLib.Connection.CreateCommand())
             {
                 cmd.CommandText = SQL2;
                 using (var res = cmd.ExecuteReader())
