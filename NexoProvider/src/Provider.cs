@@ -132,7 +132,7 @@ namespace NexoProvider
         public void SaveFullXml(ref DictionaryExt<int, Towar> listaTowarow)
         {
             Konfiguracja.Instancja.Prowajder = this.Nazwa;
-            nexoLib.SaveFiullXMl(ref listaTowarow);
+            nexoLib.SaveFullXML(ref listaTowarow);
         }
 
         public void SaveMiniXML(ref DictionaryExt<int, Towar> listaTowarow)

@@ -679,7 +679,7 @@ namespace NexoProvider
             }
         }
 
-        internal static void SaveFiullXMl(ref DictionaryExt<int, Towar> listaTowarow)
+        internal static void SaveFullXML(ref DictionaryExt<int, Towar> listaTowarow)
         {
             string SQL1 = @"SELECT
                                  a.Id
