@@ -145,16 +145,16 @@ namespace NexoProvider
                                             telefon.Podstawowy = true;
                                         }
 
-                                        var adr = nowyPodmiot.DodajAdres(typyAdresu.DaneDomyslne.Glowny);
-                                        adr.Szczegoly.Ulica = zamowienie.Klient.Adres.Ulica;
-                                        adr.Szczegoly.KodPocztowy = zamowienie.Klient.Adres.KodPocztowy;
-                                        adr.Szczegoly.Miejscowosc = zamowienie.Klient.Adres.Miasto;
+                                        var adresGlowny = nowyPodmiot.DodajAdres(typyAdresu.DaneDomyslne.Glowny);
+                                        adresGlowny.Szczegoly.Ulica = zamowienie.Klient.Adres.Ulica;
+                                        adresGlowny.Szczegoly.KodPocztowy = zamowienie.Klient.Adres.KodPocztowy;
+                                        adresGlowny.Szczegoly.Miejscowosc = zamowienie.Klient.Adres.Miasto;
 
-                                        var adr2 = nowyPodmiot.DodajAdres(typyAdresu.DaneDomyslne.DoWysylki);
-                                        adr2.Nazwa = "Wysyłka";
-                                        adr2.Szczegoly.Ulica = zamowienie.AdresDostawy.Ulica;
-                                        adr2.Szczegoly.KodPocztowy = zamowienie.AdresDostawy.KodPocztowy;
-                                        adr2.Szczegoly.Miejscowosc = zamowienie.AdresDostawy.Miasto;
+                                        var adresWysylki = nowyPodmiot.DodajAdres(typyAdresu.DaneDomyslne.DoWysylki);
+                                        adresWysylki.Nazwa = "Wysyłka";
+                                        adresWysylki.Szczegoly.Ulica = zamowienie.AdresDostawy.Ulica;
+                                        adresWysylki.Szczegoly.KodPocztowy = zamowienie.AdresDostawy.KodPocztowy;
+                                        adresWysylki.Szczegoly.Miejscowosc = zamowienie.AdresDostawy.Miasto;
 
                                         if (!nowyPodmiot.Zapisz())
                                         {
@@ -210,16 +210,16 @@ namespace NexoProvider
                                         telefon.Podstawowy = true;
                                     }
 
-                                    var adr = nowyPodmiot.DodajAdres(typyAdresu.DaneDomyslne.Glowny);
-                                    adr.Szczegoly.Ulica = zamowienie.Klient.Adres.Ulica;
-                                    adr.Szczegoly.KodPocztowy = zamowienie.Klient.Adres.KodPocztowy;
-                                    adr.Szczegoly.Miejscowosc = zamowienie.Klient.Adres.Miasto;
+                                    var adresGlowny = nowyPodmiot.DodajAdres(typyAdresu.DaneDomyslne.Glowny);
+                                    adresGlowny.Szczegoly.Ulica = zamowienie.Klient.Adres.Ulica;
+                                    adresGlowny.Szczegoly.KodPocztowy = zamowienie.Klient.Adres.KodPocztowy;
+                                    adresGlowny.Szczegoly.Miejscowosc = zamowienie.Klient.Adres.Miasto;
 
-                                    var adr2 = nowyPodmiot.DodajAdres(typyAdresu.DaneDomyslne.DoWysylki);
-                                    adr2.Nazwa = "Wysyłka";
-                                    adr2.Szczegoly.Ulica = zamowienie.AdresDostawy.Ulica;
-                                    adr2.Szczegoly.KodPocztowy = zamowienie.AdresDostawy.KodPocztowy;
-                                    adr2.Szczegoly.Miejscowosc = zamowienie.AdresDostawy.Miasto;
+                                    var adresWysylki = nowyPodmiot.DodajAdres(typyAdresu.DaneDomyslne.DoWysylki);
+                                    adresWysylki.Nazwa = "Wysyłka";
+                                    adresWysylki.Szczegoly.Ulica = zamowienie.AdresDostawy.Ulica;
+                                    adresWysylki.Szczegoly.KodPocztowy = zamowienie.AdresDostawy.KodPocztowy;
+                                    adresWysylki.Szczegoly.Miejscowosc = zamowienie.AdresDostawy.Miasto;
 
                                     if (!nowyPodmiot.Zapisz())
                                     {
