@@ -875,10 +875,10 @@ namespace NexoProvider
 
                             if (!listaZcache.Contains(nazwaPliku))
                             {
-                                byte[] a = (byte[])res[0];
+                                byte[] daneZdjecia = (byte[])res[0];
                                 try
                                 {
-                                    System.IO.File.WriteAllBytes(nazwaPlikuZKatalogiem, a);
+                                    System.IO.File.WriteAllBytes(nazwaPlikuZKatalogiem, daneZdjecia);
                                     try
                                     {
                                         FTP.UploadFTP(nazwaPlikuZKatalogiem, Program.ProviderSklepowy.AdresFTPWrzuceniaPlikow() + nazwaPliku, false);
