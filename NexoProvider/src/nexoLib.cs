@@ -352,8 +352,8 @@ namespace NexoProvider
         {
             if (Konfiguracja.Instancja.SumowanieIlosciTowarowZMagazynow)
             {
-                decimal iloscTowarowStefieUP = 0;
-                decimal iloscDostepnaStefieMagazynu = 0;
+                decimal iloscZarezerwowana = 0;
+                decimal iloscDostepna = 0;
                 try
                 {
                     var mag = sfera.PodajObiektTypu<InsERT.Moria.ModelOrganizacyjny.IMagazyny>();
@@ -363,9 +363,9 @@ namespace NexoProvider
                     foreach (Magazyn magazyn in magazyny)
                     {
                         if (!Konfiguracja.Instancja.StanyTowarowZRezerwacja)
-                            iloscTowarowStefieUP = magazyn.StanyMagazynowe.Where(s => s.Asortyment.Id == asortyment.Id).Select(s => s.IloscZarezerwowanaIlosciowo).DefaultIfEmpty(0).FirstOrDefault();
+                            iloscZarezerwowana = magazyn.StanyMagazynowe.Where(s => s.Asortyment.Id == asortyment.Id).Select(s => s.IloscZarezerwowanaIlosciowo).DefaultIfEmpty(0).FirstOrDefault();
 
-                        iloscDostepnaStefieMagazynu = iloscDostepnaStefieMagazynu + (magazyn.StanyMagazynowe.Where(s => s.Asortyment.Id == asortyment.Id).Select(s => s.IloscDostepna).DefaultIfEmpty(0).FirstOrDefault()) - iloscTowarowStefieUP;
+                        iloscDostepna = iloscDostepna + (magazyn.StanyMagazynowe.Where(s => s.Asortyment.Id == asortyment.Id).Select(s => s.IloscDostepna).DefaultIfEmpty(0).FirstOrDefault()) - iloscZarezerwowana;
                     
                     }
                 }
@@ -374,12 +374,12 @@ namespace NexoProvider
 
                 }
 
-                return iloscDostepnaStefieMagazynu;
+                return iloscDostepna;
             }
             else
             {
-                decimal iloscTowarowStefieUP = 0;
-                decimal iloscDostepnaStefieMagazynu = 0;
+                decimal iloscZarezerwowana = 0;
+                decimal iloscDostepna = 0;
                 try
                 {
                     string symbol = Konfiguracja.Instancja.SymbolNazwaMagazynuSystemuKsiegowego.First();
@@ -388,19 +388,19 @@ namespace NexoProvider
                         throw new InvalidOperationException("Błędny magazyn: " + symbol);
 
                     var mag = sfera.PodajObiektTypu<InsERT.Moria.ModelOrganizacyjny.IMagazyny>();
-                    var pdm = mag.Dane.Wszystkie().Where(m => m.Symbol == symbol).FirstOrDefault();
+                    var magazyn = mag.Dane.Wszystkie().Where(m => m.Symbol == symbol).FirstOrDefault();
                     
                     if (!Konfiguracja.Instancja.StanyTowarowZRezerwacja)
-                        iloscTowarowStefieUP = pdm.StanyMagazynowe.Where(s => s.Asortyment.Id == asortyment.Id).Select(s => s.IloscZarezerwowanaIlosciowo).DefaultIfEmpty(0).FirstOrDefault();
+                        iloscZarezerwowana = magazyn.StanyMagazynowe.Where(s => s.Asortyment.Id == asortyment.Id).Select(s => s.IloscZarezerwowanaIlosciowo).DefaultIfEmpty(0).FirstOrDefault();
 
-                    iloscDostepnaStefieMagazynu = (pdm.StanyMagazynowe.Where(s => s.Asortyment.Id == asortyment.Id).Select(s => s.IloscDostepna).DefaultIfEmpty(0).FirstOrDefault()) - iloscTowarowStefieUP;
+                    iloscDostepna = (magazyn.StanyMagazynowe.Where(s => s.Asortyment.Id == asortyment.Id).Select(s => s.IloscDostepna).DefaultIfEmpty(0).FirstOrDefault()) - iloscZarezerwowana;
                 }
                 catch (Exception ex)
                 {
 
                 }
 
-                return iloscDostepnaStefieMagazynu;
+                return iloscDostepna;
             }
         }
 
