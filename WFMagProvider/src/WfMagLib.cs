@@ -138,7 +138,6 @@ namespace WFMagProvider
 
         public static IDictionary<string, string> NazwyCen()
         {
-            Dictionary<string, string> listaCen = new Dictionary<string, string>(5);
             string query = string.Format("select ID_CENY as [Key], NAZWA as Value from CENA WHERE ID_FIRMY = '{0}'", GetFirmaID());
             var dict = WFdb.ExecuteQuery<ObiektKeyValuePair<decimal, string>>(query)
                 .ToDictionary(a => a.Key.ToString(), a => a.Value);
@@ -147,7 +146,6 @@ namespace WFMagProvider
 
         internal static IDictionary<string, string> SymboleMagazynow()
         {
-            Dictionary<string, string> listaCen = new Dictionary<string, string>(5);
             string query = string.Format("select ID_MAGAZYNU as [Key], SYMBOL as Value from MAGAZYN where ID_FIRMY = '{0}'", GetFirmaID());
             var dict = WFdb.ExecuteQuery<ObiektKeyValuePair<decimal, string>>(query)
                 .ToDictionary(a => a.Key.ToString(), a => a.Value);
@@ -155,7 +153,6 @@ namespace WFMagProvider
         }
         internal static IDictionary<string, string> NazwyCechKontrahentow()
         {
-            Dictionary<string, string> listaCen = new Dictionary<string, string>(5);
             string query = string.Format("select ID_KLASYFIKACJI as [Key], NAZWA as Value  from KLASYFIKACJA_KONTRAHENTA where ID_FIRMY = '{0}'", GetFirmaID());
             var dict = WFdb.ExecuteQuery<ObiektKeyValuePair<decimal, string>>(query)
                 .ToDictionary(a => a.Key.ToString(), a => a.Value);
@@ -262,13 +259,11 @@ namespace WFMagProvider
         public static List<Towar> GetTowary()
         {
             //Pobieranie konfigruacji
-            string NazwaCeny = Konfiguracja.Instancja.NazwaCenyDoEksportuNaSklep;
 
             if (Konfiguracja.Instancja.SymbolNazwaMagazynuSystemuKsiegowego.Length == 0) throw new Exception("Nie wybrano magazynu, z którego należy pobrać towary. Proszę wybrać magazyn i spróbować ponownie.");
             // Only the first selected warehouse is used. Its value must parse as a number, since
             // it is inserted directly into the SQL.
             string mag_id_first = Decimal.Parse(Konfiguracja.Instancja.SymbolNazwaMagazynuSystemuKsiegowego.First()).ToString(CultureInfo.InvariantCulture);
-            List<Category> kategorie1 = new List<Category>();
            
             // sprawdzenie czy jest DOSTEPNY_W_SKLEPIE_INTER jeśli brak to przenosi na AKTYWNY_DLA_SYS_ZEW
             #region Pobranie nazw pol z bazy
@@ -393,7 +388,6 @@ namespace WFMagProvider
             int idFirmy = GetFirmaID();
             foreach (Towar towar in towary)
             {
-                List<Zdjecie> zdjecia = new List<Zdjecie>();
                 if (!String.IsNullOrEmpty(towar.NazwaGrupy))
                 {
                     string Kod = "";
@@ -516,7 +510,6 @@ namespace WFMagProvider
             #endregion
 
 
-            Dictionary<string, string> dictIntToStr = new Dictionary<string, string>();
             Log.Tip(String.Format("Znaleziono {0} towarow", towary.Count));
 
             return towary;
@@ -729,9 +722,6 @@ namespace WFMagProvider
         internal static void ImportujZamowienie(ZamowienieGlobal o)
         {
 
-            int type = 0;
-            string description = "";
-            DateTime? startDate = null;
             
             int firmID = GetFirmaID();
             decimal newOrderId = 0;
