@@ -98,9 +98,7 @@ namespace WFMagProvider
             string select = "SELECT ID_FIRMY FROM FIRMA WHERE MAG = 1 AND  ID_FIRMY > 0 AND NAZWA = {0}";
             // NAZWA is sent as a query parameter. If no company matches, FirstOrDefault returns 0
             // and the method returns 0 instead of throwing.
-            var q = WFdb.ExecuteQuery<decimal>(select, Konfiguracja.Instancja.NazwaFirmySystemuKsiegowegoBazyDanych).FirstOrDefault();
-            int result = (int)q;
-            return result;
+            return (int)WFdb.ExecuteQuery<decimal>(select, Konfiguracja.Instancja.NazwaFirmySystemuKsiegowegoBazyDanych).FirstOrDefault();
         }
 
         public static string GetNIP()
@@ -126,9 +124,8 @@ namespace WFMagProvider
             try
             {
                 string query = string.Format("select 'Key'=ID_FORMY_DOSTAWY, 'Value'=NAZWA FROM FORMA_DOSTAWY WHERE ID_FIRMY = {0}", GetFirmaID());
-                var dict = WFdb.ExecuteQuery<ObiektKeyValuePair<string, string>>(query)
+                return WFdb.ExecuteQuery<ObiektKeyValuePair<string, string>>(query)
                     .ToDictionary(a => a.Key, a => a.Value);
-                return dict;
             }
             catch
             {
@@ -139,24 +136,21 @@ namespace WFMagProvider
         public static IDictionary<string, string> NazwyCen()
         {
             string query = string.Format("select ID_CENY as [Key], NAZWA as Value from CENA WHERE ID_FIRMY = '{0}'", GetFirmaID());
-            var dict = WFdb.ExecuteQuery<ObiektKeyValuePair<decimal, string>>(query)
+            return WFdb.ExecuteQuery<ObiektKeyValuePair<decimal, string>>(query)
                 .ToDictionary(a => a.Key.ToString(), a => a.Value);
-            return dict;
         }
 
         internal static IDictionary<string, string> SymboleMagazynow()
         {
             string query = string.Format("select ID_MAGAZYNU as [Key], SYMBOL as Value from MAGAZYN where ID_FIRMY = '{0}'", GetFirmaID());
-            var dict = WFdb.ExecuteQuery<ObiektKeyValuePair<decimal, string>>(query)
+            return WFdb.ExecuteQuery<ObiektKeyValuePair<decimal, string>>(query)
                 .ToDictionary(a => a.Key.ToString(), a => a.Value);
-            return dict;
         }
         internal static IDictionary<string, string> NazwyCechKontrahentow()
         {
             string query = string.Format("select ID_KLASYFIKACJI as [Key], NAZWA as Value  from KLASYFIKACJA_KONTRAHENTA where ID_FIRMY = '{0}'", GetFirmaID());
-            var dict = WFdb.ExecuteQuery<ObiektKeyValuePair<decimal, string>>(query)
+            return WFdb.ExecuteQuery<ObiektKeyValuePair<decimal, string>>(query)
                 .ToDictionary(a => a.Key.ToString(), a => a.Value);
-            return dict;
         }
 
         internal static IDictionary<string, string> PolaProduktu()
@@ -406,8 +400,7 @@ namespace WFMagProvider
                         {
                             if (((Kod + kod_kat) != Kod))
                             {
-                                string kod = kod_kat;
-                                Kod = Kod + kod;
+                                Kod = Kod + kod_kat;
                                 // Stops after the prefix reaches the full code length, so any
                                 // trailing chunks are ignored.
                                 if (kodTree.Length == Kod.Length || Kod.Length > kodTree.Length)
@@ -566,8 +559,7 @@ namespace WFMagProvider
             string select =
                 "SELECT [ID_POLA], [NAZWA_POLA]  ,[NAZWA_POLA_MAP] ,[NUMER_POLA] FROM [KLASYFIKATOR_POLE] WHERE KOD_KLAS_GRUPY = 'Artykul' AND CZY_AKTYWNE = 1";
 
-            var ret = WFdb.ExecuteQuery<KLASYFIKATOR_POLE>(select).ToList();
-            return ret;
+            return WFdb.ExecuteQuery<KLASYFIKATOR_POLE>(select).ToList();
         }
 
         /// <summary>
@@ -658,8 +650,7 @@ namespace WFMagProvider
         {
             // This is the base date for the system's day-number dates. GetDateInt returns whole
             // days elapsed since it.
-            string result = "18001228";
-            return result;
+            return "18001228";
         }
         private static int GetDateInt(DateTime startDate, string dateBase)
 
@@ -833,8 +824,6 @@ namespace WFMagProvider
 
 
 
-                string dokument = "";
-
                 q = "JL_PobierzFormatNumeracji_Server";
                 cmd = new SqlCommand(q, dbsql, tran);
                 cmd.CommandType = System.Data.CommandType.StoredProcedure;
@@ -862,8 +851,7 @@ namespace WFMagProvider
                 cmd.Parameters.Add(num_niezalezny);
                 cmd.ExecuteNonQuery();
                 cmd.Dispose();
-                dokument = "";
-                dokument = num_format.Value.ToString();
+                string dokument = num_format.Value.ToString();
 
                 q = "RM_ZatwierdzZamowienie";
                 cmd = new SqlCommand(q, dbsql, tran);
@@ -942,8 +930,7 @@ namespace WFMagProvider
         {
             string select = "SELECT NUMER FROM [ZAMOWIENIE] WHERE [ID_ZAMOWIENIA] = {0}";
             // First throws if the order row does not exist.
-            var lista = WFdb.ExecuteQuery<string>(string.Format(select, id)).First();
-            return lista;
+            return WFdb.ExecuteQuery<string>(string.Format(select, id)).First();
         }
 
         private static decimal DomyslnaGrupaCenowa(int idfirmy)
