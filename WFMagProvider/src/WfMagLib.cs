@@ -84,7 +84,7 @@ namespace WFMagProvider
                 Konfiguracja.Instancja.LoginDoBazyDanychSystemuKsiegowego,
                 Konfiguracja.Instancja.HasloDoBazyDanychSystemuKsiegowego,
                 Konfiguracja.Instancja.SerwerBazyDanychSystemuKsiegowego,
-                Konfiguracja.Instancja.NazwaPodmiotuSystemuKsiegowegoBazyDanych.ToString().Replace("-", "_")
+                Konfiguracja.Instancja.NazwaPodmiotuSystemuKsiegowegoBazyDanych.Replace("-", "_")
                 );
 
         }
@@ -365,7 +365,7 @@ namespace WFMagProvider
                             // This compares every raw row against every product, so the work grows
                             // with the square of the product count. When a product id appears more
                             // than once, the last matching row sets the symbol.
-                            if (r.ID == int.Parse(ID.ToString()))
+                            if (r.ID == int.Parse(ID))
                             {
                                 r.Symbol = Symbol;
                             }
@@ -375,7 +375,7 @@ namespace WFMagProvider
                 }
                 catch (Exception e)
                 {
-                    throw new Exception(String.Format(@"Brak symbolu towaru o ID"));
+                    throw new Exception("Brak symbolu towaru o ID");
                 }
             }
 
@@ -776,7 +776,7 @@ namespace WFMagProvider
                             continue;
                     }
                     
-                    var vatCode = GetVatCode((int)id_artykulu, dbsql, tran);
+                    var vatCode = GetVatCode(id_artykulu, dbsql, tran);
                     int znak_narzutuout = 0;
 
 
@@ -940,7 +940,7 @@ namespace WFMagProvider
             var lista = WFdb.ExecuteQuery<decimal>(select).ToList();
             if (lista == null || lista.Count == 0)
             {
-                throw new Exception(String.Format(@"Nie znaleziono domyślnej grupy cenowej dla klienta"));
+                throw new Exception("Nie znaleziono domyślnej grupy cenowej dla klienta");
             }
             return lista.FirstOrDefault();
         }
