@@ -52,10 +52,10 @@ namespace WFMagProvider
                 return db;
             }
         }
-        public static string CreateConnectionString(string agentName, string agentPassword, string DBuser, string DBpass, string server, string SubiektDB)
+        public static string CreateConnectionString(string agentName, string agentPassword, string DBuser, string DBpass, string server, string database)
         {
             StringBuilder sb = new StringBuilder();
-            sb.AppendFormat("Data Source={0};Initial Catalog={1};", server, SubiektDB);
+            sb.AppendFormat("Data Source={0};Initial Catalog={1};", server, database);
             if (string.IsNullOrEmpty(DBuser))
             {
                 // With no database login, Windows authentication is used and the password is
