@@ -390,11 +390,11 @@ namespace WFMagProvider
                     // KOD_TREE holds three characters per level. Prefixes of growing length (for
                     // example "001", then "001002") are looked up in turn to build a readable path
                     // of category names.
-                    IEnumerable<string> bledu = kodTree.SplitInParts(3);
+                    IEnumerable<string> kodyPoziomow = kodTree.SplitInParts(3);
 
                     int pierwsze = 0;
                     int konczymy = 0;
-                    foreach (string kod_kat in bledu)
+                    foreach (string kod_kat in kodyPoziomow)
                     {
                         if (!String.IsNullOrEmpty(kod_kat) && konczymy == 0 && !String.IsNullOrWhiteSpace(kod_kat))
                         {
@@ -410,27 +410,27 @@ namespace WFMagProvider
 
                                 string sqlNazwa = "SELECT TOP 1 REPLACE(NAZWA, '/', '-') AS Nazwa FROM KATEGORIA_ARTYKULU_TREE WHERE KOD_TREE = {0} AND ID_FIRMY = {1}";
 
-                                var Nazwa = WFdb.ExecuteQuery<string>(sqlNazwa, Kod, idFirmy).ToList();
-                                string Nzw = "";
-                                foreach (string nazwazdj in Nazwa)
+                                var nazwy = WFdb.ExecuteQuery<string>(sqlNazwa, Kod, idFirmy).ToList();
+                                string nazwaPoziomu = "";
+                                foreach (string nazwa in nazwy)
                                 {
                                     // Only the first name found over the whole path is taken
                                     // without a slash. Each later level is set to "/" plus its
                                     // name, and that value is appended to the path.
                                     if (pierwsze == 0)
                                     {
-                                        Nzw = nazwazdj;
+                                        nazwaPoziomu = nazwa;
                                         pierwsze = 1;
                                     }
                                     else
                                     {
-                                        // This replaces Nzw rather than appending to it. That
+                                        // This replaces nazwaPoziomu rather than appending to it. That
                                         // works because each query returns at most one row (TOP
                                         // 1).
-                                        Nzw = "/" + nazwazdj;
+                                        nazwaPoziomu = "/" + nazwa;
                                     }
                                 }
-                                visibleName_categories = visibleName_categories + Nzw;
+                                visibleName_categories = visibleName_categories + nazwaPoziomu;
 
                             }
                         }
