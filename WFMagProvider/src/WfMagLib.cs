@@ -454,12 +454,12 @@ namespace WFMagProvider
                 // This query has the same four format slots as the main query but no category
                 // filter. It therefore returns custom fields for products outside the chosen
                 // branch too; those rows find no matching product and are skipped below.
-                string sqlSPecQyer = "SELECT CAST ( ARTYKUL.ID_ARTYKULU as int) as 'ID'  {0}  FROM ARTYKUL LEFT JOIN KATEGORIA_ARTYKULU k ON ARTYKUL.ID_KATEGORII = k.ID_KATEGORII LEFT JOIN KATEGORIA_ARTYKULU_TREE kt ON ARTYKUL.ID_KATEGORII_TREE = kt.ID_KATEGORII_TREE LEFT \r\nJOIN CENA_ARTYKULU_V C on C.ID_ARTYKULU =  ARTYKUL.ID_ARTYKULU AND C.ID_CENY = {1} LEFT JOIN CENA_ARTYKULU_V CP ON CP.ID_ARTYKULU =  ARTYKUL.ID_ARTYKULU AND CP.ID_CENY = {2} WHERE {3} = 1 AND ARTYKUL.ID_MAGAZYNU=" + mag_id_first;
+                string sqlPolaWlasne = "SELECT CAST ( ARTYKUL.ID_ARTYKULU as int) as 'ID'  {0}  FROM ARTYKUL LEFT JOIN KATEGORIA_ARTYKULU k ON ARTYKUL.ID_KATEGORII = k.ID_KATEGORII LEFT JOIN KATEGORIA_ARTYKULU_TREE kt ON ARTYKUL.ID_KATEGORII_TREE = kt.ID_KATEGORII_TREE LEFT \r\nJOIN CENA_ARTYKULU_V C on C.ID_ARTYKULU =  ARTYKUL.ID_ARTYKULU AND C.ID_CENY = {1} LEFT JOIN CENA_ARTYKULU_V CP ON CP.ID_ARTYKULU =  ARTYKUL.ID_ARTYKULU AND CP.ID_CENY = {2} WHERE {3} = 1 AND ARTYKUL.ID_MAGAZYNU=" + mag_id_first;
 
                 var polaWlasne = Konfiguracja.Instancja.PolaWlasnePodstawoweAtrybutyDoEksportu.Split(new[] { ";" }, StringSplitOptions.RemoveEmptyEntries);
                 List<string> namesPolaWlasne = new List<string>();
                 var namesMap = PolaProduktu();
-                StringBuilder ssqlSPecQyer = new StringBuilder();
+                StringBuilder kolumnyPolWlasnych = new StringBuilder();
                 foreach (string polaWlasneName in polaWlasne)
                 {
                     if (namesMap.ContainsKey(polaWlasneName))
@@ -469,13 +469,13 @@ namespace WFMagProvider
                         // Custom field selectors are accepted only if they are keys of
                         // PolaProduktu, so only known column expressions reach the SQL. The
                         // display name is used as a quoted alias, with its apostrophes doubled.
-                        ssqlSPecQyer.AppendFormat(" , {0} as '{1}'", polaWlasneName, namesMap[polaWlasneName].Replace("'", "''"));
+                        kolumnyPolWlasnych.AppendFormat(" , {0} as '{1}'", polaWlasneName, namesMap[polaWlasneName].Replace("'", "''"));
                     }
                 }
 
                 var towary_orginal2 = WFdb.ExecuteQuery(
-                    String.Format(sqlSPecQyer
-                    , ssqlSPecQyer.ToString(), NazwaCeny_Index, NazwaCenyPromocyjnej_Index, kolumnawarunku.First())).ToList();
+                    String.Format(sqlPolaWlasne
+                    , kolumnyPolWlasnych.ToString(), NazwaCeny_Index, NazwaCenyPromocyjnej_Index, kolumnawarunku.First())).ToList();
 
                 foreach (object[] towar_orginal2 in towary_orginal2)
                 {
