@@ -307,14 +307,14 @@ namespace WFMagProvider
                 ssql.Append(" , " + Konfiguracja.Instancja.PoleOpisWSystemieKsiegowym + " as Opis");
             }
             ssql.Append(" , ARTYKUL.KOD_KRESKOWY as PodstawowyKodKreskowy");
-            int NazwaCeny_Index = 0;
-            int.TryParse(Konfiguracja.Instancja.NazwaCenyDoEksportuNaSklep, out NazwaCeny_Index);
+            int idCeny = 0;
+            int.TryParse(Konfiguracja.Instancja.NazwaCenyDoEksportuNaSklep, out idCeny);
             ssql.Append(" , C.CENA_NETTO as CenaNetto ");
             ssql.Append(" , C.CENA_BRUTTO as CenaBrutto ");
-            int NazwaCenyPromocyjnej_Index = 0;
+            int idCenyPromocyjnej = 0;
             if (!String.IsNullOrEmpty(Konfiguracja.Instancja.NazwaCenyPromocyjnejDoEksportuNaSklep))
             {
-                int.TryParse(Konfiguracja.Instancja.NazwaCenyPromocyjnejDoEksportuNaSklep, out NazwaCenyPromocyjnej_Index);
+                int.TryParse(Konfiguracja.Instancja.NazwaCenyPromocyjnejDoEksportuNaSklep, out idCenyPromocyjnej);
                 // Promotion dates are stored as day counts; DATEADD with an offset of 4 from
                 // 1801-01-01 turns them into calendar dates. Inside the promotion window the
                 // article's own promotional price is used; outside it, the promotional price list
@@ -339,7 +339,7 @@ namespace WFMagProvider
             // The promotional price filter is appended straight after the filter text with no
             // leading space. When the promotional price id is 0, no filter is added, so products
             // without a promotional price are still exported.
-            string sqlStr = String.Format(sql + (NazwaCenyPromocyjnej_Index>0?"AND CP.CENA_BRUTTO > 0":""), ssql.ToString(), NazwaCeny_Index, NazwaCenyPromocyjnej_Index, kolumnawarunku.First());
+            string sqlStr = String.Format(sql + (idCenyPromocyjnej>0?"AND CP.CENA_BRUTTO > 0":""), ssql.ToString(), idCeny, idCenyPromocyjnej, kolumnawarunku.First());
 
           
             Log.Debug(sqlStr);
@@ -475,7 +475,7 @@ namespace WFMagProvider
 
                 var towary_orginal2 = WFdb.ExecuteQuery(
                     String.Format(sqlPolaWlasne
-                    , kolumnyPolWlasnych.ToString(), NazwaCeny_Index, NazwaCenyPromocyjnej_Index, kolumnawarunku.First())).ToList();
+                    , kolumnyPolWlasnych.ToString(), idCeny, idCenyPromocyjnej, kolumnawarunku.First())).ToList();
 
                 foreach (object[] towar_orginal2 in towary_orginal2)
                 {
