@@ -350,15 +350,15 @@ namespace WFMagProvider
             // The same query runs twice: once typed into Towar objects and once as raw rows. Each
             // raw column is read as a KeyValuePair of name and value, and the Symbol column is
             // found by its name, since the column order follows the appends above.
-            var towary_orginal = WFdb.ExecuteQuery(sqlStr).ToList();
+            var wierszeTowarow = WFdb.ExecuteQuery(sqlStr).ToList();
 
             //Ustawianie symobli przy obiektach towarów
-            foreach (object[] towar_orginal in towary_orginal)
+            foreach (object[] wierszTowaru in wierszeTowarow)
             {
                 try
                 {
-                    var ID = ((KeyValuePair<string, string>)towar_orginal[0]).Value;
-                    var Symbol = towar_orginal.Cast<KeyValuePair<string, string>>().First(a => a.Key == "Symbol").Value;
+                    var ID = ((KeyValuePair<string, string>)wierszTowaru[0]).Value;
+                    var Symbol = wierszTowaru.Cast<KeyValuePair<string, string>>().First(a => a.Key == "Symbol").Value;
                     
                         foreach (Towar r in towary)
                         {
@@ -473,15 +473,15 @@ namespace WFMagProvider
                     }
                 }
 
-                var towary_orginal2 = WFdb.ExecuteQuery(
+                var wierszePolWlasnych = WFdb.ExecuteQuery(
                     String.Format(sqlPolaWlasne
                     , kolumnyPolWlasnych.ToString(), idCeny, idCenyPromocyjnej, kolumnawarunku.First())).ToList();
 
-                foreach (object[] towar_orginal2 in towary_orginal2)
+                foreach (object[] wierszPolWlasnych in wierszePolWlasnych)
                 {
                     //wyciągnięcie dodatkowych parametrów
                     Towar towarSelected = null;
-                    int? idProduktu = Convert.ToInt32(((KeyValuePair<string, string>)towar_orginal2[0]).Value);
+                    int? idProduktu = Convert.ToInt32(((KeyValuePair<string, string>)wierszPolWlasnych[0]).Value);
                    
                      
                     if ((towarSelected==null)&&(idProduktu.HasValue))  towarSelected = towary.FirstOrDefault(a => a.ID == idProduktu.Value);
@@ -493,8 +493,8 @@ namespace WFMagProvider
                         // not added.
                         for (int i = 0; i < namesPolaWlasne.Count; i++)
                         {
-                            if (!String.IsNullOrEmpty(((KeyValuePair<string, string>)towar_orginal2[i + 1]).Value))
-                                towarSelected.PolaWlasne.Add((KeyValuePair <string, string>)towar_orginal2[i + 1]);
+                            if (!String.IsNullOrEmpty(((KeyValuePair<string, string>)wierszPolWlasnych[i + 1]).Value))
+                                towarSelected.PolaWlasne.Add((KeyValuePair <string, string>)wierszPolWlasnych[i + 1]);
                         }
                     }
 
