@@ -730,8 +730,8 @@ namespace WFMagProvider
                 WFdb.Transaction = tran;
                 // This may insert a new contractor before the order header exists; if a later step
                 // fails, the rollback removes that contractor too.
-                int customID = PobierzIDKlienta(o.Klient, firmID);
-                Log.Debug("customID: " + customID.ToString());
+                int idKontrahenta = PobierzIDKlienta(o.Klient, firmID);
+                Log.Debug("customID: " + idKontrahenta.ToString());
                 idMag = Decimal.Parse(Konfiguracja.Instancja.SymbolNazwaMagazynuSystemuKsiegowego.FirstOrDefault());
                 int documentType = 1;
                 int orderDate = GetDateInt(DateTime.Now.Date, GetDateBaseString());
@@ -744,7 +744,7 @@ namespace WFMagProvider
                 cmd.CommandType = System.Data.CommandType.StoredProcedure;
                 cmd.CommandTimeout = 1200;//tutaj 20 minut
                 cmd.Parameters.AddWithValue("@id_firmy", firmID);
-                cmd.Parameters.AddWithValue("@id_kontrahenta", customID);
+                cmd.Parameters.AddWithValue("@id_kontrahenta", idKontrahenta);
                 cmd.Parameters.AddWithValue("@id_magazynu", idMag);
                 cmd.Parameters.AddWithValue("@typ", documentType);
                 cmd.Parameters.AddWithValue("@data", orderDate);
@@ -851,19 +851,19 @@ namespace WFMagProvider
                 cmd.Parameters.Add(num_niezalezny);
                 cmd.ExecuteNonQuery();
                 cmd.Dispose();
-                string dokument = num_format.Value.ToString();
+                string formatNumeracji = num_format.Value.ToString();
 
                 q = "RM_ZatwierdzZamowienie";
                 cmd = new SqlCommand(q, dbsql, tran);
                 cmd.CommandType = System.Data.CommandType.StoredProcedure;
                 cmd.CommandTimeout = 1200;//tutaj 20 minut
                 cmd.Parameters.AddWithValue("@id_Zamowienia", newOrderId);
-                cmd.Parameters.AddWithValue("@id_kontrahenta", customID);
+                cmd.Parameters.AddWithValue("@id_kontrahenta", idKontrahenta);
                 cmd.Parameters.AddWithValue("@id_typu", id_typu);
                 // The number is passed as "<auto>". The final number is read back afterwards from
                 // ZAMOWIENIE.
                 cmd.Parameters.AddWithValue("@numer", "<auto>");
-                cmd.Parameters.AddWithValue("@num_format", dokument);
+                cmd.Parameters.AddWithValue("@num_format", formatNumeracji);
                 cmd.Parameters.AddWithValue("@num_okresnumeracji", num_okresnumeracji.Value);
                 cmd.Parameters.AddWithValue("@num_auto", num_auto.Value);
                 cmd.Parameters.AddWithValue("@num_niezalezny", num_niezalezny.Value);
