@@ -143,10 +143,10 @@ namespace WFMagProvider
         {
             try
             {
-                var d = decimal.Parse(
+                var idMagazynu = decimal.Parse(
                     Konfiguracja.Instancja.SymbolNazwaMagazynuSystemuKsiegowego.FirstOrDefault()
                     );
-                WfMagLib.PobierzIDProduktu(symbolDostawy, (int)d);
+                WfMagLib.PobierzIDProduktu(symbolDostawy, (int)idMagazynu);
                 return true;
             }
             catch

@@ -520,10 +520,10 @@ namespace WFMagProvider
         {
             Dictionary<string, string> dict = new Dictionary<string, string>();
 
-            int i = GetFirmaID();
+            int idFirmy = GetFirmaID();
             // The configured company's id is sent as the query parameter {0}.
             string categorySql = "select ISNULL(KOD_TREE, '') as 'KOD_TREE',NAZWA, CAST(ID_KATEGORII_TREE as INT) as ID_KATEGORII_TREE from kategoria_artykulu_tree where ID_FIRMY={0} and ID_MAGAZYNU in (select ID_MAGAZYNU from magazyn m where m.ID_FIRMY={0} and m.ID_MAGAZYNU in (  " + magId_Pierwszy + "))";
-            var ret = WFdb.ExecuteQuery<Category>(categorySql, i).ToList();
+            var ret = WFdb.ExecuteQuery<Category>(categorySql, idFirmy).ToList();
           
 
             foreach (var cat in ret)
@@ -658,14 +658,14 @@ namespace WFMagProvider
 
 
 
-        private static decimal GetDocumentCreator(SqlConnection db, SqlTransaction tran)
+        private static decimal GetDocumentCreator(SqlConnection polaczenie, SqlTransaction tran)
         {
             decimal ret = 0;
             string select = @"SELECT ID_UZYTKOWNIKA  FROM  UZYTKOWNIK where IDENTYFIKATOR=@ident;";
             SqlCommand cmd = null;
             try
             {
-                cmd = new SqlCommand(@select, db, tran);
+                cmd = new SqlCommand(@select, polaczenie, tran);
                 cmd.Parameters.AddWithValue("@ident", Konfiguracja.Instancja.UzytkownikSystemuKsiegowego);
                 ret = (decimal)cmd.ExecuteScalar();
             }
@@ -683,12 +683,12 @@ namespace WFMagProvider
         /// <summary>
         /// Zwraca kod vat dla podanego id produktu
         /// </summary>
-        private static string GetVatCode(int p, SqlConnection db, SqlTransaction tran)
+        private static string GetVatCode(int idArtykulu, SqlConnection polaczenie, SqlTransaction tran)
         {
 
             string query = "select VAT_SPRZEDAZY from ARTYKUL where ID_ARTYKULU=@id";
-            SqlCommand cmd = new SqlCommand(query, db, tran);
-            cmd.Parameters.AddWithValue("@id", p);
+            SqlCommand cmd = new SqlCommand(query, polaczenie, tran);
+            cmd.Parameters.AddWithValue("@id", idArtykulu);
             string result = (string)cmd.ExecuteScalar();
             cmd.Dispose();
             return result;
@@ -957,16 +957,16 @@ namespace WFMagProvider
             return lista.FirstOrDefault();
         }
 
-        public static int PobierzIDProduktu(string p, int idMagazynu)
+        public static int PobierzIDProduktu(string symbol, int idMagazynu)
         {
             string pole = Konfiguracja.Instancja.PoleSymbolTowaru;
             // The configured symbol column is inserted as raw SQL text. The symbol value itself is
             // sent as a parameter through the escaped {{0}} placeholder.
             string select = string.Format(@"SELECT ID_ARTYKULU FROM ARTYKUL WHERE {0} = {{0}} AND [ID_MAGAZYNU] = {1}", pole, idMagazynu);
-            var lista = WFdb.ExecuteQuery<decimal>(select, p).ToList();
+            var lista = WFdb.ExecuteQuery<decimal>(select, symbol).ToList();
             if (lista == null || lista.Count == 0)
             {
-                throw new Exception(String.Format(@"Nie znaleziono produktu z polem {0} i wartością {1}", pole, p));
+                throw new Exception(String.Format(@"Nie znaleziono produktu z polem {0} i wartością {1}", pole, symbol));
             }
             return (int)lista.FirstOrDefault();
         }
