@@ -605,8 +605,7 @@ namespace WFMagProvider
             c.NIP = k.NIP;
             c.UTWORZONY_W_SYSTEMIE_ZEWNETRZNYM = 1;
             c.MIEJSCOWOSC = k.Adres.Miasto;
-            // The street is cut to 50 characters. A null street would throw here, as would a null
-            // e-mail address for the lookup above.
+            // The street is cut to 50 characters. A null street would throw here.
             c.ULICA_LOKAL = (k.Adres.Ulica.Length > 50) ? k.Adres.Ulica.Substring(0, 50) : k.Adres.Ulica;
             c.KOD_POCZTOWY = k.Adres.KodPocztowy;
             c.NR_AKCYZOWY = string.Empty;
@@ -799,8 +798,8 @@ namespace WFMagProvider
                     cmd.Parameters.AddWithValue("@cena_brutto_wal", 0);
                     cmd.Parameters.AddWithValue("@przelicznik", 1);
                     cmd.Parameters.AddWithValue("@jednostka", item.JednostkaMiary);
-                    // Both arguments are the same net price, so the result is always 0 with symbol
-                    // 0.
+                    // Both arguments are the same net price, so the result is 0 with symbol 0, or 100
+                    // when the price is 0.
                     cmd.Parameters.AddWithValue("@narzut", CalculateDiscount(item.CenaNetto, item.CenaNetto, out znak_narzutuout));
                     cmd.Parameters.AddWithValue("@opis", "");
                     cmd.Parameters.AddWithValue("@znak_narzutu", znak_narzutuout);
