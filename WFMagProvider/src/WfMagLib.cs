@@ -357,17 +357,17 @@ namespace WFMagProvider
             {
                 try
                 {
-                    var ID = ((KeyValuePair<string, string>)wierszTowaru[0]).Value;
-                    var Symbol = wierszTowaru.Cast<KeyValuePair<string, string>>().First(a => a.Key == "Symbol").Value;
+                    var id = ((KeyValuePair<string, string>)wierszTowaru[0]).Value;
+                    var symbol = wierszTowaru.Cast<KeyValuePair<string, string>>().First(a => a.Key == "Symbol").Value;
                     
                         foreach (Towar r in towary)
                         {
                             // This compares every raw row against every product, so the work grows
                             // with the square of the product count. When a product id appears more
                             // than once, the last matching row sets the symbol.
-                            if (r.ID == int.Parse(ID))
+                            if (r.ID == int.Parse(id))
                             {
-                                r.Symbol = Symbol;
+                                r.Symbol = symbol;
                             }
                         }
                     
