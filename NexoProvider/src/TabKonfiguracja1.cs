@@ -402,7 +402,7 @@ namespace NexoProvider
             this.Nexo_NazwaMagazynuZamowienia.BlockVisibility = false;
             this.Nexo_NazwaMagazynuZamowienia.CustomWidth = 250;
             this.Nexo_NazwaMagazynuZamowienia.DefaultValue = null;
-            this.Nexo_NazwaMagazynuZamowienia.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Podstawowy;
+            this.Nexo_NazwaMagazynuZamowienia.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Basic;
             this.Nexo_NazwaMagazynuZamowienia.Dock = System.Windows.Forms.DockStyle.Fill;
             this.Nexo_NazwaMagazynuZamowienia.IsRequired = true;
             this.Nexo_NazwaMagazynuZamowienia.Label = "Magazyn zapisu zamówień";
@@ -421,7 +421,7 @@ namespace NexoProvider
             this.Nexo_IDCennika.BlockVisibility = false;
             this.Nexo_IDCennika.CustomWidth = 200;
             this.Nexo_IDCennika.DefaultValue = "1";
-            this.Nexo_IDCennika.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Podstawowy;
+            this.Nexo_IDCennika.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Basic;
             this.Nexo_IDCennika.Dock = System.Windows.Forms.DockStyle.Fill;
             this.Nexo_IDCennika.IsRequired = false;
             this.Nexo_IDCennika.Label = "Wybierz cennik";
@@ -441,7 +441,7 @@ namespace NexoProvider
             this.Nexo_PoleOpis.BlockVisibility = false;
             this.Nexo_PoleOpis.CustomWidth = 200;
             this.Nexo_PoleOpis.DefaultValue = null;
-            this.Nexo_PoleOpis.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Podstawowy;
+            this.Nexo_PoleOpis.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Basic;
             this.Nexo_PoleOpis.Dock = System.Windows.Forms.DockStyle.Fill;
             this.Nexo_PoleOpis.IsRequired = true;
             this.Nexo_PoleOpis.Label = "Pole opisu";
@@ -460,7 +460,7 @@ namespace NexoProvider
             this.Nexo_NazwaMagazynu.AutoScroll = true;
             this.Nexo_NazwaMagazynu.BlockVisibility = false;
             this.Nexo_NazwaMagazynu.CustomWidth = 200;
-            this.Nexo_NazwaMagazynu.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Podstawowy;
+            this.Nexo_NazwaMagazynu.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Basic;
             this.Nexo_NazwaMagazynu.Dock = System.Windows.Forms.DockStyle.Fill;
             this.Nexo_NazwaMagazynu.IsRequired = false;
             this.Nexo_NazwaMagazynu.Label = "Symbol / nazwa magazynu";
@@ -481,7 +481,7 @@ namespace NexoProvider
             this.Nexo_StanyTowarowZRezerwacja.BlockVisibility = false;
             this.Nexo_StanyTowarowZRezerwacja.CustomWidth = 150;
             this.Nexo_StanyTowarowZRezerwacja.DefaultValue = null;
-            this.Nexo_StanyTowarowZRezerwacja.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Podstawowy;
+            this.Nexo_StanyTowarowZRezerwacja.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Basic;
             this.Nexo_StanyTowarowZRezerwacja.Dock = System.Windows.Forms.DockStyle.Fill;
             this.Nexo_StanyTowarowZRezerwacja.IsRequired = false;
             this.Nexo_StanyTowarowZRezerwacja.Label = "Wysyłaj stany bez rezerwacji";
@@ -500,7 +500,7 @@ namespace NexoProvider
             this.Nexo_MagazynSumowanie.BlockVisibility = false;
             this.Nexo_MagazynSumowanie.CustomWidth = 200;
             this.Nexo_MagazynSumowanie.DefaultValue = "1";
-            this.Nexo_MagazynSumowanie.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Podstawowy;
+            this.Nexo_MagazynSumowanie.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Basic;
             this.Nexo_MagazynSumowanie.Dock = System.Windows.Forms.DockStyle.Fill;
             this.Nexo_MagazynSumowanie.IsRequired = false;
             this.Nexo_MagazynSumowanie.Label = "Sumowanie ilości dla wszystkich magazynów";
@@ -520,7 +520,7 @@ namespace NexoProvider
             this.tableLayoutPanel1.SetColumnSpan(this.Nexo_BazaHaslo, 2);
             this.Nexo_BazaHaslo.CustomWidth = 140;
             this.Nexo_BazaHaslo.DefaultValue = "";
-            this.Nexo_BazaHaslo.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Podstawowy;
+            this.Nexo_BazaHaslo.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Basic;
             this.Nexo_BazaHaslo.Dock = System.Windows.Forms.DockStyle.Fill;
             this.Nexo_BazaHaslo.IsDecimal = false;
             this.Nexo_BazaHaslo.IsPath = false;
@@ -542,7 +542,7 @@ namespace NexoProvider
             this.Nexo_Uzytkownik.AutoScroll = true;
             this.Nexo_Uzytkownik.CustomWidth = 140;
             this.Nexo_Uzytkownik.DefaultValue = "";
-            this.Nexo_Uzytkownik.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Podstawowy;
+            this.Nexo_Uzytkownik.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Basic;
             this.Nexo_Uzytkownik.Dock = System.Windows.Forms.DockStyle.Fill;
             this.Nexo_Uzytkownik.IsDecimal = false;
             this.Nexo_Uzytkownik.IsPath = false;
@@ -567,7 +567,7 @@ namespace NexoProvider
             this.tableLayoutPanel1.SetColumnSpan(this.Nexo_Haslo, 2);
             this.Nexo_Haslo.CustomWidth = 140;
             this.Nexo_Haslo.DefaultValue = "";
-            this.Nexo_Haslo.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Podstawowy;
+            this.Nexo_Haslo.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Basic;
             this.Nexo_Haslo.Dock = System.Windows.Forms.DockStyle.Fill;
             this.Nexo_Haslo.IsDecimal = false;
             this.Nexo_Haslo.IsPath = false;
@@ -591,7 +591,7 @@ namespace NexoProvider
             this.tableLayoutPanel1.SetColumnSpan(this.Nexo_Katalog, 3);
             this.Nexo_Katalog.CustomWidth = 400;
             this.Nexo_Katalog.DefaultValue = "";
-            this.Nexo_Katalog.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Podstawowy;
+            this.Nexo_Katalog.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Basic;
             this.Nexo_Katalog.Dock = System.Windows.Forms.DockStyle.Fill;
             this.Nexo_Katalog.IsDecimal = false;
             this.Nexo_Katalog.IsPath = true;
@@ -613,7 +613,7 @@ namespace NexoProvider
             this.Nexo_BazaLogin.AutoScroll = true;
             this.Nexo_BazaLogin.CustomWidth = 140;
             this.Nexo_BazaLogin.DefaultValue = "";
-            this.Nexo_BazaLogin.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Podstawowy;
+            this.Nexo_BazaLogin.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Basic;
             this.Nexo_BazaLogin.Dock = System.Windows.Forms.DockStyle.Fill;
             this.Nexo_BazaLogin.IsDecimal = false;
             this.Nexo_BazaLogin.IsPath = false;
@@ -637,7 +637,7 @@ namespace NexoProvider
             this.Nexo_NazwaPodmiotu.AutoScroll = true;
             this.Nexo_NazwaPodmiotu.CustomWidth = 180;
             this.Nexo_NazwaPodmiotu.DefaultValue = "";
-            this.Nexo_NazwaPodmiotu.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Podstawowy;
+            this.Nexo_NazwaPodmiotu.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Basic;
             this.Nexo_NazwaPodmiotu.IsDecimal = false;
             this.Nexo_NazwaPodmiotu.IsPath = false;
             this.Nexo_NazwaPodmiotu.IsRequired = false;
@@ -660,7 +660,7 @@ namespace NexoProvider
             this.Nexo_BazaSerwer.AutoScroll = true;
             this.Nexo_BazaSerwer.CustomWidth = 180;
             this.Nexo_BazaSerwer.DefaultValue = "";
-            this.Nexo_BazaSerwer.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Podstawowy;
+            this.Nexo_BazaSerwer.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Basic;
             this.Nexo_BazaSerwer.Dock = System.Windows.Forms.DockStyle.Fill;
             this.Nexo_BazaSerwer.IsDecimal = false;
             this.Nexo_BazaSerwer.IsPath = false;
@@ -685,7 +685,7 @@ namespace NexoProvider
             this.groupbox.BlockVisibility = false;
             this.groupbox.CustomWidth = 90;
             this.groupbox.DefaultValue = null;
-            this.groupbox.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Podstawowy;
+            this.groupbox.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Basic;
             this.groupbox.IsRequired = false;
             this.groupbox.Label = "Sumowanie ilości dla wszystkich magazynów";
             this.groupbox.Location = new System.Drawing.Point(385, 164);
@@ -703,7 +703,7 @@ namespace NexoProvider
             this.CustomComboBox1.BlockVisibility = false;
             this.CustomComboBox1.CustomWidth = 150;
             this.CustomComboBox1.DefaultValue = null;
-            this.CustomComboBox1.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Podstawowy;
+            this.CustomComboBox1.DifficultyLevel = Evrotec.DifficultyLevels.Difficulty.Basic;
             this.CustomComboBox1.IsRequired = false;
             this.CustomComboBox1.Label = "Sumowanie ilości dla wszystkich magazynów";
             this.CustomComboBox1.Location = new System.Drawing.Point(385, 164);

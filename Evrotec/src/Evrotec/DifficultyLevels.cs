@@ -1,15 +1,12 @@
 /*
  * Levels of detail for the settings controls: a control is shown when the chosen level is at least
- * its own DifficultyLevel. Basic, Podstawowy and RegularFile are the basic level under the names the
- * tabs use; Advanced is the higher one.
+ * its own DifficultyLevel. Basic is the basic level; Advanced is the higher one.
  */
 namespace Evrotec.DifficultyLevels
 {
     public enum Difficulty
     {
         Basic = 0,
-        Podstawowy = 0,
-        RegularFile = 0,
         Advanced = 1
     }
 }
