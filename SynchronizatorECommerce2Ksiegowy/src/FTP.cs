@@ -154,8 +154,8 @@ namespace SynchronizatorECommerce2Ksiegowy
                 }
                 catch (WebException ex)
                 {
-                    FtpWebResponse incerne = (FtpWebResponse)ex.Response;
-                    if (incerne != null && incerne.StatusCode == FtpStatusCode.ActionNotTakenFileUnavailable)
+                    FtpWebResponse odpowiedzBledu = (FtpWebResponse)ex.Response;
+                    if (odpowiedzBledu != null && odpowiedzBledu.StatusCode == FtpStatusCode.ActionNotTakenFileUnavailable)
                     {
                         return false;
                     }
@@ -244,9 +244,9 @@ namespace SynchronizatorECommerce2Ksiegowy
 
                     if (ex.Response != null)
                     {
-                        FtpWebResponse incerne = (FtpWebResponse)ex.Response;
-                        incerne.Close();
-                        if(incerne.StatusCode == FtpStatusCode.ActionNotTakenFileUnavailable)
+                        FtpWebResponse odpowiedzBledu = (FtpWebResponse)ex.Response;
+                        odpowiedzBledu.Close();
+                        if(odpowiedzBledu.StatusCode == FtpStatusCode.ActionNotTakenFileUnavailable)
                         {
                             if (!dontCreate)
                                 CreateDirectoryOnFTP(remotedirectory);
