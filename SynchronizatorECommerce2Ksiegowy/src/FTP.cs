@@ -140,11 +140,11 @@ namespace SynchronizatorECommerce2Ksiegowy
         /// <summary>
         /// Sprawdza czy plik istnieje na serwerze FTP
         /// </summary>
-        public static bool FtpFileExists(string remotedirectory)
+        public static bool FtpFileExists(string filenameOnServer)
         {
-            if (remotedirectory.StartsWith("ftps") || remotedirectory.StartsWith("ftp"))
+            if (filenameOnServer.StartsWith("ftps") || filenameOnServer.StartsWith("ftp"))
             {
-                FtpWebRequest ftp = PobierzFTPRequest("MDTM", remotedirectory);
+                FtpWebRequest ftp = PobierzFTPRequest("MDTM", filenameOnServer);
                 FtpWebResponse response;
                 try
                 {
@@ -162,12 +162,12 @@ namespace SynchronizatorECommerce2Ksiegowy
                     throw;
                 }
             }
-            else if (remotedirectory.StartsWith("sftp"))
+            else if (filenameOnServer.StartsWith("sftp"))
             {
                 try
                 {
                     bool ret = false;
-                    var sftp = PobierzSFtpClient(ref remotedirectory);
+                    var sftp = PobierzSFtpClient(ref filenameOnServer);
 
                     try
                     {
@@ -175,7 +175,7 @@ namespace SynchronizatorECommerce2Ksiegowy
                         File.Delete("temp");
                         try
                         {
-                            sftp.Get(remotedirectory, "temp");
+                            sftp.Get(filenameOnServer, "temp");
                             ret = true;
                         }
                         catch
@@ -279,9 +279,9 @@ namespace SynchronizatorECommerce2Ksiegowy
         /// <summary>
         /// Wyślij plik na FTP gdy określi to ustawienie to po udanym wysłaniu usunie lokalny plik
         /// </summary>
-        public static void UploadFTP(string remotedirectory, string filenameOnServer)
+        public static void UploadFTP(string plikLokalny, string filenameOnServer)
         {
-            UploadFTP(remotedirectory, filenameOnServer, true);
+            UploadFTP(plikLokalny, filenameOnServer, true);
         }
         public static bool UploadFTP(string plikLokalny, string filenameOnServer, bool skasujPlik)
         {
@@ -359,11 +359,11 @@ namespace SynchronizatorECommerce2Ksiegowy
             return retVal;
         }
 
-        public static void TakeFTP( string localdirectory,string filenameOnServer)
+        public static void TakeFTP( string plikLokalny,string filenameOnServer)
         {
-            if(File.Exists(localdirectory))
+            if(File.Exists(plikLokalny))
             {
-                File.Delete(localdirectory);
+                File.Delete(plikLokalny);
             }
 
             if(!FtpFileExists(filenameOnServer))
@@ -372,13 +372,13 @@ namespace SynchronizatorECommerce2Ksiegowy
             }
 
             Log.Tip("Pobieranie pliku z -" + filenameOnServer);
-            Log.Tip("Do katalogu: " + localdirectory, true,false);
+            Log.Tip("Do katalogu: " + plikLokalny, true,false);
             if (filenameOnServer.StartsWith("ftps") || filenameOnServer.StartsWith("ftp"))
             {
                 FtpWebRequest ftp = PobierzFTPRequest("RETR", filenameOnServer);
                 
                 using (FtpWebResponse response = (FtpWebResponse)ftp.GetResponse())
-                using (FileStream fs = new FileStream(localdirectory, FileMode.CreateNew))
+                using (FileStream fs = new FileStream(plikLokalny, FileMode.CreateNew))
                 {
                     Stream stream = response.GetResponseStream();
                     long fileSize = response.ContentLength;
@@ -402,7 +402,7 @@ namespace SynchronizatorECommerce2Ksiegowy
                 if (filenameOnServer.StartsWith("sftp"))
                 {
                     var sftp = PobierzSFtpClient(ref filenameOnServer);
-                    sftp.Get(filenameOnServer, localdirectory);
+                    sftp.Get(filenameOnServer, plikLokalny);
                 }
                 else
                 {
@@ -414,15 +414,15 @@ namespace SynchronizatorECommerce2Ksiegowy
         /// <summary>
         /// Wykasuj plik na FTP
         /// </summary>
-        public static void DeleteFile(string remotedirectory)
+        public static void DeleteFile(string filenameOnServer)
         {
-            if (File.Exists(remotedirectory))
+            if (File.Exists(filenameOnServer))
             {
             }
-            else if (remotedirectory.StartsWith("ftps") || remotedirectory.StartsWith("ftp"))
+            else if (filenameOnServer.StartsWith("ftps") || filenameOnServer.StartsWith("ftp"))
             {
                 
-                FtpWebRequest ftp = PobierzFTPRequest("DELE", remotedirectory);
+                FtpWebRequest ftp = PobierzFTPRequest("DELE", filenameOnServer);
   
 
                 try
@@ -435,12 +435,12 @@ namespace SynchronizatorECommerce2Ksiegowy
                     throw new Exception("Niepoprawne dane logowania do serwera FTP!");
                 }
             }
-            else if (remotedirectory.StartsWith("sftp"))
+            else if (filenameOnServer.StartsWith("sftp"))
             {
                 try
                 {
-                    var sftp = PobierzSFtpClient(ref remotedirectory);
-                    sftp.Delete(remotedirectory);
+                    var sftp = PobierzSFtpClient(ref filenameOnServer);
+                    sftp.Delete(filenameOnServer);
                     sftp.Close();
                 }
                 catch (Tamir.SharpSsh.jsch.SftpException ex)
