@@ -62,7 +62,7 @@ namespace SynchronizatorECommerce2Ksiegowy
             this.btnZaladuj.TabIndex = 4;
             this.btnZaladuj.Text = "Załaduj";
             this.btnZaladuj.UseVisualStyleBackColor = true;
-            this.btnZaladuj.Click += new System.EventHandler(this.button1_Click);
+            this.btnZaladuj.Click += new System.EventHandler(this.btnZaladuj_Click);
             // 
             // btnStworzSkrot
             // 

@@ -28,7 +28,7 @@ namespace SynchronizatorECommerce2Ksiegowy
             listaProfili.DisplayMember = "Key";
         }
         
-        private void button1_Click(object sender, EventArgs e)
+        private void btnZaladuj_Click(object sender, EventArgs e)
         {
             if (String.IsNullOrEmpty(listaProfili.Text) == false)
             {
