@@ -21,15 +21,15 @@ namespace SynchronizatorECommerce2Ksiegowy.Formatki
             formyPlatnosciERP = Program.Providerzy[Konfiguracja.Instancja.Prowajder].FormyPlatnosci();
             PlatnoscList.DataSource = formyPlatnosciERP.Keys.ToList();
 
-            var button1 = new Button { Location = new Point(174, 128), Size = new Size(75, 23), Text = "OK" };
-            button1.Click += button1_Click;
+            var przyciskOK = new Button { Location = new Point(174, 128), Size = new Size(75, 23), Text = "OK" };
+            przyciskOK.Click += przyciskOK_Click;
             Controls.Add(new Label { Location = new Point(21, 18), Size = new Size(382, 42), Text = $"Forma płatności dla zamówienia nie jest powiązana z żadną formą płatności istniejącą w {Konfiguracja.Instancja.Prowajder}. Wskaż własne powiązanie." });
             Controls.Add(new Label { Location = new Point(21, 79), AutoSize = true, Text = "Nazwa na sklepie:" });
             Controls.Add(new Label { Location = new Point(171, 79), AutoSize = true, Text = nazwa, UseMnemonic = false });
             Controls.Add(new Label { Location = new Point(21, 98), AutoSize = true, Text = $"Płatność w {Konfiguracja.Instancja.Prowajder}:" });
             Controls.Add(PlatnoscList);
-            Controls.Add(button1);
-            AcceptButton = button1;
+            Controls.Add(przyciskOK);
+            AcceptButton = przyciskOK;
             ClientSize = new Size(425, 163);
             FormBorderStyle = FormBorderStyle.FixedSingle;
             MaximizeBox = MinimizeBox = ShowIcon = false;
@@ -37,7 +37,7 @@ namespace SynchronizatorECommerce2Ksiegowy.Formatki
             Text = "Wybierz powiązanie płatności";
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void przyciskOK_Click(object sender, EventArgs e)
         {
             if (string.IsNullOrEmpty(PlatnoscList.Text))
             {
