@@ -241,17 +241,17 @@ namespace SynchronizatorECommerce2Ksiegowy.Wspolne
             {
                 try
                 {
-                    var enumerableRozmiarZdjecia = Program.ProviderSklepowy.MaksymalnyRozmiarZdjecia();
+                    var maksymalnyRozmiar = Program.ProviderSklepowy.MaksymalnyRozmiarZdjecia();
                     String katalogMiniaturki = sciezkaDocelowa + "miniaturki\\";
 
                     Size zdjecieSize = ImageHelper.GetDimensions(sciezkaDocelowa + nazwaPliku);
-                    if (zdjecieSize.Height > enumerableRozmiarZdjecia.Value.Height | zdjecieSize.Width > enumerableRozmiarZdjecia.Value.Width && !File.Exists(katalogMiniaturki + nazwaPliku))
+                    if (zdjecieSize.Height > maksymalnyRozmiar.Value.Height | zdjecieSize.Width > maksymalnyRozmiar.Value.Width && !File.Exists(katalogMiniaturki + nazwaPliku))
                     {
                         if (!Directory.Exists(katalogMiniaturki))
                             Directory.CreateDirectory(katalogMiniaturki);
                         Log.Tip("Zdjecie: " + nazwaPliku + " ma za dużą rozdzielczość. zostanie zrobiona mianiuatorka.");
                         using (var zdjecie = Image.FromFile(sciezkaDocelowa + nazwaPliku))
-                        using (var zmniejszonaGrafika = resizeImage(zdjecie, enumerableRozmiarZdjecia.Value))
+                        using (var zmniejszonaGrafika = resizeImage(zdjecie, maksymalnyRozmiar.Value))
                             zmniejszonaGrafika.Save(sciezkaDocelowa + "miniaturki\\" + nazwaPliku);
                         Log.Debug("Poprawnie zapisano miniaturkę zdjecia: " + nazwaPliku, false);
                         try
@@ -479,15 +479,15 @@ namespace SynchronizatorECommerce2Ksiegowy.Wspolne
             {
                 try
                 {
-                    var i = Image.FromFile(s, true);
-                    if (!ImageFormat.Jpeg.Equals(i.RawFormat) && !ImageFormat.Png.Equals(i.RawFormat))
+                    var obraz = Image.FromFile(s, true);
+                    if (!ImageFormat.Jpeg.Equals(obraz.RawFormat) && !ImageFormat.Png.Equals(obraz.RawFormat))
                     {
                         var formatPliku = GetImageFormat(File.ReadAllBytes(s));
-                        Log.Error("Omijanie zdjęcia- prawdopodobnie nie jest JPEG lub PNG: " + s + " . RawFormat: " + i.RawFormat.ToString() + " , Format: " + formatPliku.ToString(), true);
-                        i.Dispose();
+                        Log.Error("Omijanie zdjęcia- prawdopodobnie nie jest JPEG lub PNG: " + s + " . RawFormat: " + obraz.RawFormat.ToString() + " , Format: " + formatPliku.ToString(), true);
+                        obraz.Dispose();
                         return false;
                     }
-                    i.Dispose();
+                    obraz.Dispose();
                 }
                 catch
                 {
