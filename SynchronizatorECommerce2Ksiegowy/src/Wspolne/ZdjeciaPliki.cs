@@ -192,9 +192,9 @@ namespace SynchronizatorECommerce2Ksiegowy.Wspolne
         {
             if (Directory.Exists(katalog))
             {
-                DirectoryInfo Tdir = new DirectoryInfo(katalog);
-                var fitest = Tdir.GetFiles(plik + ".*");
-                if (fitest.Length > 0)
+                DirectoryInfo infoKatalogu = new DirectoryInfo(katalog);
+                var pliki = infoKatalogu.GetFiles(plik + ".*");
+                if (pliki.Length > 0)
                 {
                     return true;
                 }
@@ -205,10 +205,10 @@ namespace SynchronizatorECommerce2Ksiegowy.Wspolne
         {
             if (Directory.Exists(katalog))
             {
-                DirectoryInfo Tdir = new DirectoryInfo(katalog);
-                var fitest = Tdir.GetFiles(plik + ".*");
-                if (fitest.Length > 0)
-                    return fitest[0].Name;
+                DirectoryInfo infoKatalogu = new DirectoryInfo(katalog);
+                var pliki = infoKatalogu.GetFiles(plik + ".*");
+                if (pliki.Length > 0)
+                    return pliki[0].Name;
             }
             return "";
         }
@@ -217,10 +217,10 @@ namespace SynchronizatorECommerce2Ksiegowy.Wspolne
         {
             if (Directory.Exists(katalog))
             {
-                DirectoryInfo Tdir = new DirectoryInfo(katalog);
-                var fitest = Tdir.GetFiles(plik + ".*");
-                if (fitest.Length > 0)
-                    return new Zdjecie(fitest[0].Name, fitest[0].FullName);
+                DirectoryInfo infoKatalogu = new DirectoryInfo(katalog);
+                var pliki = infoKatalogu.GetFiles(plik + ".*");
+                if (pliki.Length > 0)
+                    return new Zdjecie(pliki[0].Name, pliki[0].FullName);
             }
             return null;
         }
