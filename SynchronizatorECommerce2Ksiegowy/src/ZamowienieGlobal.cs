@@ -140,16 +140,16 @@ namespace SynchronizatorECommerce2Ksiegowy
                 // position.
                 try
                 {
-                    // pobieramy stos flag
-                    String mapka_flag = Konfiguracja.Instancja.UstawieniaGlobalne[nazwaSklepu + "_Platnosci" + i];
+                    // pobieramy mapowanie płatności sklep:księgowy
+                    String mapowanie = Konfiguracja.Instancja.UstawieniaGlobalne[nazwaSklepu + "_Platnosci" + i];
 
-                    String[] ustawione_flagi = mapka_flag.Split(':');
+                    String[] nazwyPlatnosci = mapowanie.Split(':');
 
                     ListaPlatnosci.Add(
                     new Platnosc()
                     {
-                        PlatnoscNaSklepie = ustawione_flagi[0],
-                        PlatnoscWProgramieKsiegowym = ustawione_flagi[1],
+                        PlatnoscNaSklepie = nazwyPlatnosci[0],
+                        PlatnoscWProgramieKsiegowym = nazwyPlatnosci[1],
                         ID = i
                     });
                 }
