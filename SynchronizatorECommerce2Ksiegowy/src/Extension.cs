@@ -78,7 +78,7 @@ namespace SynchronizatorECommerce2Ksiegowy
                 if (propertyDoe.CanWrite == true)
                 {
                     PropertyInfo dopr = zrodloProperties.FirstOrDefault(p => p.Name == propertyDoe.Name && p.PropertyType == propertyDoe.PropertyType && p.CanRead == true);
-                    if (dopr != (PropertyInfo)null)
+                    if (dopr != null)
                     {
                         mapowania.Add(dopr, propertyDoe);
                     }
