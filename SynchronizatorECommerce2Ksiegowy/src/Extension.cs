@@ -68,19 +68,19 @@ namespace SynchronizatorECommerce2Ksiegowy
                 nazwyPojPomijanychPropertisow = propertisyKtorePomijac.GetType().GetProperties().Select(x => x.Name).ToList();
             }
             Dictionary<PropertyInfo, PropertyInfo> mapowania = new Dictionary<PropertyInfo, PropertyInfo>();
-            foreach (var propertyDoe in doProperties)
+            foreach (var doProperty in doProperties)
             {
-                if (nazwyPojPomijanychPropertisow != null && nazwyPojPomijanychPropertisow.Contains(propertyDoe.Name))
+                if (nazwyPojPomijanychPropertisow != null && nazwyPojPomijanychPropertisow.Contains(doProperty.Name))
                 {
                     continue;
                 }
 
-                if (propertyDoe.CanWrite == true)
+                if (doProperty.CanWrite == true)
                 {
-                    PropertyInfo dopr = zrodloProperties.FirstOrDefault(p => p.Name == propertyDoe.Name && p.PropertyType == propertyDoe.PropertyType && p.CanRead == true);
-                    if (dopr != null)
+                    PropertyInfo zrodloProperty = zrodloProperties.FirstOrDefault(p => p.Name == doProperty.Name && p.PropertyType == doProperty.PropertyType && p.CanRead == true);
+                    if (zrodloProperty != null)
                     {
-                        mapowania.Add(dopr, propertyDoe);
+                        mapowania.Add(zrodloProperty, doProperty);
                     }
                 }
             }
