@@ -37,8 +37,7 @@ namespace SynchronizatorECommerce2Ksiegowy
             // four bytes of the 64-byte digest become the Int32. One static SHA512 instance serves
             // all calls, and null input throws.
             var b1 = providerHash.ComputeHash(Encoding.UTF8.GetBytes(ciag.ToLower()));
-            Int32 w = BitConverter.ToInt32(b1, 0);
-            return w;
+            return BitConverter.ToInt32(b1, 0);
         }
 
         /// <summary>
@@ -70,7 +69,6 @@ namespace SynchronizatorECommerce2Ksiegowy
                 return decimal.Zero;
 
             decimal wynik;
-            wynik = default(decimal);
 
             // Commas become dots and the text is parsed with invariant culture, so 10,01 becomes
             // 10.01. Only if that fails are dots dropped as thousands marks and the comma read as

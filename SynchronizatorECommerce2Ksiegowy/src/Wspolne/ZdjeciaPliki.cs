@@ -356,8 +356,7 @@ namespace SynchronizatorECommerce2Ksiegowy.Wspolne
             {
                 if (Helpers.Instancja.CzyWartoscPasujeDoWzoru(kodTowaruCzysty, regexy, item)) filtered.Add(item.Key, item.Value);
             }
-            List<string> result = filtered.OrderBy(a => a.Value).Select(a => a.Key).ToList();
-            return result;
+            return filtered.OrderBy(a => a.Value).Select(a => a.Key).ToList();
         }
 
         public System.Collections.Generic.IEnumerable<string> GetFiles(string searchPattern)
