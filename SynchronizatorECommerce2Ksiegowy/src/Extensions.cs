@@ -36,8 +36,8 @@ namespace SynchronizatorECommerce2Ksiegowy
             // The text is lowercased first, so keys do not depend on letter case, and the first
             // four bytes of the 64-byte digest become the Int32. One static SHA512 instance serves
             // all calls, and null input throws.
-            var b1 = providerHash.ComputeHash(Encoding.UTF8.GetBytes(ciag.ToLower()));
-            return BitConverter.ToInt32(b1, 0);
+            var skrot = providerHash.ComputeHash(Encoding.UTF8.GetBytes(ciag.ToLower()));
+            return BitConverter.ToInt32(skrot, 0);
         }
 
         /// <summary>
