@@ -453,9 +453,9 @@ namespace SynchronizatorECommerce2Ksiegowy
 			OdswiezDaty();
 		}
 
-		private static void WalidacjaZamowienia(ZamowienieGlobal o)
+		private static void WalidacjaZamowienia(ZamowienieGlobal zamowienie)
 		{
-			foreach (var towar in o.Towary)
+			foreach (var towar in zamowienie.Towary)
 			{
 				if (String.IsNullOrEmpty(towar.Symbol))
 				{
@@ -473,29 +473,29 @@ namespace SynchronizatorECommerce2Ksiegowy
 						towar.CenaBrutto == 0 ||
 						towar.CenaNetto == 0)
 						throw new Exception(
-							"W zamówieniu o ID " + o.Numer + " towar o symbolu " + towar.Symbol + " ma zerowe ceny");
+							"W zamówieniu o ID " + zamowienie.Numer + " towar o symbolu " + towar.Symbol + " ma zerowe ceny");
 				}
 			}
 		}
 
-		private static void DodajDostaweDoZamowienia(ZamowienieGlobal o)
+		private static void DodajDostaweDoZamowienia(ZamowienieGlobal zamowienie)
 		{
-			if (o.Dostawa.KosztBrutto > 0)
+			if (zamowienie.Dostawa.KosztBrutto > 0)
 			{
-				var symbol = Helpers.Instancja.SymbolDostawy(o.Dostawa.Nazwa.Replace(",", "."), Program.ProviderSklepowy.Nazwa);
+				var symbol = Helpers.Instancja.SymbolDostawy(zamowienie.Dostawa.Nazwa.Replace(",", "."), Program.ProviderSklepowy.Nazwa);
 				if (!String.IsNullOrEmpty(symbol))
 				{
 					var towar = new Towar();
 					towar.ProduktWewnetrzny = true;
 					towar.Symbol = symbol;
-					towar.CenaBrutto = o.Dostawa.KosztBrutto;
-					towar.CenaNetto = o.Dostawa.KosztNetto == 0 ? o.Dostawa.KosztBrutto : o.Dostawa.KosztNetto;
+					towar.CenaBrutto = zamowienie.Dostawa.KosztBrutto;
+					towar.CenaNetto = zamowienie.Dostawa.KosztNetto == 0 ? zamowienie.Dostawa.KosztBrutto : zamowienie.Dostawa.KosztNetto;
 					towar.WartoscNetto = towar.CenaNetto;
 					towar.WartoscBrutto = towar.CenaBrutto;
 					towar.JednostkaMiary = "szt.";
 					towar.Ilosc = 1;
 					towar.Dostawa = true;
-					o.Towary.Add(towar);
+					zamowienie.Towary.Add(towar);
 				}
 				else
 					throw new Exception("Nie udało się dodać dostawy do zamówienia");
