@@ -54,7 +54,7 @@ namespace SynchronizatorECommerce2Ksiegowy
 				this.Text = this.Text.ToUpper();
 			}
 			this.Text += String.Format(" WERSJA {0}", Helpers.Instancja.Wersja());
-            Log.UstaweLogger(log, Aplikacja_StatusZadania, Aplikacja_ProgressBarSynchro);
+            Log.UstawLogger(log, Aplikacja_StatusZadania, Aplikacja_ProgressBarSynchro);
 
             Log.Tip("Program wersja: " + this.Text + ".");
 			try

@@ -31,7 +31,7 @@ namespace SynchronizatorECommerce2Ksiegowy
         }
 
         //---------------------------------------------------------------------
-        public static void AppentTextInColor(string text, Color color)
+        public static void AppendTextInColor(string text, Color color)
         {
             try
             {
@@ -119,7 +119,7 @@ namespace SynchronizatorECommerce2Ksiegowy
             {
                 try
                 {
-                    AppentTextInColor(
+                    AppendTextInColor(
                         DateTime.Now.ToString() + " - " + text + Environment.NewLine,
                         Color.Red);
                     if (_richText.InvokeRequired)
@@ -205,7 +205,7 @@ namespace SynchronizatorECommerce2Ksiegowy
                 {
                     try
                     {
-                        AppentTextInColor(
+                        AppendTextInColor(
                             DateTime.Now.ToString() + " - " + text + Environment.NewLine,
                             Color.Green);
                         if (_richText.InvokeRequired)
@@ -331,7 +331,7 @@ namespace SynchronizatorECommerce2Ksiegowy
             }
         }
 
-        public static void UstaweLogger(ScrollingRichTextBox rich, Label label, ProgressBar progress)
+        public static void UstawLogger(ScrollingRichTextBox rich, Label label, ProgressBar progress)
         {
             try
             {
