@@ -16,7 +16,7 @@ namespace SynchronizatorECommerce2Ksiegowy
         /// <summary>
         /// Uruchamia program w trybie Administratora
         /// </summary>
-        public static bool UruchomJakoAdministator()
+        public static bool UruchomJakoAdministrator()
         {
             var info = new ProcessStartInfo();
             info.UseShellExecute = true;
@@ -65,7 +65,7 @@ namespace SynchronizatorECommerce2Ksiegowy
         {
             // pytanie o uprawnnienia
             if (CzyWymagaUprawnienAdmina())
-                return UruchomJakoAdministator();
+                return UruchomJakoAdministrator();
             return false;
         }
     }
