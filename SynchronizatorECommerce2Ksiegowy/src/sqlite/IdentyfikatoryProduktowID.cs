@@ -15,10 +15,10 @@ namespace SynchronizatorECommerce2Ksiegowy.sqlite
         {
             using (IDbConnection db = Polaczenie.Instancja.db())
             {
-                var obecnyIDW = db.Select<TabelaIdentyfikatorow>(x => x.ModulKsiegowy == identyfikator.ModulKsiegowy && x.ModulSklepowy == identyfikator.ModulSklepowy && x.IDprodsklep == identyfikator.IDprodsklep);
-                if (obecnyIDW != null && obecnyIDW.Any())
+                var istniejaceWpisy = db.Select<TabelaIdentyfikatorow>(x => x.ModulKsiegowy == identyfikator.ModulKsiegowy && x.ModulSklepowy == identyfikator.ModulSklepowy && x.IDprodsklep == identyfikator.IDprodsklep);
+                if (istniejaceWpisy != null && istniejaceWpisy.Any())
                 {
-                    foreach (var tabelaIdentyfikatorow in obecnyIDW)
+                    foreach (var tabelaIdentyfikatorow in istniejaceWpisy)
                     {
                         db.DeleteById<TabelaIdentyfikatorow>(tabelaIdentyfikatorow.Id);
                     }
