@@ -31,7 +31,7 @@ namespace SynchronizatorECommerce2Ksiegowy
 			foreach (var profil in Profile.ProfileHelpers.PobierzListeProfili())
 			{
 				var item = new ToolStripMenuItem(profil);
-				item.Click += new EventHandler(p_Click);
+				item.Click += new EventHandler(profil_Click);
 				item.Checked = profil == Konfiguracja.Instancja.NazwaProfilu;
 				zmieńProfilToolStripMenuItem.DropDownItems.Add(item);
 			}
@@ -64,7 +64,7 @@ namespace SynchronizatorECommerce2Ksiegowy
 			catch { }
 		}
 
-		private void p_Click(object sender, EventArgs e)
+		private void profil_Click(object sender, EventArgs e)
 		{
 			SynchronizatorECommerce2Ksiegowy.Profile.ProfileHelpers.PrzelaczProfil((sender as ToolStripMenuItem).Text,true,false);
 		}
