@@ -282,11 +282,11 @@ namespace XLProvider
         /// <summary>
         /// Dodaje zamówienie do systemu XL
         /// </summary>
-        public void ImportZamowienia(ZamowienieGlobal o)
+        public void ImportZamowienia(ZamowienieGlobal zamowienie)
         {
             Konfiguracja.Instancja.Prowajder = Nazwa;
 
-            XLLib.DodajZamowienie(o);
+            XLLib.DodajZamowienie(zamowienie);
         }
 
         /// <summary>
