@@ -90,11 +90,10 @@ namespace XLProvider
         {
             get
             {
-                var select = string.Format(SELECT_PRODUKTOW,
+                return string.Format(SELECT_PRODUKTOW,
                     Konfiguracja.Instancja.SymbolNazwaMagazynuSystemuKsiegowegoDlaSQL,
                     Konfiguracja.Instancja.NazwaCenyDoEksportuNaSklep,
                     Konfiguracja.Instancja.TlumaczeniaProduktowJezykID);
-                return select;
             }
         }
 
