@@ -1,7 +1,6 @@
 using ServiceStack;
 using System;
 using System.Collections.Generic;
-using System.Collections.Specialized;
 using System.Data.SqlClient;
 using System.Linq;
 using SynchronizatorECommerce2Ksiegowy;
@@ -101,7 +100,7 @@ namespace XLProvider
         {
             Konfiguracja.Instancja.Prowajder = Nazwa;
 
-            var tablicaKategoriiXL = XLLib.Kategorie();
+            XLLib.Kategorie(); // wczytane przed otwarciem czytnika, który zajmuje połączenie
             SqlDataReader dr = null;
             SqlCommand cmd = null;
             try
@@ -115,7 +114,6 @@ namespace XLProvider
                 dr = cmd.ExecuteReader();
                 while (dr.Read())
                 {
-                    var cechy = new NameValueCollection();
                     var jm = dr.dbs("Twr_Jm");
                     int id = dr.dbi("Twr_GIDNumer");
 
@@ -201,7 +199,7 @@ namespace XLProvider
         {
             Konfiguracja.Instancja.Prowajder = Nazwa;
 
-            var tablicaKategoriiXL = XLLib.Kategorie();
+            XLLib.Kategorie(); // wczytane przed otwarciem czytnika, który zajmuje połączenie
             SqlDataReader dr = null;
             SqlCommand cmd = null;
             try
