@@ -68,8 +68,8 @@ namespace XLProvider
 
 
             var nazwyKategoriiString = "";
-            var ktegorieArr = kategorieIdCSV.Split(';');
-            foreach (var kategoriaID in ktegorieArr)
+            var kategorieId = kategorieIdCSV.Split(';');
+            foreach (var kategoriaID in kategorieId)
             {
                 var id = int.Parse(kategoriaID.Trim());
                 if (id > 0 && XLLib.Kategorie().ContainsKey(id))
