@@ -66,10 +66,10 @@ namespace XLProvider
     
         private static SqlConnection _db;
 
-        public static string CreateConnectionString(string agentName, string agentPassword, string DBuser, string DBpass, string server, string SubiektDB)
+        public static string CreateConnectionString(string agentName, string agentPassword, string DBuser, string DBpass, string server, string DBname)
         {
             StringBuilder builder = new StringBuilder();
-            builder.AppendFormat("Data Source={0};Initial Catalog={1};", server, SubiektDB);
+            builder.AppendFormat("Data Source={0};Initial Catalog={1};", server, DBname);
 
             if (string.IsNullOrEmpty(DBuser))
                 builder.Append("Integrated Security=SSPI");
