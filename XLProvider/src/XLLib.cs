@@ -91,7 +91,7 @@ namespace XLProvider
                 Konfiguracja.Instancja.LoginDoBazyDanychSystemuKsiegowego,
                 Konfiguracja.Instancja.HasloDoBazyDanychSystemuKsiegowego,
                 Konfiguracja.Instancja.SerwerBazyDanychSystemuKsiegowego,
-                Konfiguracja.Instancja.NazwaPodmiotuSystemuKsiegowegoBazyDanych.ToString().Replace("-","_"));
+                Konfiguracja.Instancja.NazwaPodmiotuSystemuKsiegowegoBazyDanych.Replace("-","_"));
         }
 
         /// <summary>
