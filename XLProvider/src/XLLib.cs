@@ -209,11 +209,11 @@ namespace XLProvider
             SqlDataReader r = null;
             try
             {
-                bool exit = true;
+                bool powtorz = true;
                 bool dodany = false;
-                while (exit)
+                while (powtorz)
                 {
-                    exit = false;
+                    powtorz = false;
 
                     odczytRekordu = string.Format(odczytRekordu, warunki, Konfiguracja.Instancja.FirmaID);
                     if (command != null) command.Dispose();
@@ -235,7 +235,7 @@ namespace XLProvider
 
                     if (!result.Key.HasValue && !dodany)
                     {
-                        exit = true;
+                        powtorz = true;
                         dodany = true;
                         DodajKlienta(klient);
                     }
