@@ -355,15 +355,15 @@ namespace XLProvider
             int FirmaID = Konfiguracja.Instancja.FirmaID.Value;
 
 
-            var _ikp = PobierzIDSymbolKlienta(zamowienie.Klient.NIP, zamowienie.Klient.Adres.Email,zamowienie.Klient);
+            var klientIdSymbol = PobierzIDSymbolKlienta(zamowienie.Klient.NIP, zamowienie.Klient.Adres.Email,zamowienie.Klient);
 
-            if (!_ikp.Key.HasValue || !_ikp.Key.HasValue) throw new Exception($"W systemie ERP nie znaleziono klienta o nr NIP: {zamowienie.Klient.NIP} i adresie email: {zamowienie.Klient.Adres.Email}");
+            if (!klientIdSymbol.Key.HasValue) throw new Exception($"W systemie ERP nie znaleziono klienta o nr NIP: {zamowienie.Klient.NIP} i adresie email: {zamowienie.Klient.Adres.Email}");
 
 
-            int idKontrahenta = _ikp.Key.Value;
+            int idKontrahenta = klientIdSymbol.Key.Value;
             int idMagazynu = Convert.ToInt16(Konfiguracja.Instancja.SymbolNazwaMagazynuSystemuKsiegowegoDlaZamowienia);
 
-            Log.Tip($"Znaleziono klienta o ID: {idKontrahenta}, symbol: {_ikp.Value}", true, false);
+            Log.Tip($"Znaleziono klienta o ID: {idKontrahenta}, symbol: {klientIdSymbol.Value}", true, false);
             Log.Tip($"ID magazynu: {idMagazynu}", true, false);
             Log.Tip($"Firma ID: {FirmaID}", true, false);
 
@@ -386,7 +386,7 @@ namespace XLProvider
             infoNaglowek.ZamSeria = string.IsNullOrEmpty(zamSeria) ? infoNaglowek.ZamSeria : zamSeria; // seria dokumentu
 
             infoNaglowek.Opis = Helpers.Instancja.ParserUwagDoZamowienia(zamowienie, false);
-            infoNaglowek.Akronim = _ikp.Value;
+            infoNaglowek.Akronim = klientIdSymbol.Value;
             infoNaglowek.Numer = 0;
             Log.Tip($"Dokument numer: {infoNaglowek.Numer}");
             _infoDocumentHeader = cdn_api.cdn_api.XLNowyDokumentZam(SessionId, ref zamID, infoNaglowek);
