@@ -369,9 +369,9 @@ namespace XLProvider
 
 
 
-            XLPolaczenieInfo_21 p = new XLPolaczenieInfo_21();
-            p.Wersja = ApiVersion;
-            cdn_api.cdn_api.XLPolaczenie(p);
+            XLPolaczenieInfo_21 infoPolaczenie = new XLPolaczenieInfo_21();
+            infoPolaczenie.Wersja = ApiVersion;
+            cdn_api.cdn_api.XLPolaczenie(infoPolaczenie);
 
             cdn_api.XLDokumentZamNagInfo_21 infoNaglowek = new cdn_api.XLDokumentZamNagInfo_21();
             infoNaglowek.Wersja = ApiVersion;
