@@ -377,7 +377,7 @@ namespace XLProvider
             infoNaglowek.Wersja = ApiVersion;
             infoNaglowek.Typ = 6;
             infoNaglowek.Tryb = 2; // tryb 2 = utworzenie z jednoczesnym otwarciem
-            infoNaglowek.FlagaNB = NB == true ? "1" : "2";  // NB = 1 (Netto) NB = 2 (Brutto)
+            infoNaglowek.FlagaNB = NB ? "1" : "2";  // NB = 1 (Netto) NB = 2 (Brutto)
             infoNaglowek.KntNumer = idKontrahenta;  // id kontrahenta ... pobramy w oddzielnym zapytaniu
             infoNaglowek.MagNumer = idMagazynu; // id magazynu ... podrzucone przez aplikację jako parametr
             infoNaglowek.MagFirma = FirmaID;  // firmaId w której operuje programista
