@@ -16,10 +16,10 @@ namespace XLProvider
     {
         private const int ApiVersion = 21;
 
-        private static int _infoDocumentHeader;
-        private static int _infoAddItem;
-        private static int _infoXlClose;
-		private static int _infoKlient;
+        private static int _statusDocumentHeader;
+        private static int _statusAddItem;
+        private static int _statusXlClose;
+		private static int _statusKlient;
 		
         /// <summary>
         /// Pole przechowuje id sesji z modułu API XL.
@@ -389,8 +389,8 @@ namespace XLProvider
             infoNaglowek.Akronim = klientIdSymbol.Value;
             infoNaglowek.Numer = 0;
             Log.Tip($"Dokument numer: {infoNaglowek.Numer}");
-            _infoDocumentHeader = cdn_api.cdn_api.XLNowyDokumentZam(SessionId, ref zamID, infoNaglowek);
-            if (_infoDocumentHeader != 0) throw new Exception($"Nie udało się utworzyć zamówienia w XL, status {_infoDocumentHeader}");
+            _statusDocumentHeader = cdn_api.cdn_api.XLNowyDokumentZam(SessionId, ref zamID, infoNaglowek);
+            if (_statusDocumentHeader != 0) throw new Exception($"Nie udało się utworzyć zamówienia w XL, status {_statusDocumentHeader}");
             Log.Tip($"Seria: {infoNaglowek.ZamSeria}");
 
 
@@ -410,8 +410,8 @@ namespace XLProvider
                         Wartosc = (NB ? produkt.WartoscNetto : produkt.WartoscBrutto).ToString()
                     };
 
-                    _infoAddItem = cdn_api.cdn_api.XLDodajPozycjeZam(zamID, infoDodajPozycje);
-                    if (_infoAddItem != 0) throw new Exception($"Nie udało się dodać pozycji zamówienia w XL, status {_infoAddItem}.");
+                    _statusAddItem = cdn_api.cdn_api.XLDodajPozycjeZam(zamID, infoDodajPozycje);
+                    if (_statusAddItem != 0) throw new Exception($"Nie udało się dodać pozycji zamówienia w XL, status {_statusAddItem}.");
                 }
                 catch (Exception ex)
                 {
@@ -422,8 +422,8 @@ namespace XLProvider
 
             cdn_api.XLZamkniecieDokumentuZamInfo_21 infoXlClose = new XLZamkniecieDokumentuZamInfo_21();
             infoXlClose.Wersja = ApiVersion;
-            _infoXlClose = cdn_api.cdn_api.XLZamknijDokumentZam(zamID, infoXlClose);
-            if (_infoXlClose != 0) throw new Exception($"Nie udało się zamknąć zamówienia w XL, status {_infoXlClose}");
+            _statusXlClose = cdn_api.cdn_api.XLZamknijDokumentZam(zamID, infoXlClose);
+            if (_statusXlClose != 0) throw new Exception($"Nie udało się zamknąć zamówienia w XL, status {_statusXlClose}");
 
             string rok = infoNaglowek.Rok.ToString().Length > 3 ? "/" + infoNaglowek.Rok.ToString().Substring(2, 2) : "";
             zamowienie.NowyDokument = "ZS-" + infoNaglowek.Numer.ToString() + rok + (string.IsNullOrEmpty(infoNaglowek.ZamSeria) ? "" : "/" + infoNaglowek.ZamSeria);
@@ -448,9 +448,9 @@ namespace XLProvider
 
           
 
-            _infoKlient = cdn_api.cdn_api.XLNowyKontrahent(SessionId, ref id, infoKlient);
+            _statusKlient = cdn_api.cdn_api.XLNowyKontrahent(SessionId, ref id, infoKlient);
 
-            if (_infoKlient != 0)
+            if (_statusKlient != 0)
             {
 
                 Log.Error($"Nie udało się dodać kontrahenta z powodu błędu. Dane: nip: {infoKlient.NipE} akronim: {infoKlient.Akronim} email: {infoKlient.EMail} nazwa1: {infoKlient.Nazwa1} nazwa2: {infoKlient.Nazwa2} kodp: {infoKlient.KodP} ulica: {infoKlient.Ulica} miasto: {infoKlient.Miasto} kraj: {infoKlient.Kraj}");
