@@ -40,16 +40,16 @@ namespace XLProvider
                     string NazwaBazy = Konfiguracja.Instancja.NazwaPodmiotuSystemuKsiegowegoBazyDanych.Replace("CDNXL_", "");
 
                     // obiekt opisujący parametry połącznia
-                    XLLoginInfo_21 lgi = new XLLoginInfo_21();
-                    lgi.Wersja = ApiVersion;
-                    lgi.ProgramID = "X:Sprzedaż_"; // ciąg znaków identyfikujący aplikację po stronie merchanta
-                    lgi.Winieta = -1; // -1 nie pokazuje + 0 pokazuje + 1 pokazuje
-                    lgi.Baza = NazwaBazy;  // musi być połączenie z obsługiwaną firmą, aby api.dll mogło poprawnie obsłużyć żądanie i znaleźć autoryzowanych użytkownków
-                    lgi.OpeIdent = Konfiguracja.Instancja.UzytkownikSystemuKsiegowego; // OpeIdent i OpeHaslo pobrane z bazy MSSQL CDN_Ope.CDN.OpeKarty
-                    lgi.OpeHaslo = Konfiguracja.Instancja.HasloUzytkownikaSystemuKsięgowego;
-                    lgi.TrybWsadowy = 1; // oznacza czy sesja jest interaktywna (0) czy wsadowa (1) w tym drugim przypadku nie pojawia okno komunikatu o długich operacjach
+                    XLLoginInfo_21 infoLogowanie = new XLLoginInfo_21();
+                    infoLogowanie.Wersja = ApiVersion;
+                    infoLogowanie.ProgramID = "X:Sprzedaż_"; // ciąg znaków identyfikujący aplikację po stronie merchanta
+                    infoLogowanie.Winieta = -1; // -1 nie pokazuje + 0 pokazuje + 1 pokazuje
+                    infoLogowanie.Baza = NazwaBazy;  // musi być połączenie z obsługiwaną firmą, aby api.dll mogło poprawnie obsłużyć żądanie i znaleźć autoryzowanych użytkownków
+                    infoLogowanie.OpeIdent = Konfiguracja.Instancja.UzytkownikSystemuKsiegowego; // OpeIdent i OpeHaslo pobrane z bazy MSSQL CDN_Ope.CDN.OpeKarty
+                    infoLogowanie.OpeHaslo = Konfiguracja.Instancja.HasloUzytkownikaSystemuKsięgowego;
+                    infoLogowanie.TrybWsadowy = 1; // oznacza czy sesja jest interaktywna (0) czy wsadowa (1) w tym drugim przypadku nie pojawia okno komunikatu o długich operacjach
 
-                    int rv = cdn_api.cdn_api.XLLogin(lgi, ref _sId);
+                    int rv = cdn_api.cdn_api.XLLogin(infoLogowanie, ref _sId);
 
                     if (rv != 0)
                     {
