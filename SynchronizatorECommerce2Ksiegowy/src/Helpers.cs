@@ -1847,7 +1847,7 @@ namespace SynchronizatorECommerce2Ksiegowy
 		/// <returns></returns>
 		public string ParserUwagDoZamowienia(ZamowienieGlobal order, bool laczenieDostawPlatnosci = true)
 		{
-			string uwagiKoñcowe = order.Uwagi;
+			string uwagiKońcowe = order.Uwagi;
 
 			// jeżeli jest ustawione aby rozszyfrować płatność oraz dostawę to odpowiednio uzupełniamy
 			if (!string.IsNullOrEmpty(Konfiguracja.Instancja.Uwagi))
@@ -1883,7 +1883,7 @@ namespace SynchronizatorECommerce2Ksiegowy
 					}
 				}
 
-                uwagiKoñcowe = Konfiguracja.Instancja.Uwagi.Replace("{TYP_DOKUMENTU}", order.TypDokumentu).Replace("{PŁATNOŚĆ}",
+                uwagiKońcowe = Konfiguracja.Instancja.Uwagi.Replace("{TYP_DOKUMENTU}", order.TypDokumentu).Replace("{PŁATNOŚĆ}",
 						wartoscPłatności).Replace("{FORMA_DOSTAWY}", order.Dostawa.Nazwa).Replace(
 						"{UWAGI_KLIENTA}", order.Uwagi).Replace("{NUMER_ZAMOWIENIA}",
 							order.Numer).Replace("{ADRES_SKLEPU}", Konfiguracja.Instancja.AdresSklepu)
@@ -1900,7 +1900,7 @@ namespace SynchronizatorECommerce2Ksiegowy
 						.Replace("{ADRES_DOSTAWY_EMAIL}", order.AdresDostawy?.Email);
 			}
 
-			return uwagiKoñcowe;
+			return uwagiKońcowe;
 		}
 
 		public void OczyscPlikiXML()
