@@ -1179,19 +1179,19 @@ namespace SynchronizatorECommerce2Ksiegowy
             }
             if (pole1 is Int32)
             {
-                Int32 i1 = Convert.ToInt32(pole1);
-                Int32 i2 = Convert.ToInt32(pole2);
+                Int32 wartosc1 = Convert.ToInt32(pole1);
+                Int32 wartosc2 = Convert.ToInt32(pole2);
 
-                if (i2 > i1)
-                    return i2;
+                if (wartosc2 > wartosc1)
+                    return wartosc2;
             }
             if (pole1 is Decimal)
             {
-                Decimal i1 = Convert.ToDecimal(pole1);
-                Decimal i2 = Convert.ToDecimal(pole2);
+                Decimal wartosc1 = Convert.ToDecimal(pole1);
+                Decimal wartosc2 = Convert.ToDecimal(pole2);
 
-                if (i2 > i1)
-                    return i2;
+                if (wartosc2 > wartosc1)
+                    return wartosc2;
             }
             if (pole1 is IDictionary)
             {
@@ -1247,17 +1247,17 @@ namespace SynchronizatorECommerce2Ksiegowy
             }
             else if (pole1 is Int32)
             {
-                Int32 i1 = Convert.ToInt32(pole1);
-                Int32 i2 = Convert.ToInt32(pole2);
+                Int32 wartosc1 = Convert.ToInt32(pole1);
+                Int32 wartosc2 = Convert.ToInt32(pole2);
 
-                return i1 + i2;
+                return wartosc1 + wartosc2;
             }
             else if (pole1 is Decimal)
             {
-                Decimal i1 = Convert.ToDecimal(pole1);
-                Decimal i2 = Convert.ToDecimal(pole2);
+                Decimal wartosc1 = Convert.ToDecimal(pole1);
+                Decimal wartosc2 = Convert.ToDecimal(pole2);
 
-                return i1 + i2;
+                return wartosc1 + wartosc2;
             }
             else
             {
