@@ -713,11 +713,11 @@ namespace SynchronizatorECommerce2Ksiegowy
 
             if (prod.Element("producent") != null)
             {
-                XElement prod2 = prod.Element("producent");
+                XElement producent = prod.Element("producent");
                 
                 try
                 {
-                    t.ProducentID = Convert.ToInt32(prod2.Element("id").Value);
+                    t.ProducentID = Convert.ToInt32(producent.Element("id").Value);
                 }
                 catch
                 {
@@ -725,30 +725,30 @@ namespace SynchronizatorECommerce2Ksiegowy
 
                     try
                     {
-                        t.ProducentID = prod2.Element("nazwa").Value.GetHashCode();
+                        t.ProducentID = producent.Element("nazwa").Value.GetHashCode();
                     }
                     catch
                     {
-                        t.ProducentID = prod2.GetHashCode();
+                        t.ProducentID = producent.GetHashCode();
                     }
                 }
                     
-                if (prod2.Element("nazwa") != null)
+                if (producent.Element("nazwa") != null)
                 {
-                    t.ProducentNazwa = prod2.Element("nazwa").Value;
+                    t.ProducentNazwa = producent.Element("nazwa").Value;
 
                     if (string.IsNullOrEmpty(t.ProducentNazwa))
                         t.ProducentNazwa = "inny";
                 }
 
-                if (prod2.Element("link_www") != null)
+                if (producent.Element("link_www") != null)
                 {
-                    t.ProducentWWW = prod2.Element("link_www").Value;
+                    t.ProducentWWW = producent.Element("link_www").Value;
                 }
 
-                if (prod2.Element("indeks_prod") != null)
+                if (producent.Element("indeks_prod") != null)
                 {
-                    t.SymbolUDostawcy = prod2.Element("indeks_prod").Value;
+                    t.SymbolUDostawcy = producent.Element("indeks_prod").Value;
                 }
             }
             else
