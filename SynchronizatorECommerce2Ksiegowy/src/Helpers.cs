@@ -1805,11 +1805,11 @@ namespace SynchronizatorECommerce2Ksiegowy
 		public Dictionary<string, string> SlownikZeStringa(string ustawienia)
 		{
 			Dictionary<string, string> lista = new Dictionary<string, string>(100);
-			string[] listaPłatności = ustawienia.Split(';');
-			foreach (var linia in listaPłatności)
+			string[] linie = ustawienia.Split(';');
+			foreach (var linia in linie)
 			{
-				string[] linia2 = linia.Split(',');
-				if (linia2.First() != string.Empty && linia2.Last() != string.Empty && !lista.ContainsKey(linia2.First())) lista.Add(linia2.First(), linia2.Last());
+				string[] czesci = linia.Split(',');
+				if (czesci.First() != string.Empty && czesci.Last() != string.Empty && !lista.ContainsKey(czesci.First())) lista.Add(czesci.First(), czesci.Last());
 			}
 			return lista;
 		}
