@@ -1740,13 +1740,13 @@ namespace SynchronizatorECommerce2Ksiegowy
 		{
 			Log.Tip("Wybieranie płatności");
 			Dictionary<string, string> lista = SlownikZeStringa(Konfiguracja.Instancja.Platnosci);
-			int p = 0;
-			string s = "";
+			int id = 0;
+			string nazwaPlatnosci = "";
 
 			//metoda wysyłająca platności w xml
 			if (!string.IsNullOrEmpty(o.PlatnoscNazwa))
 			{
-				s = o.PlatnoscNazwa.Replace(",", " ");
+				nazwaPlatnosci = o.PlatnoscNazwa.Replace(",", " ");
 			}
 			else
 			{
@@ -1755,14 +1755,14 @@ namespace SynchronizatorECommerce2Ksiegowy
 			}
 
 			#region PRZEPISZ WARTOSC PŁATNOSCI
-			if (lista.ContainsKey(s)) return lista[s];
+			if (lista.ContainsKey(nazwaPlatnosci)) return lista[nazwaPlatnosci];
 			else
 			{
 				if (!Program.AutoTryb & tworzNowe)
 				{
-					Sposób_płatności m = new Sposób_płatności(p, s);
+					Sposób_płatności m = new Sposób_płatności(id, nazwaPlatnosci);
 					m.ShowDialog();
-					return SlownikZeStringa(Konfiguracja.Instancja.Platnosci)[s];
+					return SlownikZeStringa(Konfiguracja.Instancja.Platnosci)[nazwaPlatnosci];
 				}
 				else
 				{
