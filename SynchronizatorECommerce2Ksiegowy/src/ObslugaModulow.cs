@@ -40,13 +40,13 @@ namespace SynchronizatorECommerce2Ksiegowy
                 // already added stay in the list.
                 try
                 {
-                    Assembly a = Assembly.LoadFrom(plik);
-                    if (a == null)
+                    Assembly biblioteka = Assembly.LoadFrom(plik);
+                    if (biblioteka == null)
                     {
                         throw new Exception("Nie można załadować biblioteki: " + plik);
                     }
 
-                    foreach (var typ in a.GetTypes())
+                    foreach (var typ in biblioteka.GetTypes())
                     {
                         // Only types that list T among their interfaces qualify, so T is expected
                         // to be an interface. Each type needs a public parameterless constructor.
