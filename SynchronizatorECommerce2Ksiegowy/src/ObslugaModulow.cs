@@ -52,8 +52,7 @@ namespace SynchronizatorECommerce2Ksiegowy
                         // to be an interface. Each type needs a public parameterless constructor.
                         if (typ.GetInterfaces().Contains(typeof(T)))
                         {
-                            T interfejs = default(T);
-                            interfejs = Activator.CreateInstance(typ) as T;
+                            T interfejs = Activator.CreateInstance(typ) as T;
                             // Types whose full name contains EnovaProvider get Init called, and
                             // any exception from it is ignored.
                             if(typ.FullName.Contains("EnovaProvider"))
