@@ -21,32 +21,32 @@ namespace SynchronizatorECommerce2Ksiegowy
         }
         public void Add(T val, bool sprawdzajWarunkiKompletnosciTowarow = true)
         {
-            var a = val as Towar;
+            var towar = val as Towar;
 
             if (Konfiguracja.Instancja.CzyAktywneLaczenieProduktow)
             {
-                T p = default(T);
+                T pasujacy = default(T);
                 switch (Konfiguracja.Instancja.PoCzymLaczycDane)
                 {
                     case LaczenieDanychPoCzym.ID:
-                        p = Values.FirstOrDefault(a1 => (a1 as Towar).ID == a.ID);
+                        pasujacy = Values.FirstOrDefault(dodany => (dodany as Towar).ID == towar.ID);
                         break;
                     case LaczenieDanychPoCzym.KodKreskowy:
-                        p = Values.FirstOrDefault(a1 => !string.IsNullOrEmpty(a.PodstawowyKodKreskowy) && (a1 as Towar).PodstawowyKodKreskowy == a.PodstawowyKodKreskowy);
+                        pasujacy = Values.FirstOrDefault(dodany => !string.IsNullOrEmpty(towar.PodstawowyKodKreskowy) && (dodany as Towar).PodstawowyKodKreskowy == towar.PodstawowyKodKreskowy);
                         break;
                     case LaczenieDanychPoCzym.Symbol:
-                        p = Values.FirstOrDefault(a1 => !string.IsNullOrEmpty(a.Symbol) && (a1 as Towar).Symbol == a.Symbol);
+                        pasujacy = Values.FirstOrDefault(dodany => !string.IsNullOrEmpty(towar.Symbol) && (dodany as Towar).Symbol == towar.Symbol);
                         break;
                 }
 
-                if (p != null)
-                    Helpers.Instancja.PolaczTowary(p as Towar, a);
+                if (pasujacy != null)
+                    Helpers.Instancja.PolaczTowary(pasujacy as Towar, towar);
                 else
-                    DodajDoSlownika(a.ID.Value, val, sprawdzajWarunkiKompletnosciTowarow);
+                    DodajDoSlownika(towar.ID.Value, val, sprawdzajWarunkiKompletnosciTowarow);
             }
             else
             {
-                DodajDoSlownika(a.ID.Value, val, sprawdzajWarunkiKompletnosciTowarow);
+                DodajDoSlownika(towar.ID.Value, val, sprawdzajWarunkiKompletnosciTowarow);
             }
 
         }
