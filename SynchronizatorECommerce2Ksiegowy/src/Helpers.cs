@@ -2245,8 +2245,6 @@ namespace SynchronizatorECommerce2Ksiegowy
 				Log.Debug("Lista plików dopasowanych do towaru:" + kod_towaru + ": " + pliki.ToCsv(), true);
 				foreach (string p in pliki)
 				{
-					string sciezka = p;
-
 					#region Utwórz i dodaj do listy plików dopasowanych do tow. workoołaj nazwę pliku zdjęcia itp
 
 					string nazwaPliku = OczyscNazwePliku(p, true);
