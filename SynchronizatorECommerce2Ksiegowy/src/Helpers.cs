@@ -2194,7 +2194,7 @@ namespace SynchronizatorECommerce2Ksiegowy
 
 			//Przygotuj czyszczoną formę tytułu towaru do comparisona
 			string zwroc = "";
-			var kodyRozdzielone = Konfiguracja.Instancja.DelimiterWNazwachZdjec;
+			var separator = Konfiguracja.Instancja.DelimiterWNazwachZdjec;
 
 			#region Zmiana delimitera w nazwie kodu towaru na nowe zasady dla MD5.
 			
@@ -2206,13 +2206,13 @@ namespace SynchronizatorECommerce2Ksiegowy
 			#region Wyszukaj w katalogu pliki które seają do kodu towaru
 			List<string> pliki = new List<string>();
 
-			var kodyRozdzieloneLista = new string[] { kodyRozdzielone };
+			var separatory = new string[] { separator };
 			if (Konfiguracja.Instancja.UzywajKazdegoZnakuJakoSeparatora)
 			{
-				kodyRozdzieloneLista = kodyRozdzielone.ToCharArray().Select(z => z.ToString()).ToArray();
+				separatory = separator.ToCharArray().Select(z => z.ToString()).ToArray();
 			}
 			
-			foreach (string s in kodyRozdzieloneLista)
+			foreach (string s in separatory)
 			{
 				try
 				{
