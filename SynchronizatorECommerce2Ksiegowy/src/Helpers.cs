@@ -1206,8 +1206,7 @@ namespace SynchronizatorECommerce2Ksiegowy
                         object element1 = lista1[de.Key];
                         object element2 = lista2[de.Key];
 
-                        object poz = WybierzWiekszaWartosc(element1, element2);
-                        lista1[de.Key] = poz;
+                        lista1[de.Key] = WybierzWiekszaWartosc(element1, element2);
                     }
                     else
                     {
@@ -1274,8 +1273,7 @@ namespace SynchronizatorECommerce2Ksiegowy
                             object element1 = lista1[de.Key];
                             object element2 = lista2[de.Key];
 
-                            object poz = SumujPola(element1, element2);
-                            lista1[de.Key] = poz;
+                            lista1[de.Key] = SumujPola(element1, element2);
                         }
                         else
                         {
@@ -2123,8 +2121,6 @@ namespace SynchronizatorECommerce2Ksiegowy
 
 		public string UsunSlowaNadmiarowe(string textDoOczyszczenia, string slowaDoUsuniecia)
 		{
-			string oczyszczony = textDoOczyszczenia;
-
 			if (_regex == null)
 				_regex = new Dictionary<string, Dictionary<Regex, string>>();
 
@@ -2136,7 +2132,7 @@ namespace SynchronizatorECommerce2Ksiegowy
 				_regex.Add(slowaDoUsuniecia, slTmp);
 			}
 
-			return slTmp.Aggregate(oczyszczony, (current, reg) => reg.Key.Replace(current, reg.Value));
+			return slTmp.Aggregate(textDoOczyszczenia, (current, reg) => reg.Key.Replace(current, reg.Value));
 
 		}
 
@@ -2350,12 +2346,10 @@ namespace SynchronizatorECommerce2Ksiegowy
 
 			FileVersionInfo myFI = FileVersionInfo.GetVersionInfo(_assembly.Location);
 
-			string ver = string.Format("{0}.{1}{2}",
+			return string.Format("{0}.{1}{2}",
 				myFI.ProductMajorPart,
 				myFI.ProductMinorPart,
                 myFI.ProductBuildPart == 0 ? "" : "." + myFI.ProductBuildPart);
-
-			return ver;
 		}
 
 		public DateTime DataWydania()
