@@ -2426,15 +2426,15 @@ namespace SynchronizatorECommerce2Ksiegowy
 				//Tu będzie wywoływanie wychwytujące to pierwsze urchomienie tak by nie sypało się kiedy uruchomi się sync
 				if (error & wyslano && Konfiguracja.Instancja.CzasOczekiwaniaNaOdpowiedzSklepu>0)
 				{
-					int jj = 0;
-					while (jj < 1000 & error)
+					int proba = 0;
+					while (proba < 1000 & error)
 					{
 						error = false;
-						jj++;
-						DateTime datator = DateTime.Now;
+						proba++;
+						DateTime poczatekProby = DateTime.Now;
 						try
 						{
-							Log.Tip("Uruchamianie importu na sklepie " + jj, true);
+							Log.Tip("Uruchamianie importu na sklepie " + proba, true);
 							string wynik = Wywolania.WywolajStrone(zadanie, false);
 							Log.Tip(wynik);
 							Thread.Sleep(120000);
@@ -2452,7 +2452,7 @@ namespace SynchronizatorECommerce2Ksiegowy
 						}
 						catch
 						{
-							if ((DateTime.Now - datator).TotalSeconds > 5) error = true;
+							if ((DateTime.Now - poczatekProby).TotalSeconds > 5) error = true;
 						}
 					}
 				}
