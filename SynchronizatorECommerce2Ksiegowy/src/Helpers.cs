@@ -2124,15 +2124,15 @@ namespace SynchronizatorECommerce2Ksiegowy
 			if (_regex == null)
 				_regex = new Dictionary<string, Dictionary<Regex, string>>();
 
-			Dictionary<Regex, string> slTmp;
+			Dictionary<Regex, string> wyrazenia;
 
-			if (!_regex.TryGetValue(slowaDoUsuniecia, out slTmp))
+			if (!_regex.TryGetValue(slowaDoUsuniecia, out wyrazenia))
 			{
-				slTmp = PrzygotujDane(slowaDoUsuniecia);
-				_regex.Add(slowaDoUsuniecia, slTmp);
+				wyrazenia = PrzygotujDane(slowaDoUsuniecia);
+				_regex.Add(slowaDoUsuniecia, wyrazenia);
 			}
 
-			return slTmp.Aggregate(textDoOczyszczenia, (current, reg) => reg.Key.Replace(current, reg.Value));
+			return wyrazenia.Aggregate(textDoOczyszczenia, (current, reg) => reg.Key.Replace(current, reg.Value));
 
 		}
 
