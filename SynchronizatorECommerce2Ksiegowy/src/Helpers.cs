@@ -1903,12 +1903,12 @@ namespace SynchronizatorECommerce2Ksiegowy
 
 		public void OczyscPlikiXML()
 		{
-			string[] p = Directory.GetFiles(Konfiguracja.Instancja.KatalogWybranegoProfilu.TrimEnd('\\'));
-			foreach (string s in p)
+			string[] pliki = Directory.GetFiles(Konfiguracja.Instancja.KatalogWybranegoProfilu.TrimEnd('\\'));
+			foreach (string sciezka in pliki)
 			{
-				string nazwa = new FileInfo(s).Name;
+				string nazwa = new FileInfo(sciezka).Name;
 				if (nazwa.StartsWith("towary_")||nazwa.StartsWith("towaryMaly_")&&nazwa.EndsWith(".xml"))
-					ObsluzPlik(s);
+					ObsluzPlik(sciezka);
 			}
 		}
 
