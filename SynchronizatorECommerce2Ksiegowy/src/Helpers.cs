@@ -266,13 +266,13 @@ namespace SynchronizatorECommerce2Ksiegowy
 			{
 				try
 				{
-                    ZamowienieGlobal zz = new ZamowienieGlobal() { Numer = e.Element("numer").Value.Trim() };
-					Log.Tip("Czytanie zamówienia z pliku - " + zz.Numer);
+                    ZamowienieGlobal zamowienie = new ZamowienieGlobal() { Numer = e.Element("numer").Value.Trim() };
+					Log.Tip("Czytanie zamówienia z pliku - " + zamowienie.Numer);
 
 					if (Konfiguracja.Instancja.PobierajWszystkieZamowienia == false)
 					{
 						int nr;
-						if (int.TryParse(zz.Numer, out nr))
+						if (int.TryParse(zamowienie.Numer, out nr))
 						{
 							int nrCfg = Konfiguracja.Instancja.OstatnieZaimportowaneZamowienie;
 							if (nr <= nrCfg)
@@ -284,7 +284,7 @@ namespace SynchronizatorECommerce2Ksiegowy
 					}
 					try
 					{
-						zz.Data = Convert.ToDateTime(e.Element("data").Value);
+						zamowienie.Data = Convert.ToDateTime(e.Element("data").Value);
 					}
 					catch
 					{
@@ -293,37 +293,37 @@ namespace SynchronizatorECommerce2Ksiegowy
 
 					try
 					{
-						zz.AktualizujZamowienie = e.Element("aktualizuj_zamowienie").Value == "1";
+						zamowienie.AktualizujZamowienie = e.Element("aktualizuj_zamowienie").Value == "1";
 					}
 					catch
 					{
-						zz.AktualizujZamowienie = false;
+						zamowienie.AktualizujZamowienie = false;
 						Log.Tip("Brak elementu aktualizuj_zamowienie w zamówieniu", false, true);
 					}
 
 					if (e.Element("magazyn_docelowy") != null)
-						zz.SymbolMagazynu = e.Element("magazyn_docelowy").Value;
+						zamowienie.SymbolMagazynu = e.Element("magazyn_docelowy").Value;
 					
 					if (e.Element("kategoria") != null)
-                        zz.Kategoria = e.Element("kategoria")?.Value.Trim();
-					zz.KwotaBrutto = e.Element("kwota_brutto").Value.ParserPrzecinekKropka();
+                        zamowienie.Kategoria = e.Element("kategoria")?.Value.Trim();
+					zamowienie.KwotaBrutto = e.Element("kwota_brutto").Value.ParserPrzecinekKropka();
 					
 					try
 					{
-						zz.KwotaNetto = e.Element("kwota_netto").Value.ParserPrzecinekKropka();
+						zamowienie.KwotaNetto = e.Element("kwota_netto").Value.ParserPrzecinekKropka();
 					}
 					catch
 					{
-						zz.KwotaNetto = 0;
+						zamowienie.KwotaNetto = 0;
 					}
 
 					#region KLIENT
 
 					XElement k = e.Element("klient");
-					zz.Klient = new Klient();
+					zamowienie.Klient = new Klient();
                     try
                     {
-                        zz.Klient.ID = Convert.ToInt32(k.Element("id").Value);
+                        zamowienie.Klient.ID = Convert.ToInt32(k.Element("id").Value);
                     }
                     catch {
                         Log.Tip($"Brak elementu klient id w zamówieniu. XML element zamowienia: {k}",true,false);
@@ -332,59 +332,59 @@ namespace SynchronizatorECommerce2Ksiegowy
 
 					if (k.Element("firma") != null)
 					{
-						zz.Klient.Firma = ReplaceHexadecimalSymbols(k.Element("firma").Value.Trim());
+						zamowienie.Klient.Firma = ReplaceHexadecimalSymbols(k.Element("firma").Value.Trim());
 					}
 
 					if (k.Element("nip") != null)
 					{
-						zz.Klient.NIP = k.Element("nip").Value.Replace("-", "").Replace(" ", "").Trim();
+						zamowienie.Klient.NIP = k.Element("nip").Value.Replace("-", "").Replace(" ", "").Trim();
 					}
 
-					zz.Klient.Adres = new Adres();
+					zamowienie.Klient.Adres = new Adres();
                     //naszym celem jest zeby w firmie byl inny adres ulica , a w adresie reszta
 
                     if (k.Element("ulica")!=null)
-                        zz.Klient.Adres.Ulica = ReplaceHexadecimalSymbols(k.Element("ulica").Value.Trim());
+                        zamowienie.Klient.Adres.Ulica = ReplaceHexadecimalSymbols(k.Element("ulica").Value.Trim());
                     else
-                        zz.Klient.Adres.Ulica = ReplaceHexadecimalSymbols(k.Element("adres").Value.Trim());
+                        zamowienie.Klient.Adres.Ulica = ReplaceHexadecimalSymbols(k.Element("adres").Value.Trim());
 					
 					if (k.Element("nr_budynku") != null)
-						zz.Klient.Adres.NrDomu = ReplaceHexadecimalSymbols(k.Element("nr_budynku").Value.Trim());
+						zamowienie.Klient.Adres.NrDomu = ReplaceHexadecimalSymbols(k.Element("nr_budynku").Value.Trim());
 					
 					if (k.Element("nr_mieszkania") != null)
-						zz.Klient.Adres.NrLokalu = ReplaceHexadecimalSymbols(k.Element("nr_mieszkania").Value.Trim());
+						zamowienie.Klient.Adres.NrLokalu = ReplaceHexadecimalSymbols(k.Element("nr_mieszkania").Value.Trim());
 					
 					try
 					{
-						zz.Klient.Adres.KodPocztowy = k.Element("kod_pocztowy").Value.Trim();
+						zamowienie.Klient.Adres.KodPocztowy = k.Element("kod_pocztowy").Value.Trim();
 					}
 					catch
 					{
-						zz.Klient.Adres.KodPocztowy = k.Element("kod_poczt").Value.Trim();
+						zamowienie.Klient.Adres.KodPocztowy = k.Element("kod_poczt").Value.Trim();
 					}
 					if (k.Element("miasto") != null)
 					{
-						zz.Klient.Adres.Miasto = ReplaceHexadecimalSymbols(k.Element("miasto").Value.Trim());
+						zamowienie.Klient.Adres.Miasto = ReplaceHexadecimalSymbols(k.Element("miasto").Value.Trim());
 					}
 					if (k.Element("panstwo") != null)
 					{
-						zz.Klient.Adres.Panstwo = ReplaceHexadecimalSymbols(k.Element("panstwo").Value.Trim());
+						zamowienie.Klient.Adres.Panstwo = ReplaceHexadecimalSymbols(k.Element("panstwo").Value.Trim());
 					}
 					if (k.Element("email") != null)
 					{
-						zz.Klient.Adres.Email = ReplaceHexadecimalSymbols(k.Element("email").Value.Trim());
+						zamowienie.Klient.Adres.Email = ReplaceHexadecimalSymbols(k.Element("email").Value.Trim());
 					}
 
 					try
 					{
-						zz.Klient.Adres.Telefon = ReplaceHexadecimalSymbols(k.Element("telefon").Value.Trim());
+						zamowienie.Klient.Adres.Telefon = ReplaceHexadecimalSymbols(k.Element("telefon").Value.Trim());
 					}
 					catch
 					{
-						zz.Klient.Adres.Telefon = "";
+						zamowienie.Klient.Adres.Telefon = "";
 						Log.Tip("Brak elementu telefon w zamówieniu", false, true);
 					}
-					zz.Klient.ImieNazwisko = ReplaceHexadecimalSymbols(k.Element("imie_nazwisko").Value.Trim());
+					zamowienie.Klient.ImieNazwisko = ReplaceHexadecimalSymbols(k.Element("imie_nazwisko").Value.Trim());
 
 					#endregion
 
@@ -392,28 +392,28 @@ namespace SynchronizatorECommerce2Ksiegowy
 					XElement ad = e.Element("adres_dostawy");
 					if (ad != null)
 					{
-						zz.AdresDostawy = new Adres();
-						zz.AdresDostawy.Nazwa = ReplaceHexadecimalSymbols(ad.Element("nazwa").Value.Trim());
-						zz.AdresDostawy.Ulica = ad.Element("ulica").Value.Trim();
-                        zz.AdresDostawy.Ulica = ReplaceHexadecimalSymbols(zz.AdresDostawy.Ulica);
+						zamowienie.AdresDostawy = new Adres();
+						zamowienie.AdresDostawy.Nazwa = ReplaceHexadecimalSymbols(ad.Element("nazwa").Value.Trim());
+						zamowienie.AdresDostawy.Ulica = ad.Element("ulica").Value.Trim();
+                        zamowienie.AdresDostawy.Ulica = ReplaceHexadecimalSymbols(zamowienie.AdresDostawy.Ulica);
                         if (ad.Element("nr_budynku") != null)
-							zz.AdresDostawy.NrDomu = ad.Element("nr_budynku").Value.Trim();
+							zamowienie.AdresDostawy.NrDomu = ad.Element("nr_budynku").Value.Trim();
 						if (ad.Element("nr_mieszkania") != null)
-							zz.AdresDostawy.NrLokalu = ad.Element("nr_mieszkania").Value.Trim();
-						zz.AdresDostawy.KodPocztowy = ad.Element("kod_pocztowy").Value.Trim();
-						zz.AdresDostawy.Miasto = ReplaceHexadecimalSymbols(ad.Element("miasto").Value.Trim());
-						zz.AdresDostawy.Panstwo = ad.Element("panstwo").Value.Trim();
-						zz.AdresDostawy.Email = ReplaceHexadecimalSymbols(ad.Element("email").Value.Trim());
-						zz.AdresDostawy.Telefon = ReplaceHexadecimalSymbols(ad.Element("telefon").Value.Trim());
+							zamowienie.AdresDostawy.NrLokalu = ad.Element("nr_mieszkania").Value.Trim();
+						zamowienie.AdresDostawy.KodPocztowy = ad.Element("kod_pocztowy").Value.Trim();
+						zamowienie.AdresDostawy.Miasto = ReplaceHexadecimalSymbols(ad.Element("miasto").Value.Trim());
+						zamowienie.AdresDostawy.Panstwo = ad.Element("panstwo").Value.Trim();
+						zamowienie.AdresDostawy.Email = ReplaceHexadecimalSymbols(ad.Element("email").Value.Trim());
+						zamowienie.AdresDostawy.Telefon = ReplaceHexadecimalSymbols(ad.Element("telefon").Value.Trim());
 					}
 					//sposób dostawy
 					XElement s = e.Element("wysylka");
 					
-					zz.Dostawa = new Wysylka();
+					zamowienie.Dostawa = new Wysylka();
                     
                     try
                     {
-                        zz.Dostawa.Nazwa = ReplaceHexadecimalSymbols( s.Element("nazwa").Value.Trim());
+                        zamowienie.Dostawa.Nazwa = ReplaceHexadecimalSymbols( s.Element("nazwa").Value.Trim());
                     }
 					catch
 					{
@@ -422,7 +422,7 @@ namespace SynchronizatorECommerce2Ksiegowy
 
 					try
 					{
-						zz.Dostawa.KosztBrutto = s.Element("brutto").Value.ParserPrzecinekKropka();
+						zamowienie.Dostawa.KosztBrutto = s.Element("brutto").Value.ParserPrzecinekKropka();
 					}
 					catch
 					{
@@ -431,7 +431,7 @@ namespace SynchronizatorECommerce2Ksiegowy
 
 					try
 					{
-						zz.Dostawa.KosztNetto = s.Element("netto").Value.ParserPrzecinekKropka();
+						zamowienie.Dostawa.KosztNetto = s.Element("netto").Value.ParserPrzecinekKropka();
 					}
 					catch
 					{
@@ -442,7 +442,7 @@ namespace SynchronizatorECommerce2Ksiegowy
 
 					try
 					{
-						zz.PlatnoscNazwa = e.Element("platnosc_nazwa").Value.Trim();
+						zamowienie.PlatnoscNazwa = e.Element("platnosc_nazwa").Value.Trim();
 					}
 					catch
 					{
@@ -451,11 +451,11 @@ namespace SynchronizatorECommerce2Ksiegowy
 					
 					try
 					{
-                        zz.Uwagi = ReplaceHexadecimalSymbols(e.Element("uwagi").Value.Trim());
+                        zamowienie.Uwagi = ReplaceHexadecimalSymbols(e.Element("uwagi").Value.Trim());
 					}
 					catch
 					{
-						zz.Uwagi = "";
+						zamowienie.Uwagi = "";
 						Log.Tip("W zamówieniu brakuje uwag!", false, true);
 					}
 					
@@ -468,7 +468,7 @@ namespace SynchronizatorECommerce2Ksiegowy
 							DateTime dt = DateTime.MinValue;
 							if (DateTime.TryParse(dataplatnosci, out dt))
 							{
-								zz.DataPlatnosci = dt;
+								zamowienie.DataPlatnosci = dt;
 							}
 							else
 							{
@@ -484,7 +484,7 @@ namespace SynchronizatorECommerce2Ksiegowy
 					
 					try
 					{
-						zz.TypDokumentu = e.Element("typ_dokumentu").Value.Trim();
+						zamowienie.TypDokumentu = e.Element("typ_dokumentu").Value.Trim();
 					}
 					catch
 					{
@@ -492,15 +492,15 @@ namespace SynchronizatorECommerce2Ksiegowy
 					}
 
 					var prodkty = e.Descendants("produkt");
-					zz.Towary = new List<Towar>(prodkty.Count());
+					zamowienie.Towary = new List<Towar>(prodkty.Count());
 
 					foreach (var prod in prodkty)
 					{
 						Towar t = PobierzTowarZXML(prod);
-						zz.Towary.Add(t);
+						zamowienie.Towary.Add(t);
 					}
 
-					ret.Add(zz);
+					ret.Add(zamowienie);
 				}
 				catch (Exception ex)
 				{
