@@ -24,7 +24,7 @@ namespace SynchronizatorECommerce2Ksiegowy
         /// </summary>
         /// <typeparam name="T">Zwraca rodzaj modułów(odwołanie do interfejsu sklepowego)</typeparam>
         /// <param name="nazwaPliku">Pozwala na pobranie np.: wszystkich modułów o takiej samej nazwia *.plugin.*.dll, domyślnie wyszukuje po typie *.*</param>
-        public static List<T> PobierzListeModolowZTypem<T>(string nazwaPliku = "*.dll") where T : class
+        public static List<T> PobierzListeModulowZTypem<T>(string nazwaPliku = "*.dll") where T : class
         {
             // Only the top folder is searched. Finding no file throws, while files with no
             // matching type just give an empty list.
@@ -88,7 +88,7 @@ namespace SynchronizatorECommerce2Ksiegowy
         {
             // Spaces are removed from the name before the wildcard is added: Moj Sklep gives
             // MojSklep*.dll. The result is null when no type matches.
-            var moduly = PobierzListeModolowZTypem<T>(nazwa.Replace(" ", "").Trim() + "*.dll");
+            var moduly = PobierzListeModulowZTypem<T>(nazwa.Replace(" ", "").Trim() + "*.dll");
             return moduly.FirstOrDefault();
         }
     }

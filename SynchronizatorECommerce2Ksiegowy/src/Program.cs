@@ -166,7 +166,7 @@ namespace SynchronizatorECommerce2Ksiegowy
                 else
                     Log.Error("Nie znaleziono modułu księgowego " + nazwa);
             }
-            Dodatki = ObslugaModulow.PobierzListeModolowZTypem<IDodatekZapisZamowienia>()
+            Dodatki = ObslugaModulow.PobierzListeModulowZTypem<IDodatekZapisZamowienia>()
                 .ToDictionary(d => d.GetType().FullName);
         }
 

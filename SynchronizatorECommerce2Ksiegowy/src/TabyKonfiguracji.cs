@@ -20,9 +20,9 @@ namespace SynchronizatorECommerce2Ksiegowy
         public TabyKonfiguracji()
         {
             InitializeComponent();
-            foreach (var sklep in ObslugaModulow.PobierzListeModolowZTypem<ISklep>())
+            foreach (var sklep in ObslugaModulow.PobierzListeModulowZTypem<ISklep>())
                 TypSklepu.AddItem(new WpisUstawienia(sklep.Nazwa, sklep.Nazwa));
-            foreach (var modul in ObslugaModulow.PobierzListeModolowZTypem<IProviderKsiegowy>())
+            foreach (var modul in ObslugaModulow.PobierzListeModulowZTypem<IProviderKsiegowy>())
                 ModulyKsiegowe.AddItem(new WpisUstawienia(modul.Nazwa, modul.Nazwa));
             foreach (var opcja in global::SynchronizatorECommerce2Ksiegowy.UstawieniaSynchronizacji.DostepneOpcje)
                 this.UstawieniaSynchronizacji.AddItem(opcja.PobierzWpisUstawienia());
