@@ -6,7 +6,7 @@ namespace EnovaProvider
     public static partial class EnovaLib
     {
         /// <summary>
-        /// Logowanie do bazy enova z ustawień modułu (serwer, nazwa podmiotu, operator i jego hasło); trzymane w _login, dopóki KillProogram go nie zamknie.
+        /// Logowanie do bazy enova z ustawień modułu (serwer, nazwa podmiotu, operator i jego hasło); trzymane w _login, dopóki KillProgram go nie zamknie.
         /// </summary>
         static Login login
         {

@@ -30,7 +30,7 @@ namespace EnovaProvider
         /// <summary>
         /// Uwaga! Wymagane jest odniesienie do biblioteki Enova.exe i Soneta.Core.dll która jest w katalogu w którym zainstalowana jest Soneta.
         /// </summary>
-        public static void KillProogram()
+        public static void KillProgram()
         {
             if (SynchronizatorECommerce2Ksiegowy.Program.EnovaContext != null)
             {
@@ -361,18 +361,18 @@ namespace EnovaProvider
                         }
                         grupa= grupa.Replace(";;",";").Trim(';');
 
-                        string producencNazwa = "";
+                        string producentNazwa = "";
                         int? producentID = 0;
                         try
                         {
                             if (!string.IsNullOrEmpty(Konfiguracja.Instancja.NazwaPolaProducent))
                             {
-                                producencNazwa = PobierzCecheTowaru(t, Konfiguracja.Instancja.NazwaPolaProducent);
+                                producentNazwa = PobierzCecheTowaru(t, Konfiguracja.Instancja.NazwaPolaProducent);
                             }
                         }
                         catch (Exception x)
                         {
-                            throw new Exception($"Błąd pobierania producenta: {producencNazwa}. Upewnij się że atrybut istnieje. Błąd={x.Message}", x);
+                            throw new Exception($"Błąd pobierania producenta: {producentNazwa}. Upewnij się że atrybut istnieje. Błąd={x.Message}", x);
                         }
 
                         string opis = "";
@@ -486,7 +486,7 @@ namespace EnovaProvider
                             Rodzina = rodzina,
                             Rodzinny = czyRodzina,
                             ProducentID = producentID == 0 ? null : producentID,
-                            ProducentNazwa = producencNazwa,
+                            ProducentNazwa = producentNazwa,
                             PolaWlasne = polaWlasne,
                             PodstawowyKodKreskowy = t.EAN
                         };
@@ -674,13 +674,13 @@ namespace EnovaProvider
 
 
                 int i = 1;
-                int poczatkowaWartoscNumeraotra = 1;
-                if (!int.TryParse(Konfiguracja.Instancja.PoczatkowaWartoscNumeratoraKlientow, out poczatkowaWartoscNumeraotra))
-                    poczatkowaWartoscNumeraotra = 1;
+                int poczatkowaWartoscNumeratora = 1;
+                if (!int.TryParse(Konfiguracja.Instancja.PoczatkowaWartoscNumeratoraKlientow, out poczatkowaWartoscNumeratora))
+                    poczatkowaWartoscNumeratora = 1;
 
                 Log.Tip("Szukanie wolnego numeru");
 
-                i = poczatkowaWartoscNumeraotra;
+                i = poczatkowaWartoscNumeratora;
 
                 while (i < 999999)
                 {

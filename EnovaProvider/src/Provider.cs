@@ -49,12 +49,12 @@ namespace EnovaProvider
         public void ZresetujProgram()
         {
             Konfiguracja.Instancja.Prowajder = Nazwa;
-            EnovaLib.KillProogram();
+            EnovaLib.KillProgram();
         }
 
         public void Dispose()
         {
-            EnovaLib.KillProogram();
+            EnovaLib.KillProgram();
         }
 
         public IDictionary<string, string> FormyPlatnosci()
@@ -80,7 +80,7 @@ namespace EnovaProvider
             {
                 Konfiguracja.Instancja.Prowajder = Nazwa;
                 EnovaLib.PobierzNIPFirm();
-                EnovaLib.KillProogram();
+                EnovaLib.KillProgram();
             }
             catch (Exception ex)
             {
@@ -92,7 +92,7 @@ namespace EnovaProvider
         {
             Konfiguracja.Instancja.Prowajder = Nazwa;
             EnovaLib.PobierzNIPFirm();
-            EnovaLib.KillProogram();
+            EnovaLib.KillProgram();
         }
 
         public void TestujCechyIPola()

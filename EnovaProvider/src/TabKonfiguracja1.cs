@@ -90,7 +90,7 @@ namespace EnovaProvider
             try
             {
                 // Any error while closing is swallowed, so this step never stops the test.
-                EnovaLib.KillProogram();
+                EnovaLib.KillProgram();
             }
             catch
             {
